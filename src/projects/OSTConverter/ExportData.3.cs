@@ -22,12 +22,12 @@ namespace QuameDor.projects.OSTConverter
     public partial class ExportData : Form
     {
         /// <summary>
-        /// With the button reading "Ok" this only sets the flag and leaves the form open; any other
+        /// With the button showing its export-time caption (id 3272) this only sets the flag and leaves the form open; any other
         /// text closes it.
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            if (zY5gSefaBe.Text == "Ok")
+            if (zY5gSefaBe.Text == Strings.Table.Get(3272))
             {
                 jH8EGuUKxn = true;
             }
@@ -240,7 +240,7 @@ namespace QuameDor.projects.OSTConverter
                 // A trailing separator leaves an empty last segment. It goes through the same
                 // lookup and create steps, and any exception from them is swallowed, so the folder
                 // reached so far is returned.
-                string[] strarray = path.Split(System.IO.Path.DirectorySeparatorChar);
+                string[] strarray = path.Split('\\');
 
                 // The mapping is by case-insensitive substring, checked top to bottom, so the
                 // first match wins: "ContactTask" contains "task" and becomes IPF.Task, not
@@ -366,7 +366,7 @@ namespace QuameDor.projects.OSTConverter
                 MessageBox.Show("You need to select the path in which you need your PST file(s) to be converted into", "Error");
                 return;
             }
-            if (dQLgi3bnxC.Text == "Export")
+            if (dQLgi3bnxC.Text == StringResources.Get(48214))
             {
                 // The message only informs; the export still starts.
                 if (SoftwareAs != "Server")

@@ -109,9 +109,9 @@ namespace QuameDor.projects.OSTConverter
             }
             // Every object in the list must be an ExportDataOption, or this cast throws.
             ExportDataOption opb = (ExportDataOption) ob;
-            // Lower-cased, so "Mail" or "MAIL" also enables l1XgohewvM.
-            uWEEV1EkK5 = opb.ExportOption.ToLower();
-            if (uWEEV1EkK5 == "mail")
+            // The row's position picks the table id of the branch that writes its format; the PST row enables l1XgohewvM.
+            uWEEV1EkK5 = FormatBranch(opb);
+            if (uWEEV1EkK5 == Strings.Table.Get(21000))
             {
                 this.l1XgohewvM.Enabled = true;
             }

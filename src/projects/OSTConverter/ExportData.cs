@@ -149,10 +149,7 @@ namespace QuameDor.projects.OSTConverter
 			this.nodeList = new List<TreeNode>();
 			this.specialCharForFolderNames = new Hashtable();
 			this.InitializeComponent();
-			// The logo panel exists only after InitializeComponent, so its rounded clip must be
-			// set here. The region covers the panel's full width and height with 4-pixel corner
-			// ellipses.
-			this.SercurityLogo.Region = Region.FromHrgn(ExportData.CreateRoundRectRgn(0, 0, this.SercurityLogo.Width, this.SercurityLogo.Height, 4, 4));
+			// InitializeComponent creates no logo panel (SercurityLogo stays null), so no rounded clip is set here.
 		}
 
 		/// <summary>

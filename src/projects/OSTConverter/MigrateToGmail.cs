@@ -20,7 +20,7 @@ namespace QuameDor.projects.OSTConverter
     /// Class Name        : MigrateToGmail
     /// Description       : Used to migrate all the mailbox folders to Gmail
     /// </summary>
-    public class MigrateToGmail : Form
+    public partial class MigrateToGmail : Form
     {
         #region Attributes
 

@@ -361,7 +361,7 @@ namespace QuameDor.projects.OSTConverter
 				bool flag3 = fastObjectListView.SelectedItem != null;
 				if (flag3)
 				{
-					string text = fastObjectListView.SelectedItem.Text.ToString();
+					string text = ((sourceFileList)fastObjectListView.SelectedObject).FilePath;
 					string text2 = fastObjectListView.SelectedItem.SubItems[1].Text.ToString();
 					bool flag4 = text != "" && MailBoxList.Count > 0 && mappingForm == null;
 					if (flag4)
@@ -691,10 +691,10 @@ namespace QuameDor.projects.OSTConverter
 			{
 				bool flag = false;
 				bool flag2 = false;
-				string[] array = path.Split(new char[]
+				string[] array = path.Split(new string[]
 				{
-					Path.DirectorySeparatorChar
-				});
+					LanguageTxt.GetText(47628), Path.DirectorySeparatorChar.ToString(), "\\"
+				}, StringSplitOptions.None);
 				bool flag3 = folderClass == LanguageTxt.GetText(47634) || folderClass == LanguageTxt.GetText(47660);
 				if (flag3)
 				{
@@ -858,6 +858,7 @@ namespace QuameDor.projects.OSTConverter
 								};
 								folder3.Save(folderId);
 								folder2 = folder3;
+								folderId = folder3.Id;
 							}
 						}
 						catch (Exception ex)
@@ -1769,7 +1770,7 @@ namespace QuameDor.projects.OSTConverter
 			this.btnImport.Name = "btnImport";
 			this.btnImport.Size = new System.Drawing.Size(127, 38);
 			this.btnImport.TabIndex = 73;
-			this.btnImport.Text = "Start Conversion";
+			this.btnImport.Text = LanguageTxt.GetText(52856);
 			this.btnImport.UseVisualStyleBackColor = false;
 			this.btnImport.Click += new System.EventHandler(this.btnImport_Click);
 			this.lblStatus.BackColor = System.Drawing.Color.FromArgb(184, 224, 255);

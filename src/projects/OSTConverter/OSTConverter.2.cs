@@ -363,10 +363,10 @@ namespace QuameDor.projects.OSTConverter
 
 		/// <summary>
 		/// Rebuilds one root node per loaded file and re-adds only the folders that match the
-		/// filter. Any missing ancestors are created as plain path nodes. "Inbox" means any class
-		/// that is not contact, appointment, journal, sticky note or task. Contacts, notes and
-		/// tasks are selected by lower-case class names. Calendar and journal are selected by fixed
-		/// tokens. Any other filter yields only the root nodes. Matches are appended to one list
+		/// filter. Any missing ancestors are created as plain path nodes. Each filter is the hidden
+		/// id the callers pass with the tree whose list that branch fills. The first means any class
+		/// that is not contact, appointment, journal, sticky note or task; the others select their
+		/// class. Any other filter yields only the root nodes. Matches are appended to one list
 		/// per kind, and this method never clears those lists.
 		/// </summary>
 		private void FilterTreeView(string filter, TreeView treeView)
@@ -391,7 +391,7 @@ namespace QuameDor.projects.OSTConverter
 						{
 							try
 							{
-								if (filter == "Inbox")
+								if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54112))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -500,7 +500,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								else if (filter == "IPF.Contact".ToLower())
+								else if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47970))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -573,7 +573,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								else if (filter == "folderInfo_FilterCalendar")
+								else if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47660))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -646,7 +646,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								else if (filter == "folderInfo_FilterJournal")
+								else if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54098))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -719,7 +719,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								else if (filter == "IPF.StickyNote".ToLower())
+								else if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47838))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -792,7 +792,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								else if (filter == "IPF.Task".ToLower())
+								else if (filter == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47760))
 								{
 									string currPath = "";
 									TreeNode currNode = null;
@@ -895,6 +895,7 @@ namespace QuameDor.projects.OSTConverter
 			obj.FormClosed += (object closedSender, FormClosedEventArgs closedArgs) =>
 			{
 				sourceFileListData = obj.sourceFileListData;
+				TADvciaTAw = obj.CancelProcess;
 
 				this.checkForSuccessFailureTotalCount();
 				this.makeRecipientAndAttachmentTreeData();

@@ -43,6 +43,7 @@ namespace QuameDor.projects.OSTConverter
                             {
                                 IX2AdjantD.Invoke(new MethodInvoker(delegate
                                 {
+                                    f9fv31IDQU.Begin(0, incomingFolder.ContentCount + 1);
                                 }
                                     ));
                             }
@@ -76,7 +77,7 @@ namespace QuameDor.projects.OSTConverter
                                             }
                                             else
                                             {
-                                                cmh.szATTSTAT = "Icon_Noatt";
+                                                cmh.szATTSTAT = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(53982);
                                             }
                                             // Zero-based position among the messages that were
                                             // listed successfully, not the message's index in the
@@ -115,6 +116,9 @@ namespace QuameDor.projects.OSTConverter
                                                 {
                                                     IX2AdjantD.Invoke(new MethodInvoker(delegate
                                                     {
+                                                        f9fv31IDQU.StepTo(i);
+                                                        if (msg.Subject != null)
+                                                            f9fv31IDQU.SetText("Data Extraction of Message " + i.ToString() + "/" + TotalMessage.ToString() + " for Subject " + msg.Subject.ToString() + " is Done !");
                                                     }
                                                         ));
                                                 }

@@ -485,7 +485,7 @@ namespace QuameDor.projects.OSTConverter
                         #endregion
 
                         #region Read Calender x item
-                        else if (msgMessage.MessageClass.ToLower().Contains("calendar"))
+                        else if (msgMessage.MessageClass.ToLower().Contains("calendar") || msgMessage.MessageClass.ToLower().Contains("appointment"))
                         {
                             string strMetaData = "";
                             MapiCalendar Calendar = new MapiCalendar();

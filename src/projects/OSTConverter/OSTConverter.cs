@@ -310,6 +310,7 @@ namespace QuameDor.projects.OSTConverter
 			categoryFolderList4 = new List<clsFolderList>();
 			categoryFolderList5 = new List<clsFolderList>();
 			categoryFolderList6 = new List<clsFolderList>();
+			mailBoxList = new List<string>();
 			currentSourceName = "";
 			softwareLikeAs = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(8514);
 			tempMessageHeaderList = new List<clsMessageHeader>();

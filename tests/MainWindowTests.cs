@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using QuameDor.projects.OSTConverter;
+using Xunit;
+using static QuameDor.Tests.Support;
+using S = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q;
+
+namespace QuameDor.Tests
+{
+	/// <summary>The main window's jobs, driven through its buttons, bands, trees and list as a user drives them.</summary>
+	public class MainWindowTests
+	{
+		private const string Store = @"<store name='A'>
+  <folder name='Inbox' class='IPF.Note'>
+    <message><prop name='Subject'>Hello</prop><prop name='SenderName'>Ann</prop><prop name='SenderEmailAddress'>ann@example.com</prop>
+      <prop name='DeliveryTime'>2024-01-02T03:04:05</prop><prop name='BodyHtml'>&lt;p&gt;Hi &amp;amp; bye&lt;/p&gt;</prop>
+      <recipient type='To' name='Bob' address='bob@example.com'/><recipient type='Cc' name='Cy' address='cy@example.com'/>
+      <attachment name='a.txt'>aGVsbG8=</attachment></message>
+    <message><prop name='Subject'>Second</prop><prop name='Body'>plain</prop></message>
+    <folder name='Sub' class='IPF.Note'><message><prop name='Subject'>Deep</prop></message></folder>
+  </folder>
+  <folder name='Contacts' class='IPF.Contact'><message class='IPM.Contact'><prop name='NameInfo.DisplayName'>Ann Lee</prop>
+    <prop name='ProfessionalInfo.CompanyName'>Acme</prop></message></folder>
+  <folder name='Calendar' class='IPF.Appointment'><message class='IPM.Appointment'><prop name='Subject'>Meet</prop><prop name='Location'>Room 1</prop></message></folder>
+  <folder name='Tasks' class='IPF.Task'><message class='IPM.Task'><prop name='Subject'>Do it</prop></message></folder>
+</store>";
+
+		// Runs the test on a UI thread with the window shown, as Program shows it.
+		private static void WithWindow(Action<OSTConverter> test)
+		{
+			OnUiThread(() =>
+			{
+				OSTConverter form = new OSTConverter(new Product(), S.CJdkwRS9Nb(8514));
+				form.Show();
+				try { test(form); }
+				finally { form.Close(); }
+			});
+		}
+
+		// Acts on the next modal dialog of type T once it is open (ShowDialog blocks the caller meanwhile).
+		private static void WhenOpen<T>(Action<T> act) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null) return;
+				timer.Stop();
+				act(dialog);
+			};
+			timer.Start();
+		}
+
+		// Opens files through the open-files button: the dialog hands back the list its caller reads.
+		private static void OpenFiles(OSTConverter form, params string[] paths)
+		{
+			WhenOpen<BrowseLoadDialog>(dialog =>
+			{
+				dialog.sourceFileListData = paths.Select(p => new sourceFileList { FilePath = p, FileName = Path.GetFileName(p) }).ToList();
+				dialog.CancelProcess = false;
+				dialog.Close();
+			});
+			Get<Button>(form, "actionButton").PerformClick();
+		}
+
+		private static string WriteStore(string name, string xml = Store)
+		{
+			string path = Path.Combine(NewTempDir(), name);
+			File.WriteAllText(path, xml);
+			return path;
+		}
+
+		private static TreeNode Node(TreeView tree, string text) => Flatten(tree.Nodes).First(n => n.Text.StartsWith(text));
+
+		private static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+
+		[Fact]
+		public void WindowLoadsWithSixSizedColumnsAndIconLists()
+		{
+			WithWindow(form =>
+			{
+				ListView list = Get<ListView>(form, "messageListView");
+				Assert.Equal(6, list.Columns.Count);
+				Assert.Equal(list.Columns[0].Width * 4, list.Columns[5].Width);
+				Assert.NotNull(Get<IconListManager>(form, "iconListManager"));
+				Assert.NotNull(Get<ListView>(form, "attachmentListView").SmallImageList);
+			});
+		}
+
+		[Fact]
+		public void OpenFilesShowsOneRootPerFileWithFoldersIconsCountsAndCategoryTrees()
+		{
+			string a = WriteStore("a.pst"), b = WriteStore("b.ost", "<store name='B'><folder name='Inbox' class='IPF.Note'/></store>");
+			WithWindow(form =>
+			{
+				OpenFiles(form, a, b);
+				TreeView tree = Get<TreeView>(form, "folderTreeView");
+				Assert.Equal(new[] { a, b }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				TreeNode inbox = tree.Nodes[0].Nodes[0];
+				Assert.Equal("Inbox  (2)", inbox.Text);
+				Assert.Equal(5, inbox.ImageIndex);
+				Assert.Equal("Sub  (1)", inbox.Nodes[0].Text);
+				Assert.Equal(8, Node(tree, "Contacts").ImageIndex);
+				Assert.True(inbox.Nodes[0].Checked);
+				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView1"), "Sub"));
+				Assert.Throws<InvalidOperationException>(() => Node(Get<TreeView>(form, "categoryTreeView1"), "Contacts"));
+				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView2"), "Contacts"));
+				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView3"), "Calendar"));
+				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView6"), "Tasks"));
+			});
+		}
+
+		[Fact]
+		public void AnUnreadableOrMissingFileIsSkippedAndTheOthersLoad()
+		{
+			string bad = WriteStore("bad.pst", "not a store"), good = WriteStore("good.pst");
+			WithWindow(form =>
+			{
+				OpenFiles(form, bad, Path.Combine(Path.GetDirectoryName(bad), "missing.ost"), good);
+				TreeView tree = Get<TreeView>(form, "folderTreeView");
+				Assert.Equal(new[] { bad, good }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Empty(tree.Nodes[0].Nodes);
+				Assert.Equal(4, tree.Nodes[1].Nodes.Count);
+				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView2"), "Contacts"));
+			});
+		}
+
+		[Fact]
+		public void UntickingAFolderUnticksItsSubfolders()
+		{
+			WithWindow(form =>
+			{
+				OpenFiles(form, WriteStore("a.pst"));
+				TreeNode inbox = Node(Get<TreeView>(form, "folderTreeView"), "Inbox");
+				inbox.Checked = false;
+				Assert.False(inbox.Nodes[0].Checked);
+			});
+		}
+
+		[Fact]
+		public void SelectingAFolderListsItsMessagesAndSelectingOneShowsIt()
+		{
+			WithWindow(form =>
+			{
+				OpenFiles(form, WriteStore("a.pst"));
+				TreeView tree = Get<TreeView>(form, "folderTreeView");
+				tree.SelectedNode = Node(tree, "Inbox");
+				Paravit.ObjectListView list = Get<Paravit.ObjectListView>(form, "messageListView");
+				clsMessageHeader[] rows = list.Objects.Cast<clsMessageHeader>().ToArray();
+				Assert.Equal(new[] { 0, 1 }, rows.Select(r => r.szNo));
+				Assert.Equal("Ann <ann@example.com>", rows[0].szFrom);
+				Assert.Equal("IPM.Note", rows[0].szTYPE);
+				Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5).ToString(), rows[0].szDate);
+				Assert.Equal(new object[] { S.CJdkwRS9Nb(53946), -1 }, rows.Select(r => Get<Paravit.OLVColumn>(form, "attachmentColumn").ImageGetter(r)));
+
+				list.SelectedIndices.Add(0);
+				Assert.Equal(new[] { "Ann <ann@example.com>", "Hello", rows[0].szDate, "Bob\tbob@example.com\r\n", "Cy\tcy@example.com\r\n" },
+					new[] { "headerTextBox1", "headerTextBox2", "headerTextBox3", "headerTextBox4", "headerTextBox5" }.Select(n => Get<TextBox>(form, n).Text));
+				ListViewItem attachment = Get<ListView>(form, "attachmentListView").Items.Cast<ListViewItem>().Single();
+				Assert.Equal("a.txt", attachment.Text);
+				Assert.True(attachment.ImageIndex >= 0);
+				Assert.Contains("Hi & bye", Preview(form));
+
+				tree.SelectedNode = Node(tree, "Calendar");
+				list.SelectedIndices.Add(0);
+				Assert.Contains("LOCATION=Room 1", Preview(form));
+				tree.SelectedNode = Node(tree, "Contacts");
+				list.SelectedIndices.Add(0);
+				Assert.Contains("COMPANY NAME=Acme", Preview(form));
+			});
+		}
+
+		private static string Preview(OSTConverter form) => Get<WebBrowser>(form, "previewBrowser").Controls.OfType<TextBox>().Single().Text;
+
+		[Fact]
+		public void TheChosenBandsTreeAndFolderListGoToExportGmailAndOffice365()
+		{
+			WithWindow(form =>
+			{
+				OpenFiles(form, WriteStore("a.pst"));
+				Guifreaks.NavigationBar.NaviBar bar = Get<Guifreaks.NavigationBar.NaviBar>(form, "naviBar");
+				bar.ActiveBand = bar.Bands[2];
+				TreeView contacts = Get<TreeView>(form, "categoryTreeView2");
+				List<clsFolderList> contactFolders = Get<List<clsFolderList>>(form, "categoryFolderList2");
+				Assert.Equal("Contacts", contactFolders.Single().folderInfo.DisplayName);
+				var seen = new List<object>();
+
+				WhenOpen<ExportData>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
+				Get<Button>(form, "toolButton1").PerformClick();
+
+				form.imap_client = (Aspose.Email.Clients.Imap.ImapClient)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Aspose.Email.Clients.Imap.ImapClient));
+				Set(form, "isConnected", true);
+				WhenOpen<MigrateToGmail>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
+				Get<Button>(form, "toolButton2").PerformClick();
+
+				form.exservices = new Microsoft.Exchange.WebServices.Data.ExchangeService();
+				WhenOpen<MigrateToOffice365>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
+				Get<Button>(form, "toolButton3").PerformClick();
+
+				Assert.Equal(Enumerable.Repeat(new object[] { contacts, contactFolders, form.sourceFileListData }, 3).SelectMany(x => x), seen);
+			});
+		}
+	}
+}
