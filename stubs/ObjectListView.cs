@@ -208,6 +208,29 @@ namespace Paravit
 			return item;
 		}
 
+		// Mono's ListView sizes columns by walking Items, which fails in virtual mode, so the widths are measured here.
+		public new void AutoResizeColumns(ColumnHeaderAutoResizeStyle headerAutoResize)
+		{
+			if (headerAutoResize == ColumnHeaderAutoResizeStyle.None)
+			{
+				return;
+			}
+			foreach (ColumnHeader column in Columns)
+			{
+				int width = TextRenderer.MeasureText(column.Text, Font).Width;
+				OLVColumn olvColumn = column as OLVColumn;
+				if (headerAutoResize == ColumnHeaderAutoResizeStyle.ColumnContent && olvColumn != null)
+				{
+					width = 0;
+					foreach (object modelObject in objects)
+					{
+						width = Math.Max(width, TextRenderer.MeasureText(olvColumn.GetStringValue(modelObject), Font).Width);
+					}
+				}
+				column.Width = width + 12;
+			}
+		}
+
 		// A row's check state is kept in the object's bool property named by CheckedAspectName, when it has one.
 		private PropertyInfo CheckedProperty(object modelObject)
 		{

@@ -11,7 +11,7 @@ using static QuameDor.Tests.Support;
 
 namespace QuameDor.Tests
 {
-	/// <summary>The export dialog as the main window opens it (OSTConverter.5.cs appliclick), on a storage file the test writes.</summary>
+	/// <summary>The export dialog as the main window opens it (its Export button, OSTConverter.5.cs appliclick), on a storage file the test writes.</summary>
 	public class ExportTests
 	{
 		const string Store = "<store name=\"Mail\">"
@@ -26,79 +26,80 @@ namespace QuameDor.Tests
 
 		static readonly string TwoMails = Mail("Hello") + Mail("Second");
 
-		/// <summary>The tree and folder list as OSTConverter.readOSTAndPST builds them: a root node per file, a ticked node per folder.</summary>
-		static List<sourceFileList> LoadSource(string file, TreeView tree)
-		{
-			var source = new sourceFileList { FilePath = file, FileName = Path.GetFileName(file), FolderList = new List<clsFolderList>() };
-			TreeNode root = tree.Nodes.Add(file);
-			using (PersonalStorage pst = PersonalStorage.FromFile(file))
-				foreach (FolderInfo folder in pst.RootFolder.GetSubFolders())
-				{
-					TreeNode node = root.Nodes.Add(folder.DisplayName, folder.DisplayName + (folder.ContentCount != 0 ? "  (" + folder.ContentCount + ")" : ""));
-					node.Checked = true;
-					source.FolderList.Add(new clsFolderList { folderInfo = folder, TreeNode = node, FullPath = node.FullPath });
-				}
-			return new List<sourceFileList> { source };
-		}
-
-		/// <summary>Opens the dialog as appliclick does (Sent unticked in the tree), picks the format row and the destination, presses Export and
-		/// pumps until the worker gives the Export button back. Returns the captions of the message boxes shown.</summary>
+		/// <summary>Opens the storage file in the main window (its open-files button), unticks Sent in its tree and opens the export dialog with
+		/// its Export button; there picks the format row and the destination, presses Export and pumps until the worker gives the Export
+		/// button back. Returns the captions of the message boxes shown.</summary>
 		static List<string> Export(string dir, string inbox, int formatRow, Action<ExportData> options = null, string destination = null, Action<ExportData> whileRunning = null)
 		{
 			var captions = new List<string>();
+			string file = Path.Combine(dir, "src.pst");
+			File.WriteAllText(file, string.Format(Store, inbox));
+			string target = destination ?? Path.Combine(dir, "out");
+			Directory.CreateDirectory(Path.Combine(dir, "out"));
 			OnUiThread(() =>
 			{
-				string file = Path.Combine(dir, "src.pst");
-				File.WriteAllText(file, string.Format(Store, inbox));
-				var tree = new TreeView();
-				List<sourceFileList> sources = LoadSource(file, tree);
-				tree.Nodes[0].Nodes[1].Checked = false;
-				var export = new ExportData();
-				export.tempPath = Path.GetTempPath();
-				export.treeView = tree;
-				export.pd = new Product();
-				export.SoftwareAs = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(8514);
-				export.sourceFileListData = sources;
-				export.FolderList = sources[0].FolderList;
-				export.Show();
-				Get<ListView>(export, "folderListView").SelectedIndices.Add(formatRow);
-				// What the browse button stores from its folder dialog (ExportData.3.cs button1_Click).
-				Set(export, "gl1EUuQvUo", destination ?? Path.Combine(dir, "out"));
-				Get<TextBox>(export, "destinationTextBox").Text = destination ?? Path.Combine(dir, "out");
-				Directory.CreateDirectory(Path.Combine(dir, "out"));
-				options?.Invoke(export);
-				Button exportButton = Get<Button>(export, "exportButton");
-				bool done = false;
-				if (whileRunning != null)
-					Get<Label>(export, "statusLabel").TextChanged += (s, e) => whileRunning(export);
-				var closer = new Timer { Interval = 50 };
-				closer.Tick += (s, e) =>
+				var form = new OSTConverter(new Product(), yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(8514));
+				form.Show();
+				WhenOpen<BrowseLoadDialog>(dialog =>
 				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != export && f.Modal).ToList())
+					dialog.sourceFileListData = new List<sourceFileList> { new sourceFileList { FilePath = file, FileName = Path.GetFileName(file) } };
+					dialog.CancelProcess = false;
+					dialog.Close();
+				});
+				Get<Button>(form, "actionButton").PerformClick();
+				Get<TreeView>(form, "folderTreeView").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Sent  (1)").Checked = false;
+				WhenOpen<ExportData>(export =>
+				{
+					Get<ListView>(export, "folderListView").SelectedIndices.Add(formatRow);
+					// What the browse button stores from its folder dialog (ExportData.3.cs button1_Click).
+					Set(export, "gl1EUuQvUo", target);
+					Get<TextBox>(export, "destinationTextBox").Text = target;
+					options?.Invoke(export);
+					Button exportButton = Get<Button>(export, "exportButton");
+					bool done = false;
+					if (whileRunning != null)
+						Get<Label>(export, "statusLabel").TextChanged += (s, e) => whileRunning(export);
+					var closer = new Timer { Interval = 50 };
+					closer.Tick += (s, e) =>
 					{
-						captions.Add(box.Text);
-						box.Close();
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is ExportData)).ToList())
+						{
+							captions.Add(box.Text);
+							box.Close();
+						}
+					};
+					closer.Start();
+					Call(export, "exportButton_Click", exportButton, EventArgs.Empty);
+					// The worker disables the Export button when it starts and enables it again when it ends.
+					exportButton.EnabledChanged += (s, e) => done = exportButton.Enabled;
+					DateTime until = DateTime.Now.AddSeconds(60);
+					while (!done && DateTime.Now < until && target != "")
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(5);
 					}
-				};
-				closer.Start();
-				Call(export, "exportButton_Click", exportButton, EventArgs.Empty);
-				// The worker disables the Export button when it starts and enables it again when it ends.
-				exportButton.EnabledChanged += (s, e) => done = exportButton.Enabled;
-				DateTime until = DateTime.Now.AddSeconds(60);
-				while (!done && DateTime.Now < until && destination != "" && !export.IsDisposed)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(5);
-				}
-				for (int i = 0; i < 20; i++)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(5);
-				}
-				closer.Stop();
-				Result = export;
+					closer.Stop();
+					Result = export;
+					export.Close();
+				});
+				Get<Button>(form, "toolButton1").PerformClick();
+				form.Close();
 			});
 			return captions;
+		}
+
+		// Acts on the next modal dialog of type T once it is open (ShowDialog blocks the caller meanwhile).
+		static void WhenOpen<T>(Action<T> act) where T : Form
+		{
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null) return;
+				timer.Stop();
+				act(dialog);
+			};
+			timer.Start();
 		}
 
 		static ExportData Result;
@@ -177,6 +178,7 @@ namespace QuameDor.Tests
 			Assert.True(File.Exists(Path.Combine(dir, "out", "src(0).pst.pst")));
 			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src(1).pst.pst")))
 				Assert.Contains(pst.RootFolder.GetSubFolders(), f => f.DisplayName == "Inbox");
+			Directory.Delete(dir, true);
 		}
 
 		[Fact]

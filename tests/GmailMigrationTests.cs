@@ -20,7 +20,7 @@ namespace QuameDor.Tests
 		public const string User = "ann@example.com", Password = "secret";
 		public readonly string Dir = NewTempDir();
 		public readonly int Port;
-		static readonly string Script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../dovecot.sh"));
+		static readonly string Script = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DovecotServer).Assembly.Location), "../../../dovecot.sh"));
 
 		public DovecotServer()
 		{
@@ -68,18 +68,21 @@ namespace QuameDor.Tests
 				}
 				if (busy || open.Count == 0)
 					return;
-				busy = true;
-				try
+				if (!opened.Contains(open.Last().GetType()))
+					opened.Add(open.Last().GetType());
+				if (watch.Elapsed.TotalSeconds > 60 || failure != null)
 				{
-					if (!opened.Contains(open.Last().GetType()))
-						opened.Add(open.Last().GetType());
-					if (watch.Elapsed.TotalSeconds > 60 || failure != null)
-						open.ForEach(f => f.Close());
-					else
-						user(open.Last());
+					open.ForEach(f => f.Close());
+					return;
 				}
-				catch (Exception ex) { failure = ex; }
-				finally { busy = false; }
+				// Run after this tick returns, so the timer keeps ticking inside any message box the step opens.
+				busy = true;
+				open.Last().BeginInvoke((MethodInvoker)delegate
+				{
+					try { user(open.Last()); }
+					catch (Exception ex) { failure = ex; }
+					finally { busy = false; }
+				});
 			};
 			timer.Start();
 			click();

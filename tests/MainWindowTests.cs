@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using QuameDor.projects.OSTConverter;
 using Xunit;
 using static QuameDor.Tests.Support;
@@ -170,6 +172,26 @@ namespace QuameDor.Tests
 				tree.SelectedNode = Node(tree, "Contacts");
 				list.SelectedIndices.Add(0);
 				Assert.Contains("COMPANY NAME=Acme", Preview(form));
+			});
+		}
+
+		[Fact]
+		public void ProgressWindowAbortStopsTheWorkerWhoseEndClosesIt()
+		{
+			OnUiThread(() =>
+			{
+				ProgressWindow window = new ProgressWindow();
+				int steps = 0;
+				ThreadPool.QueueUserWorkItem(state =>
+				{
+					IProgressCallback progress = (IProgressCallback)state;
+					progress.Begin(0, 10);
+					while (!progress.IsAborting) { progress.StepTo(++steps % 10); Thread.Sleep(10); }
+					progress.End();
+				}, window);
+				WhenOpen<ProgressWindow>(w => Get<Button>(w, "abortButton").PerformClick());
+				window.ShowDialog();
+				Assert.True(steps > 0);
 			});
 		}
 

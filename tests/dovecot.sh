@@ -55,7 +55,7 @@ service imap-login {
   }
 }
 EOF
-dovecot -c "$dir/dovecot.conf"
+dovecot -c "$dir/dovecot.conf" </dev/null >/dev/null 2>&1 || { cat "$dir/dovecot.log" >&2; exit 1; }
 for i in $(seq 50); do
 	(exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && exit 0
 	sleep 0.1

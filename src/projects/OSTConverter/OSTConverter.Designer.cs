@@ -96,14 +96,18 @@ namespace QuameDor.projects.OSTConverter
 			SetButton(toolButton3, "Office 365", 600, UploadData);
 
 			mainPanel.Dock = DockStyle.Fill;
+			mainPanel.Size = new Size(1200, 716);
 			mainPanel.Controls.Add(splitContainer);
 			splitContainer.Dock = DockStyle.Fill;
+			splitContainer.Size = new Size(1200, 716);
 			splitContainer.SplitterDistance = 270;
 			splitContainer.Panel1.Controls.Add(roundedPanel1);
 			splitContainer.Panel2.Controls.Add(contentPanel);
 			roundedPanel1.Dock = DockStyle.Fill;
+			roundedPanel1.Size = new Size(270, 716);
 			roundedPanel1.Controls.Add(naviBar);
 			naviBar.Dock = DockStyle.Fill;
+			naviBar.Size = new Size(270, 716);
 			naviBar.ActiveBandChanged += bandChanged;
 			SetBand(naviBand1, "All folders", folderTreeView, tvOSTFolderList_AfterSelect, tcOSTFolders_NodeMouseClick);
 			SetBand(naviBand2, "Mail", categoryTreeView1, tvOutlookFolders_AfterSelect, tcOutlookFolders_NodeMouseClick);
@@ -114,11 +118,11 @@ namespace QuameDor.projects.OSTConverter
 			SetBand(naviBand7, "Tasks", categoryTreeView6, tvPDFConvertibleFolderList_AfterSelect, tcPDFConvertibleSOFolders_NodeMouseClick);
 
 			contentPanel.Dock = DockStyle.Fill;
+			contentPanel.Size = new Size(926, 716);
 			contentPanel.Controls.Add(roundedPanel2);
 			contentPanel.Controls.Add(messageListView);
 			messageListView.Dock = DockStyle.Top;
-			messageListView.Height = 260;
-			messageListView.Width = 900;
+			messageListView.Size = new Size(926, 260);
 			messageListView.View = View.Details;
 			messageListView.FullRowSelect = true;
 			messageListView.MultiSelect = false;
@@ -134,6 +138,7 @@ namespace QuameDor.projects.OSTConverter
 			messageListView.SelectedIndexChanged += objOSTMsgList_SelectedIndexChanged;
 
 			roundedPanel2.Dock = DockStyle.Fill;
+			roundedPanel2.Size = new Size(926, 456);
 			roundedPanel2.Controls.Add(previewBrowser);
 			roundedPanel2.Controls.Add(attachmentPanel);
 			roundedPanel2.Controls.Add(headerPanel);
@@ -166,6 +171,7 @@ namespace QuameDor.projects.OSTConverter
 			Text = "OSTConverter";
 			Load += OSTConverter_Load;
 			ResumeLayout(false);
+			PerformLayout();
 		}
 
 		private void SetButton(Button button, string text, int left, System.EventHandler click)
@@ -204,6 +210,7 @@ namespace QuameDor.projects.OSTConverter
 			textBox.Bounds = new Rectangle(72, 4 + row * 25, 820, 22);
 			textBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			textBox.ReadOnly = true;
+			textBox.Multiline = true;
 			headerPanel.Controls.Add(label);
 			headerPanel.Controls.Add(textBox);
 		}
