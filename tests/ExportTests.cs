@@ -151,8 +151,10 @@ namespace QuameDor.Tests
 		public void EmptyFoldersAreExportedWhenTheSkipOptionIsCleared()
 		{
 			string dir = NewTempDir();
-			Export(dir, TwoMails, 1, export => Get<CheckBox>(export, "optionCheckBox").Checked = false);
-			Assert.True(Directory.Exists(Path.Combine(dir, "out", "src", "Empty")));
+			// The option sits in the panel that only the PST row enables.
+			Export(dir, TwoMails, 0, export => Get<CheckBox>(export, "optionCheckBox").Checked = false);
+			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src.pst")))
+				Assert.Contains(pst.RootFolder.GetSubFolders(), f => f.DisplayName == "Empty");
 		}
 
 		[Fact]

@@ -20,7 +20,7 @@ namespace QuameDor.Tests
 		public const string User = "ann@example.com", Password = "secret";
 		public readonly string Dir = NewTempDir();
 		public readonly int Port;
-		static readonly string Script = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DovecotServer).Assembly.Location), "../../../dovecot.sh"));
+		static readonly string Script = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DovecotServer).Assembly.CodeBase).LocalPath), "../../../dovecot.sh"));
 
 		public DovecotServer()
 		{
@@ -55,7 +55,7 @@ namespace QuameDor.Tests
 		{
 			var timer = new Timer { Interval = 100 };
 			var watch = Stopwatch.StartNew();
-			bool busy = false;
+			var busy = new HashSet<Form>();
 			Exception failure = null;
 			timer.Tick += (s, e) =>
 			{
@@ -66,22 +66,22 @@ namespace QuameDor.Tests
 					box.Close();
 					return;
 				}
-				if (busy || open.Count == 0)
+				if (open.Count == 0)
 					return;
 				if (!opened.Contains(open.Last().GetType()))
 					opened.Add(open.Last().GetType());
 				if (watch.Elapsed.TotalSeconds > 60 || failure != null)
-				{
 					open.ForEach(f => f.Close());
+				if (watch.Elapsed.TotalSeconds > 60 || failure != null || busy.Contains(open.Last()))
 					return;
-				}
-				// Run after this tick returns, so the timer keeps ticking inside any message box the step opens.
-				busy = true;
-				open.Last().BeginInvoke((MethodInvoker)delegate
+				// Run after this tick returns, so the timer keeps ticking inside any dialog the step opens.
+				Form top = open.Last();
+				busy.Add(top);
+				top.BeginInvoke((MethodInvoker)delegate
 				{
-					try { user(open.Last()); }
+					try { user(top); }
 					catch (Exception ex) { failure = ex; }
-					finally { busy = false; }
+					finally { busy.Remove(top); }
 				});
 			};
 			timer.Start();
@@ -91,14 +91,13 @@ namespace QuameDor.Tests
 				throw new Exception("dialog step failed", failure);
 		}
 
-		/// <summary>The main window with one source file read into its folder tree, as the browse path does (readOSTAndPST).</summary>
+		/// <summary>The main window with one source file read into its folder tree, as the browse path's worker does (LoadSourceFiles).</summary>
 		public static global::QuameDor.projects.OSTConverter.OSTConverter MainWindow(string file)
 		{
 			var main = new global::QuameDor.projects.OSTConverter.OSTConverter(new Product(), yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(8514));
 			var source = new sourceFileList { FilePath = file, FileName = Path.GetFileName(file) };
 			main.sourceFileListData.Add(source);
-			Set(main, "f9fv31IDQU", new ProgressWindow());
-			Call(main, "readOSTAndPST", source);
+			Call(main, "LoadSourceFiles", new ProgressWindow());
 			return main;
 		}
 	}

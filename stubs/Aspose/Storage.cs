@@ -178,6 +178,8 @@ namespace Aspose.Email.Storage.Pst
 
 		public FolderInfo AddSubFolder(string name, string containerClass)
 		{
+			if (string.IsNullOrEmpty(name))
+				throw new ArgumentException("A folder needs a name");
 			var folder = new FolderInfo(storage, this, name, containerClass, null);
 			Folders.Add(folder);
 			storage.Changed();

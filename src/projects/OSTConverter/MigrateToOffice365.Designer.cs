@@ -212,7 +212,8 @@ namespace QuameDor.projects.OSTConverter
 			currentFilePath = "";
 			folderName1 = "";
 			InitializeComponent();
-			pnlContainer.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, pnlContainer.Width, pnlContainer.Height, 4, 4));
+			// Gdi32 is Windows only: elsewhere (Mono) the panel keeps its square corners, as in the main window.
+			try { pnlContainer.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, pnlContainer.Width, pnlContainer.Height, 4, 4)); } catch { }
 		}
 
 		[System.Runtime.InteropServices.DllImport("Gdi32.dll")]
