@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using MailKit;
-using MailKit.Search;
 using QuameDor.projects.OSTConverter;
 using Xunit;
 using static QuameDor.Tests.Support;

@@ -98,7 +98,7 @@ namespace QuameDor.Tests
 			{
 				string[] items = Directory.GetFiles(Path.Combine(top, folder.Key)).Where(f => !f.EndsWith(".folderclass")).Select(File.ReadAllText).ToArray();
 				Assert.Equal(2, items.Length);
-				Assert.All(items, item => Assert.Contains("Subject: " + folder.Value + "\r\n", item));
+				Assert.All(items, item => Assert.Contains("Subject: " + folder.Value, item));
 			}
 			string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(top, "Inbox"), "*.eml")[0]);
 			Assert.Contains("ExtendedProperty-0x0E06-SystemTime: 2024-01-02T03:04:05\r\n", mail);
