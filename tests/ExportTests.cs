@@ -88,20 +88,6 @@ namespace QuameDor.Tests
 			return captions;
 		}
 
-		// Acts on the next modal dialog of type T once it is open (ShowDialog blocks the caller meanwhile).
-		static void WhenOpen<T>(Action<T> act) where T : Form
-		{
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-				if (dialog == null) return;
-				timer.Stop();
-				act(dialog);
-			};
-			timer.Start();
-		}
-
 		static ExportData Result;
 
 		static string[] Written(string dir, string extensionId) => Directory.GetFiles(Path.Combine(dir, "out"), "*" + extensionId, SearchOption.AllDirectories);

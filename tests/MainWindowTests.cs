@@ -42,20 +42,6 @@ namespace QuameDor.Tests
 			});
 		}
 
-		// Acts on the next modal dialog of type T once it is open (ShowDialog blocks the caller meanwhile).
-		private static void WhenOpen<T>(Action<T> act) where T : Form
-		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-				if (dialog == null) return;
-				timer.Stop();
-				act(dialog);
-			};
-			timer.Start();
-		}
-
 		// Opens files through the open-files button: the dialog hands back the list its caller reads.
 		private static void OpenFiles(OSTConverter form, params string[] paths)
 		{

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace QuameDor.Tests
 {
@@ -21,6 +23,20 @@ namespace QuameDor.Tests
 			thread.Join();
 			if (failure != null)
 				throw new Exception("UI thread failed", failure);
+		}
+
+		// Acts on the next modal dialog of type T once it is open (ShowDialog blocks the caller meanwhile).
+		public static void WhenOpen<T>(Action<T> act) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null) return;
+				timer.Stop();
+				act(dialog);
+			};
+			timer.Start();
 		}
 
 		public static string NewTempDir()
