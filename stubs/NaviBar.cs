@@ -91,18 +91,6 @@ namespace Guifreaks.NavigationBar
 			}
 		}
 
-		// A band added to Controls, as a designer does, becomes a band of the bar.
-		protected override void OnControlAdded(ControlEventArgs e)
-		{
-			base.OnControlAdded(e);
-			NaviBand band = e.Control as NaviBand;
-			if (band != null)
-			{
-				Controls.Remove(band);
-				AddBand(band);
-			}
-		}
-
 		public NaviBand ActiveBand
 		{
 			get { return activeBand; }

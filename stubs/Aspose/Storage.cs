@@ -119,10 +119,9 @@ namespace Aspose.Email.Storage.Pst
 			new XDocument(store).Save(path);
 		}
 
+		// Nothing to write: every change was written when it was made.
 		public void Dispose()
 		{
-			if (writable)
-				Changed();
 		}
 	}
 
@@ -190,7 +189,7 @@ namespace Aspose.Email.Storage.Pst
 		{
 			messages.Add(message);
 			storage.Changed();
-			return Encoding.UTF8.GetString(EntryId) + "/" + (messages.Count - 1);
+			return Id + "/" + (messages.Count - 1);
 		}
 
 		internal IEnumerable<FolderInfo> All()
