@@ -27,7 +27,7 @@ namespace QuameDor.Tests
 		static readonly string TwoMails = Mail("Hello") + Mail("Second");
 
 		/// <summary>Opens the storage file in the main window (its open-files button), unticks Sent in its tree and opens the export dialog with
-		/// its Export button; there picks the format row and the destination, presses Export and pumps until the worker gives the Export
+		/// its Export button; there picks the format row and the destination, presses Export and pumps until the worker gives the browse
 		/// button back. Returns the captions of the message boxes shown.</summary>
 		static List<string> Export(string dir, string inbox, int formatRow, Action<ExportData> options = null, string destination = null, Action<ExportData> whileRunning = null)
 		{
@@ -70,8 +70,9 @@ namespace QuameDor.Tests
 					};
 					closer.Start();
 					Call(export, "exportButton_Click", exportButton, EventArgs.Empty);
-					// The worker disables the Export button when it starts and enables it again when it ends.
-					exportButton.EnabledChanged += (s, e) => done = exportButton.Enabled;
+					// The worker disables the browse button when it starts and enables it again as its last step.
+					Button browseButton = Get<Button>(export, "browseButton");
+					browseButton.EnabledChanged += (s, e) => done = browseButton.Enabled;
 					DateTime until = DateTime.Now.AddSeconds(60);
 					while (!done && DateTime.Now < until && target != "")
 					{
@@ -130,7 +131,9 @@ namespace QuameDor.Tests
 			Assert.Equal(new[] { "Inbox", "Contacts", "Calendar" }, log.Select(r => r.folder_path.Split('\\').Last()));
 			Assert.Equal(new long[] { 2, 1, 1 }, log.Select(r => r.saved_message_count));
 			Assert.Equal(new long[] { 2, 1, 1 }, log.Select(r => r.loaded_message_count));
-			Assert.Contains("Meet", Get<Label>(Result, "statusLabel").Text);
+			// The worker's ending: the final status, then the settings tab with a usable browse button for the next export.
+			Assert.Equal("49250", Get<Label>(Result, "statusLabel").Text);
+			Assert.True(Get<Button>(Result, "browseButton").Enabled && Get<TabControl>(Result, "tabControl").SelectedTab == Get<TabPage>(Result, "foldersTabPage"));
 		}
 
 		[Fact]

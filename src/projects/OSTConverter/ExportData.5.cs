@@ -1559,7 +1559,8 @@ namespace QuameDor.projects.OSTConverter
 					}
 				}
 				// Runs once after all source files are done, whether or not the run was cancelled.
-				// Process.Start on a folder path opens that folder in the shell.
+				// Process.Start on a folder path opens that folder in the shell. That is Windows only:
+				// where the shell refuses a folder (Mono), it is skipped and the ending runs on.
 				if (this.progressBar1.InvokeRequired)
 				{
 					this.progressBar1.Invoke(new MethodInvoker(delegate
@@ -1568,7 +1569,7 @@ namespace QuameDor.projects.OSTConverter
 						this.lblMsg.Text = Strings.Table.Get(11904);
 						this.btn_StartExport.Enabled = true;
 						this.btnSet.Enabled = true;
-						Process.Start(this.SavingPath);
+						try { Process.Start(this.SavingPath); } catch { }
 						this.lbcurrentprocess.Text = Strings.Table.Get(49250);
 					}));
 				}
@@ -1578,7 +1579,7 @@ namespace QuameDor.projects.OSTConverter
 					this.lblMsg.Text = Strings.Table.Get(11904);
 					this.btn_StartExport.Enabled = true;
 					this.btnSet.Enabled = true;
-					Process.Start(this.SavingPath);
+					try { Process.Start(this.SavingPath); } catch { }
 					this.lbcurrentprocess.Text = Strings.Table.Get(49250);
 				}
 			}
