@@ -18,7 +18,7 @@ namespace QuameDor.Tests
 		private const string Store = @"<store name='A'>
   <folder name='Inbox' class='IPF.Note'>
     <message><prop name='Subject'>Hello</prop><prop name='SenderName'>Ann</prop><prop name='SenderEmailAddress'>ann@example.com</prop>
-      <prop name='DeliveryTime'>2024-01-02T03:04:05</prop><prop name='BodyHtml'>&lt;p&gt;Hi &amp;amp; bye&lt;/p&gt;</prop>
+      <prop name='DeliveryTime'>2024-01-02T03:04:05</prop><prop name='BodyHtml'>&lt;p&gt;Hi &amp;amp; bye&lt;/p&gt;&lt;script&gt;var shown = 1;&lt;/script&gt;</prop>
       <recipient type='To' name='Bob' address='bob@example.com'/><recipient type='Cc' name='Cy' address='cy@example.com'/>
       <attachment name='a.txt'>aGVsbG8=</attachment></message>
     <message><prop name='Subject'>Second</prop><prop name='Body'>plain</prop></message>
@@ -102,12 +102,14 @@ namespace QuameDor.Tests
 		}
 
 		[Fact]
-		public void AnUnreadableOrMissingFileIsSkippedAndTheOthersLoad()
+		public void AnUnreadableFileIsReportedAMissingOneIsSkippedAndTheOthersLoad()
 		{
 			string bad = WriteStore("bad.pst", "not a store"), good = WriteStore("good.pst");
 			WithWindow(form =>
 			{
-				OpenFiles(form, bad, Path.Combine(Path.GetDirectoryName(bad), "missing.ost"), good);
+				var messages = new List<string>();
+				Dialogs.Drive(form, () => OpenFiles(form, bad, Path.Combine(Path.GetDirectoryName(bad), "missing.ost"), good), dialog => { }, messages, new List<Type>());
+				Assert.Single(messages);
 				TreeView tree = Get<TreeView>(form, "folderTreeView");
 				Assert.Equal(new[] { bad, good }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.Empty(tree.Nodes[0].Nodes);
@@ -151,6 +153,7 @@ namespace QuameDor.Tests
 				Assert.Equal("a.txt", attachment.Text);
 				Assert.True(attachment.ImageIndex >= 0);
 				Assert.Contains("Hi & bye", Preview(form));
+				Assert.DoesNotContain("shown", Preview(form));
 
 				tree.SelectedNode = Node(tree, "Calendar");
 				list.SelectedIndices.Add(0);

@@ -25,8 +25,8 @@ namespace QuameDor.projects.OSTConverter
 		/// Reads one mailbox file and rebuilds its folder tree under a root node whose text is the
 		/// file path. It runs on a worker thread, so tree and progress updates are marshalled
 		/// through Invoke when needed. Nothing happens if the file is missing or no progress
-		/// callback is set. Errors are swallowed, so a folder that fails is left out of both the
-		/// tree and the list.
+		/// callback is set. A file that can't be opened is reported in a message box; errors on a
+		/// folder are swallowed, so a folder that fails is left out of both the tree and the list.
 		/// </summary>
 		private void readOSTAndPST(sourceFileList sourceFilePath)
 		{
@@ -156,6 +156,10 @@ namespace QuameDor.projects.OSTConverter
 				}
 				catch (Exception ex)
 				{
+					if (this.IX2AdjantD.InvokeRequired)
+						this.IX2AdjantD.Invoke(new MethodInvoker(() => MessageBox.Show(ex.Message)));
+					else
+						MessageBox.Show(ex.Message);
 				}
 			}
 		}
@@ -901,6 +905,7 @@ namespace QuameDor.projects.OSTConverter
 				this.makeRecipientAndAttachmentTreeData();
 			};
 			obj.ShowDialog();
+			obj.Dispose();
 
 			if (string.IsNullOrEmpty(tempPath))
 			{
@@ -923,6 +928,7 @@ namespace QuameDor.projects.OSTConverter
 				// this handler until that window closes.
 				System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(GetOutlookFolderData), form);
 				form.ShowDialog();
+				form.Dispose();
 			}
 		}
 
@@ -993,6 +999,7 @@ namespace QuameDor.projects.OSTConverter
 							// call is queued.
 							System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(receiverOutlookFolderItemData), form);
 							form.ShowDialog();
+							form.Dispose();
 						}
 						else
 						{

@@ -381,11 +381,11 @@ namespace QuameDor.projects.OSTConverter
             try
             {
                 // FileMode.Create replaces any existing file at filePath.
-                FileStream objfilestream = new FileStream(filePath,
-                                       FileMode.Create, FileAccess.Write);
-
-                objfilestream.Write(data, 0, data.Length);
-                objfilestream.Close();
+                using (FileStream objfilestream = new FileStream(filePath,
+                                       FileMode.Create, FileAccess.Write))
+                {
+                    objfilestream.Write(data, 0, data.Length);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -423,10 +423,12 @@ namespace QuameDor.projects.OSTConverter
             string ConvertedText = "";
             try
             {
-                RichTextBox rtBox = new RichTextBox();
-                rtBox.Rtf = rtfFormatString;
+                using (RichTextBox rtBox = new RichTextBox())
+                {
+                    rtBox.Rtf = rtfFormatString;
 
-                ConvertedText = rtBox.Text;
+                    ConvertedText = rtBox.Text;
+                }
             }
             catch { }
             return ConvertedText;

@@ -10,11 +10,16 @@ using Microsoft.Win32;
 using System.Security.Cryptography;
 using MetroFramework.Forms;
 using MetroFramework.Components;
+using Ganss.Xss;
 
 namespace QuameDor.projects.OSTConverter
 {
     public partial class OSTConverter : Form, SubformCallback
     {
+        // What the preview writes from a message as HTML goes through it, so no script or other
+        // active content of the message runs in the browser.
+        private static readonly HtmlSanitizer htmlSanitizer = new HtmlSanitizer();
+
         private void ProcessMessage(clsMessageHeader o_messageHeader)
         {
             string iMessage = "";
@@ -115,7 +120,7 @@ namespace QuameDor.projects.OSTConverter
                             tmpMessage = tmpMessage + ".html";
                             File.WriteAllText(
                                 tmpMessage,
-                                msgMessage.BodyHtml);
+                                htmlSanitizer.Sanitize(msgMessage.BodyHtml));
                         }
                         else if (msgMessage.BodyType == BodyContentType.PlainText)
                         {
@@ -444,7 +449,7 @@ namespace QuameDor.projects.OSTConverter
                                 strVCardText = strVCardText + "NICKNAME=" + strNickname + "<br />";
                             }
 
-                            var tmpContactFile = tempPath + "tmpContact.txt";
+                            var tmpContactFile = tempPath + "tmpContact.html";
                             if (File.Exists(tmpContactFile))
                             {
                                 File.Delete(tmpContactFile);
@@ -452,19 +457,19 @@ namespace QuameDor.projects.OSTConverter
 
                             using (StreamWriter writer = new StreamWriter(tmpContactFile, false, Encoding.UTF8))
                             {
-                                writer.Write(strVCardText);
+                                writer.Write(htmlSanitizer.Sanitize(strVCardText));
                                 writer.Close();
                             }
 
                             string strXmlPath = "";
-                            string strPre = "<?xml version=\"1.0\" encoding=\"utf-8\"?><items>";
-                            strPre = strPre + "<item>" + tmpContactFile + "</item>";
-                            strPre = strPre + "<item>" + tmpMessage + "</item>";
-                            strPre += "</items>";
+                            string strPre = "<html><frameset rows=\"50%,*\">";
+                            strPre = strPre + "<frame src=\"" + new Uri(tmpContactFile).AbsoluteUri + "\" />";
+                            strPre = strPre + "<frame src=\"" + new Uri(tmpMessage).AbsoluteUri + "\" />";
+                            strPre += "</frameset></html>";
 
                             try
                             {
-                                strXmlPath = tempPath + "tmpTransform.xml";
+                                strXmlPath = tempPath + "tmpTransform.html";
                                 if (File.Exists(strXmlPath))
                                 {
                                     File.Delete(strXmlPath);
@@ -524,7 +529,7 @@ namespace QuameDor.projects.OSTConverter
                                 }
                             }
                            
-                            var tmpCalendarFile = tempPath + "tmpContact.txt";
+                            var tmpCalendarFile = tempPath + "tmpContact.html";
 
                             if (File.Exists(tmpCalendarFile))
                             {
@@ -533,19 +538,19 @@ namespace QuameDor.projects.OSTConverter
 
                             using (StreamWriter writer = new StreamWriter(tmpCalendarFile, false, Encoding.UTF8))
                             {
-                                writer.Write(strMetaData);
+                                writer.Write(htmlSanitizer.Sanitize(strMetaData));
                                 writer.Close();
                             }
 
                             string XmlPath = "";
-                            string strHTML = "<?xml version=\"1.0\" encoding=\"utf-8\"?><items>";
-                            strHTML = strHTML + "<item>" + tmpCalendarFile + "</item>";
-                            strHTML = strHTML + "<item>" + tmpMessage + "</item>";
-                            strHTML += "</items>";
+                            string strHTML = "<html><frameset rows=\"50%,*\">";
+                            strHTML = strHTML + "<frame src=\"" + new Uri(tmpCalendarFile).AbsoluteUri + "\" />";
+                            strHTML = strHTML + "<frame src=\"" + new Uri(tmpMessage).AbsoluteUri + "\" />";
+                            strHTML += "</frameset></html>";
 
                             try
                             {
-                                XmlPath = tempPath + "tmpTransform.xml";
+                                XmlPath = tempPath + "tmpTransform.html";
                                 if (File.Exists(XmlPath))
                                 {
                                     File.Delete(XmlPath);
@@ -596,7 +601,7 @@ namespace QuameDor.projects.OSTConverter
                                 }
                             }
 
-                            string tmpTaskFile = tempPath + "tmpContact.txt";
+                            string tmpTaskFile = tempPath + "tmpContact.html";
 
                             if (File.Exists(tmpTaskFile))
                             {
@@ -604,19 +609,19 @@ namespace QuameDor.projects.OSTConverter
                             }
                             using (StreamWriter writer = new StreamWriter(tmpTaskFile, false, Encoding.UTF8))
                             {
-                                writer.Write(strMetaData);
+                                writer.Write(htmlSanitizer.Sanitize(strMetaData));
                                 writer.Close();
                             }
 
                             var XmlPath = "";
-                            string strHTML = "<?xml version=\"1.0\" encoding=\"utf-8\"?><items>";
-                            strHTML = strHTML + "<item>" + tmpTaskFile + "</item>";
-                            strHTML = strHTML + "<item>" + tmpMessage + "</item>";
-                            strHTML += "</items>";
+                            string strHTML = "<html><frameset rows=\"50%,*\">";
+                            strHTML = strHTML + "<frame src=\"" + new Uri(tmpTaskFile).AbsoluteUri + "\" />";
+                            strHTML = strHTML + "<frame src=\"" + new Uri(tmpMessage).AbsoluteUri + "\" />";
+                            strHTML += "</frameset></html>";
 
                             try
                             {
-                                XmlPath = tempPath + "tmpTransform.xml";
+                                XmlPath = tempPath + "tmpTransform.html";
                                 if (File.Exists(XmlPath))
                                 {
                                     File.Delete(XmlPath);
@@ -649,8 +654,9 @@ namespace QuameDor.projects.OSTConverter
 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }

@@ -189,6 +189,9 @@ namespace QuameDor.projects.OSTConverter
 		[DllImport("Gdi32.dll")]
 		private static extern IntPtr CreateRoundRectRgn(int p0, int p1, int p2, int p3, int p4, int p5);
 
+		[DllImport("Gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
 		public Product pd
 		{
 			get
@@ -374,9 +377,13 @@ namespace QuameDor.projects.OSTConverter
 				categoryTreeView4.Dock = DockStyle.Fill;
 				categoryTreeView3.Dock = DockStyle.Fill;
 				// The rounded regions use the panel sizes at load time and are not recomputed when
-				// a panel is resized.
-				roundedPanel1.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, roundedPanel1.Width, roundedPanel1.Height, 4, 4));
-				roundedPanel2.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, roundedPanel2.Width, roundedPanel2.Height, 4, 4));
+				// a panel is resized. Region.FromHrgn copies the native region, which is then deleted.
+				IntPtr region1 = CreateRoundRectRgn(0, 0, roundedPanel1.Width, roundedPanel1.Height, 4, 4);
+				roundedPanel1.Region = Region.FromHrgn(region1);
+				DeleteObject(region1);
+				IntPtr region2 = CreateRoundRectRgn(0, 0, roundedPanel2.Width, roundedPanel2.Height, 4, 4);
+				roundedPanel2.Region = Region.FromHrgn(region2);
+				DeleteObject(region2);
 			}
 			catch
 			{

@@ -4,15 +4,14 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System.Xml.Linq;
 
 namespace QuameDor.projects.OSTConverter
 {
 	/// <summary>
 	/// The message preview. Mono on Linux has no browser engine: its WebBrowser shows nothing and
 	/// ignores Url. There, the page set through Url is also shown as text in a read-only box over the
-	/// browser: HTML without its tags, and for the item list ProcessMessage writes for contacts,
-	/// appointments and tasks (an XML file of &lt;item&gt; paths) the text of each listed file.
+	/// browser: HTML without its tags, and for the frameset ProcessMessage writes for contacts,
+	/// appointments and tasks the text of each framed file.
 	/// </summary>
 	public class PreviewBrowser : WebBrowser
 	{
@@ -39,11 +38,13 @@ namespace QuameDor.projects.OSTConverter
 
 		private static string PageText(string path)
 		{
-			if (Path.GetExtension(path).Equals(".xml", StringComparison.OrdinalIgnoreCase))
+			string text = File.ReadAllText(path);
+			MatchCollection frames = Regex.Matches(text, "<frame src=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+			if (frames.Count > 0)
 			{
-				return string.Join("\r\n", XDocument.Load(path).Root.Elements("item").Select(item => File.Exists(item.Value) ? PageText(item.Value) : ""));
+				return string.Join("\r\n", frames.Cast<Match>().Select(frame => new Uri(frame.Groups[1].Value).LocalPath).Select(file => File.Exists(file) ? PageText(file) : ""));
 			}
-			string text = Regex.Replace(File.ReadAllText(path), @"<br\s*/?>|</p>|</div>", "\r\n", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, @"<br\s*/?>|</p>|</div>", "\r\n", RegexOptions.IgnoreCase);
 			return WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")).Replace("\r\n", "\n").Replace("\n", "\r\n");
 		}
 	}
