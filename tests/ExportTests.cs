@@ -197,5 +197,15 @@ namespace QuameDor.Tests
 			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(dir, "out")));
 			Assert.Equal(0, Get<ListView>(Result, "reportListView").Items.Count);
 		}
+
+		[Fact]
+		public void PstExportGivesAFolderBelowACreatedParentItsOwnClass()
+		{
+			string dir = NewTempDir();
+			// The empty Inbox(Primary) is skipped, so the walk to Plans creates it first.
+			Export(dir, Mail("Hello") + "<folder name=\"Inbox(Primary)\" class=\"IPF.Note\"><folder name=\"Plans\" class=\"IPF.Appointment\"><message class=\"IPM.Appointment\"><prop name=\"Subject\">Plan</prop></message></folder></folder>", 0);
+			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src.pst")))
+				Assert.Equal("IPF.Appointment", pst.RootFolder.GetSubFolders().Single(f => f.DisplayName == "Inbox").GetSubFolders().Single().GetSubFolders().Single().ContainerClass);
+		}
 	}
 }

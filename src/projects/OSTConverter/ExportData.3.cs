@@ -268,6 +268,7 @@ namespace QuameDor.projects.OSTConverter
                 }
 
                 rootfolder = fJoExkoTB3.RootFolder;
+                string pathClass = containerClass;
                 foreach (string strln in strarray)
                 {
                     if (fJoExkoTB3 != null)
@@ -288,11 +289,10 @@ namespace QuameDor.projects.OSTConverter
                             }
                             if (!fnd)
                             {
-                                // Once set here, containerClass keeps its value for every later
-                                // segment of the same path. A missing "Inbox(Primary)" therefore
-                                // makes all folders created below it IPF.Note, and with an empty
-                                // class, "Contacts\Work" with both missing creates two IPF.Contact
-                                // folders.
+                                // Each created segment starts again from the path's class, so a
+                                // missing "Inbox(Primary)" is IPF.Note while a calendar below it
+                                // keeps IPF.Appointment; with an empty class, the name decides.
+                                containerClass = pathClass;
                                 if (strln == "Inbox(Primary)")
                                 {
                                     containerClass = "IPF.Note";
