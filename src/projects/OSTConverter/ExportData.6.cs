@@ -17,12 +17,12 @@ namespace QuameDor.projects.OSTConverter
         /// <param name="baseDir">The directory to delete.</param>
         public static void RecursiveDelete(DirectoryInfo baseDir)
         {
-            // Clearing the attributes lets a read-only directory be removed; the files inside keep
-            // their own attributes.
+            // Clearing the attributes lets a read-only directory or file be removed.
             baseDir.Attributes = FileAttributes.Normal;
   
             foreach (var file in baseDir.GetFiles())
             {
+                file.Attributes = FileAttributes.Normal;
                 file.Delete();
             }
 
@@ -48,7 +48,8 @@ namespace QuameDor.projects.OSTConverter
                 // overwritten.
                 XmlTextWriter writer = new XmlTextWriter(@string, null);
                 writer.WriteStartElement("emailProperties");
-                writer.WriteAttributeString("xmi", "type", null, "mail:DVDControlDate");
+                // The first xmi attribute declares the prefix for every element below.
+                writer.WriteAttributeString("xmi", "type", "http://www.omg.org/XMI", "mail:DVDControlDate");
                 writer.WriteAttributeString("mail", "true");
                 writer.WriteStartElement("contentCategory");
                 writer.WriteAttributeString("xmi", "type", null, "mail:DVDControlDate"); 
@@ -68,9 +69,10 @@ namespace QuameDor.projects.OSTConverter
                    
                     foreach (MapiAttachment attach in message.Attachments)
                     {
-                        // The name is the current time to the second. hh is a 12-hour clock, so
+                        // The name is the current time to the second and a new GUID, so attachments
+                        // saved within the same second get distinct files. hh is a 12-hour clock, so
                         // the AM/PM marker (tt) is what tells morning from evening.
-                        string datetime_format = DateTime.Now.ToString("dd-MM-yyyy-hh-mm-ss-tt");
+                        string datetime_format = DateTime.Now.ToString("dd-MM-yyyy-hh-mm-ss-tt") + "-" + Guid.NewGuid().ToString("N");
 
                         string attach_save = attachment_dir + @"\" + datetime_format;
                         ByteArrayToFile(attach_save, attach.BinaryData);
@@ -105,15 +107,14 @@ namespace QuameDor.projects.OSTConverter
                 writer.WriteAttributeString("xmi", "type", null, "mail:DVDControlDate");
                 writer.WriteAttributeString("address", message.SenderEmailAddress);
                 writer.WriteAttributeString("displayName", message.SenderName);
-                writer.WriteAttributeString("hasAttachment", "false");
+                writer.WriteAttributeString("hasAttachment", message.Attachments.Count > 0 ? "true" : "false");
                 writer.WriteEndElement();
                 writer.WriteEndElement();
 
                 writer.WriteStartElement("emlToRecipSuppressedIndic");
                 writer.WriteAttributeString("xmi", "type", null, "mail:DVDControlDate");
-                // This is an equality test on the whole flags value, so it is true only when
-                // MSGFLAG_READ is the sole flag set.
-                if (message.Flags == MapiMessageFlags.MSGFLAG_READ)
+                // A bit test, so other flags set beside MSGFLAG_READ do not matter.
+                if ((message.Flags & MapiMessageFlags.MSGFLAG_READ) != 0)
                 {
                     writer.WriteString("true");
                 }
@@ -231,7 +232,7 @@ namespace QuameDor.projects.OSTConverter
 
                 writer.WriteStartElement("emlMessageFlagData");
                 writer.WriteAttributeString("xmi", "type", null, "mail:DVDControlDate");
-                if (message.Flags == MapiMessageFlags.MSGFLAG_READ)
+                if ((message.Flags & MapiMessageFlags.MSGFLAG_READ) != 0)
                 {
                     writer.WriteString("true");
                 }
@@ -325,20 +326,20 @@ namespace QuameDor.projects.OSTConverter
             try
             {
               
-                // Every doubled backslash is removed outright, not collapsed to one. For example,
-                // "a\\b" becomes "ab". The loop repeats until none are left, so three backslashes
-                // in a row end up as one.
-                while (_FileName.Contains(@"\\"))
+                // Every doubled backslash after the start is collapsed to one, so a directory
+                // ending in one still meets the file name, and a leading pair (a network path) stays.
+                while (_FileName.LastIndexOf(@"\\") > 0)
                 {
-                    _FileName = _FileName.Replace(@"\\", "");
+                    _FileName = _FileName.Remove(_FileName.LastIndexOf(@"\\"), 1);
                 }
 
                 // FileMode.Create overwrites any file already at this path. Any exception makes
                 // the method return false, with no detail.
-                System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                // Null data still leaves an empty file, so a later size read gives 0.
-                if (_ByteArray != null) { _FileStream.Write(_ByteArray, 0, _ByteArray.Length); }
-                _FileStream.Close();
+                using (System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                {
+                    // Null data still leaves an empty file, so a later size read gives 0.
+                    if (_ByteArray != null) { _FileStream.Write(_ByteArray, 0, _ByteArray.Length); }
+                }
                 return true;
             }
             catch {
