@@ -166,8 +166,8 @@ namespace QuameDor.Tests
 				Get<CheckBox>(export, "filterCheckBox").Checked = true;
 				Get<ComboBox>(export, "filterComboBox").SelectedIndex = 0;
 			});
-			Assert.True(File.Exists(Path.Combine(dir, "out", "src(0).pst.pst")));
-			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src(1).pst.pst")))
+			Assert.True(File.Exists(Path.Combine(dir, "out", "src(0).pst")));
+			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src(1).pst")))
 				Assert.Contains(pst.RootFolder.GetSubFolders(), f => f.DisplayName == "Inbox");
 			Directory.Delete(dir, true);
 		}

@@ -82,14 +82,13 @@ namespace QuameDor.projects.OSTConverter
                     fJoExkoTB3.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
                     fJoExkoTB3.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
                     fJoExkoTB3.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
-                    // Outbox, Sent Items and Drafts are registered under these display names, and
-                    // the path walks below match by display name. A path segment such as "Drafts"
-                    // does not find them and gets a new folder instead.
-                    fJoExkoTB3.CreatePredefinedFolder("IPM_SUBTREE_SEARCH_VERSION4", StandardIpmFolder.Outbox);
+                    // The path walks below match by display name, so a path segment such as
+                    // "Drafts" finds the predefined folder of that name.
+                    fJoExkoTB3.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
 
 
-                    fJoExkoTB3.CreatePredefinedFolder("IPM_SUBTREE_SEARCH_VERSION5", StandardIpmFolder.SentItems);
-                    fJoExkoTB3.CreatePredefinedFolder("IPM_SUBTREE_SEARCH_VERSION6", StandardIpmFolder.Drafts);
+                    fJoExkoTB3.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                    fJoExkoTB3.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
                 }
                 catch
                 { }
@@ -352,6 +351,7 @@ namespace QuameDor.projects.OSTConverter
                     TGCgZTP5fs.Text = gl1EUuQvUo;
                }
             }
+            dialog.Dispose();
         }
 
         private void ExportPstButton_Click(object sender, EventArgs e)
@@ -389,7 +389,7 @@ namespace QuameDor.projects.OSTConverter
                 Mime message = new Mime();
                 MimeEntity entity = message.MainEntity;
                 entity.To = new AddressList();
-                to.Trim();
+                to = to.Trim();
                 if (to != "")
                 {
                     try
@@ -438,7 +438,7 @@ namespace QuameDor.projects.OSTConverter
                     try
                     {
                         entity.From = new AddressList();
-                        from.Trim();
+                        from = from.Trim();
                         foreach (string str1 in Regex.Split(from, ";"))
                         {
                             if (str1 != "")
@@ -482,7 +482,7 @@ namespace QuameDor.projects.OSTConverter
                     try
                     {
                         entity.Cc = new AddressList();
-                        cc.Trim();
+                        cc = cc.Trim();
                         foreach (string str1 in Regex.Split(cc, ";"))
                         {
                             if (str1 != "")
@@ -526,7 +526,7 @@ namespace QuameDor.projects.OSTConverter
                     try
                     {
                         entity.Bcc = new AddressList();
-                        bcc.Trim();
+                        bcc = bcc.Trim();
                         foreach (string str1 in Regex.Split(bcc, ";"))
                         {
                             if (str1 != "")
@@ -634,9 +634,10 @@ namespace QuameDor.projects.OSTConverter
             }
             catch
             {
+                path = "";
             }
-            // The path is returned whether or not ToFile succeeded; failures anywhere above are
-            // swallowed.
+            // An empty path is returned when ToFile, or anything outside the inner tries, fails;
+            // failures inside those are swallowed and the message is still written.
             return path;
         }
         /// <summary>
@@ -877,12 +878,12 @@ namespace QuameDor.projects.OSTConverter
                             int co = mime.MimeEntities.Length;
                             if (co > 0)
                             {
-                                // Each entity with data overwrites the body set by the one before,
-                                // so the last such entity decides it.
+                                // Each entity with data that is not an attachment overwrites the body
+                                // set by the one before, so the last such entity decides it.
                                 for (int j = 0; j < co; j++)
                                 {
                                     MimeEntity me = mime.MimeEntities[j];
-                                    if (me.Data != null)
+                                    if (me.Data != null && me.ContentDisposition != ContentDisposition_enum.Attachment)
                                     {
                                         byte[] d = me.Data;
                                         tempmessage.SetBodyContent(getStringFromByteArray(d), BodyContentType.Rtf);
@@ -926,9 +927,9 @@ namespace QuameDor.projects.OSTConverter
                 nRMEL3vuDQ = nRMEL3vuDQ.Replace(".ost", "");
                 nRMEL3vuDQ = nRMEL3vuDQ.Replace(".pst", "");
                 // For example, with DestinationStoreName "mail.ost" and OliERetjV4 = 2, nRMEL3vuDQ
-                // becomes "mail(2).pst" and the counter moves to 3. The counter only advances in
+                // becomes "mail(2)" and the counter moves to 3. The counter only advances in
                 // this branch.
-                nRMEL3vuDQ = nRMEL3vuDQ + "(" + OliERetjV4.ToString() + ")" + ".pst";
+                nRMEL3vuDQ = nRMEL3vuDQ + "(" + OliERetjV4.ToString() + ")";
                 OliERetjV4++;
             }
             else
@@ -936,12 +937,11 @@ namespace QuameDor.projects.OSTConverter
                 nRMEL3vuDQ = DestinationStoreName;
 
             }
-            // Continuing the example, this yields "<folder>\mail(2).pst.pst". CreateStore reads
+            // Continuing the example, this yields "<folder>\mail(2).pst". CreateStore reads
             // nRMEL3vuDQ, so the name set above is also the store display name.
             String pstfullpath = gl1EUuQvUo + "\\" + nRMEL3vuDQ + ".pst";
-            // Only the first candidate is checked for existence. The timestamped name is used
-            // unchecked, and its digits follow the current culture's date format with '/', '\',
-            // ':' and spaces removed.
+            // A taken name gets the time, whose digits follow the current culture's date format
+            // with '/', '\', ':' and spaces removed, and a number after it if that is taken too.
             if (File.Exists(pstfullpath))
             {
                 string Date = DateTime.Now.ToString();
@@ -950,6 +950,10 @@ namespace QuameDor.projects.OSTConverter
                 Date = Date.Replace(":", "");
                 Date = Date.Replace(" ", "");
                 pstfullpath = gl1EUuQvUo +"\\"+ nRMEL3vuDQ +Date+ ".pst";
+                for (int n = 1; File.Exists(pstfullpath); n++)
+                {
+                    pstfullpath = gl1EUuQvUo + "\\" + nRMEL3vuDQ + Date + "(" + n + ").pst";
+                }
             }
             YYDElQqcVo = pstfullpath;
             return pstfullpath;
