@@ -368,6 +368,8 @@ namespace QuameDor.projects.OSTConverter
             ((Form)this).Load += new EventHandler(ExportData_Load);
             filterPanel.ResumeLayout(false);
             filterPanel.PerformLayout();
+            ((ISupportInitialize)reportListView).EndInit();
+            ((ISupportInitialize)folderListView).EndInit();
             tabPanel.ResumeLayout(false);
             ((Control)tabControl).ResumeLayout(false);
             ((Control)foldersTabPage).ResumeLayout(false);
