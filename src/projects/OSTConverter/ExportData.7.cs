@@ -62,7 +62,7 @@ namespace QuameDor.projects.OSTConverter
 		void RadioButton10CheckedChanged(object sender, EventArgs e)
 		{
 			this.uWEEV1EkK5 = "mail";
-			this.l1XgohewvM.Enabled = false;
+			this.l1XgohewvM.Enabled = true;
 		}
 		
 		void NavigationBar1Paint(object sender, PaintEventArgs e)
