@@ -286,10 +286,6 @@ namespace QuameDor.projects.OSTConverter
 																		}
 																		count = 0;
 																	}
-																	// saved_message_count follows the messages reached,
-																	// not the messages written. A message whose extract
-																	// or add fails below still advances it.
-																	this.NewItem.saved_message_count = (long)noswitchpst;
 																	// Unless SoftwareAs equals table entry 8284, at most
 																	// 30 messages per folder are copied. The counter
 																	// reaches 31 on the 31st message, and the loop stops
@@ -299,6 +295,10 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
+																	// saved_message_count follows the messages reached,
+																	// not the messages written. A message whose extract
+																	// or add fails below still advances it.
+																	this.NewItem.saved_message_count = (long)noswitchpst;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item = this.PstAspose.ExtractMessage(info);
@@ -484,13 +484,13 @@ namespace QuameDor.projects.OSTConverter
 																		subjectFileName += noswitchpst3.ToString();
 																		// Long paths are shortened to stay under the classic
 																		// 260-character Windows path limit, with room left
-																		// for the extension. The cut keeps the first 25
+																		// for the extension. The cut keeps at most the first 25
 																		// characters of the cleaned subject plus counter, so
 																		// for a long subject the counter is not part of the
 																		// name.
 																		if (this.GetPathLength(currentPath + Strings.Table.Get(47628) + subjectFileName) > 250)
 																		{
-																			subjectFileName = subjectFileName.Substring(0, 25);
+																			subjectFileName = subjectFileName.Substring(0, Math.Min(25, subjectFileName.Length));
 																		}
 																		if (this.exportType == Strings.Table.Get(48830))
 																		{
@@ -730,7 +730,7 @@ namespace QuameDor.projects.OSTConverter
 																			subjectFileName2 += noswitchpst4.ToString();
 																			if (this.GetPathLength(currentPath2 + Strings.Table.Get(47628) + subjectFileName2) > 250)
 																			{
-																				subjectFileName2 = subjectFileName2.Substring(0, 25);
+																				subjectFileName2 = subjectFileName2.Substring(0, Math.Min(25, subjectFileName2.Length));
 																			}
 																			// Each message is saved as EML into the staging tree
 																			// that the helper reads after the folder loop.
@@ -810,8 +810,10 @@ namespace QuameDor.projects.OSTConverter
 											processStartInfo.FileName = executableFile;
 											processStartInfo.Arguments = Strings.Table.Get(48998) + PSTPath + Strings.Table.Get(5716) + ExportTempPath2 + Strings.Table.Get(49020);
 											processStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-											Process process = Process.Start(processStartInfo);
-											process.WaitForExit();
+											using (Process process = Process.Start(processStartInfo))
+											{
+												process.WaitForExit();
+											}
 										}
 										catch
 										{
@@ -843,8 +845,10 @@ namespace QuameDor.projects.OSTConverter
 												processStartInfo2.FileName = executableFile;
 												processStartInfo2.Arguments = Strings.Table.Get(48998) + PSTPath + Strings.Table.Get(5716) + ExportTempPath2 + Strings.Table.Get(49020);
 												processStartInfo2.WindowStyle = ProcessWindowStyle.Hidden;
-												Process process2 = Process.Start(processStartInfo2);
-												process2.WaitForExit();
+												using (Process process2 = Process.Start(processStartInfo2))
+												{
+													process2.WaitForExit();
+												}
 												File.Delete(ExportTempPath2);
 											}
 										}
@@ -987,7 +991,7 @@ namespace QuameDor.projects.OSTConverter
 																			subjectFileName3 += noswitchpst5.ToString();
 																			if (this.GetPathLength(currentPath4 + Strings.Table.Get(47628) + subjectFileName3) > 250)
 																			{
-																				subjectFileName3 = subjectFileName3.Substring(0, 25);
+																				subjectFileName3 = subjectFileName3.Substring(0, Math.Min(25, subjectFileName3.Length));
 																			}
 																			// Same EML save as the staging mode, but written
 																			// straight under SavingPath, with no helper step
@@ -1090,9 +1094,8 @@ namespace QuameDor.projects.OSTConverter
 															try
 															{
 																// The writer stays open for the whole folder and is
-																// disposed after the message loop. That includes the
-																// case where the loop stops on cancel or on the
-																// trial limit.
+																// disposed after the message loop, also when the loop
+																// stops on cancel, on the trial limit or on an error.
 																this.mbox = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(mboxFilePath, true);
 																if (this.progressBar1.InvokeRequired)
 																{
@@ -1194,12 +1197,15 @@ namespace QuameDor.projects.OSTConverter
 																		}
 																	}
 																}
-																// Closes this folder's archive before the next
-																// folder creates a new writer in the same field.
-																this.mbox.Dispose();
 															}
 															catch
 															{
+															}
+															finally
+															{
+																// Closes this folder's archive, even after an error,
+																// before the next folder creates a new writer in the same field.
+																this.mbox?.Dispose();
 															}
 														}
 													}
@@ -1328,7 +1334,7 @@ namespace QuameDor.projects.OSTConverter
 																			subjectFileName4 += noswitchpst6.ToString();
 																			if (this.GetPathLength(currentPath6 + Strings.Table.Get(47628) + subjectFileName4) > 250)
 																			{
-																				subjectFileName4 = subjectFileName4.Substring(0, 25);
+																				subjectFileName4 = subjectFileName4.Substring(0, Math.Min(25, subjectFileName4.Length));
 																			}
 																			// Same layout as the other per-message modes, saved
 																			// in EMLX format with table extension 49236.
@@ -1495,7 +1501,7 @@ namespace QuameDor.projects.OSTConverter
 																			subjectFileName5 += noswitchpst7.ToString();
 																			if (this.GetPathLength(currentPath8 + Strings.Table.Get(47628) + subjectFileName5) > 250)
 																			{
-																				subjectFileName5 = subjectFileName5.Substring(0, 25);
+																				subjectFileName5 = subjectFileName5.Substring(0, Math.Min(25, subjectFileName5.Length));
 																			}
 																			// Same layout as the other per-message modes, saved
 																			// as HTML with table extension 5076.
