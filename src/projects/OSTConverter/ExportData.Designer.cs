@@ -31,7 +31,7 @@ namespace QuameDor.projects.OSTConverter
 
 			internal void ShowFolderStarted()
 			{
-				owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48686);
+				owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
 				owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
 				if (owner.twIZm0lrSV.oaIEyew5LV != null)
 				{
@@ -51,7 +51,7 @@ namespace QuameDor.projects.OSTConverter
 			internal void ShowFolderCount()
 			{
 				folderState.owner.twIZm0lrSV.O50gpr7ME1.Maximum = messageCount + 1;
-				folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48686);
+				folderState.owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
 				folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folderState.folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
 			}
 		}
