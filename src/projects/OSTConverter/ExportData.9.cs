@@ -118,7 +118,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
                 // Nothing is added to the list while oaIEyew5LV is null. Otherwise it is added,
@@ -141,7 +141,7 @@ namespace QuameDor.projects.OSTConverter
             internal void StartFolder()
             {
                 ((ProgressBar)state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
@@ -191,7 +191,7 @@ namespace QuameDor.projects.OSTConverter
         }
 
         /// <summary>
-        /// In this pass, ShowFolder and StartFolder write the first text to A1UgvAuQvE, while the
+        /// As in the first pass, ShowFolder and StartFolder write the first text to A1UgvAuQvE, while the
         /// folder path goes to Jj1gEZ2UvA.
         /// </summary>
         private sealed class SecondFolderScope
@@ -308,7 +308,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
@@ -331,7 +331,7 @@ namespace QuameDor.projects.OSTConverter
             internal void StartFolder()
             {
                 ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
 
@@ -397,7 +397,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
@@ -420,7 +420,7 @@ namespace QuameDor.projects.OSTConverter
             internal void StartFolder()
             {
                 ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
 
@@ -489,7 +489,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
                 if (state.form.oaIEyew5LV != null)
@@ -518,7 +518,7 @@ namespace QuameDor.projects.OSTConverter
             internal void StartFolder()
             {
                 ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
                 folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
