@@ -113,7 +113,10 @@ namespace QuameDor.Tests
 			+ "<folder name=\"Work\" class=\"IPF.Note\">" + Mail("Report") + "</folder></folder>"
 			+ "<folder name=\"Junk\" class=\"IPF.Note\">" + Mail("Spam") + "</folder></store>";
 
-		/// <summary>Clicks the Gmail button; the user logs in with the given password and, once the migration form opens, presses Start and closes it when done.</summary>
+		/// <summary>
+		/// Clicks the Gmail button; the user logs in with the given password and, once the migration form opens, presses Start,
+		/// presses Stop as soon as it shows, presses Start again once the stopped run is over and closes the form when done.
+		/// </summary>
 		List<Type> RunGmail(string password, List<string> messages)
 		{
 			var opened = new List<Type>();
@@ -124,7 +127,7 @@ namespace QuameDor.Tests
 				var main = Dialogs.MainWindow(file);
 				TreeView tree = Get<TreeView>(main, "folderTreeView");
 				tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("Junk")).Checked = false;
-				bool started = false;
+				bool started = false, stopped = false, restarted = false;
 				Dialogs.Drive(main, () => Call(main, "GmailButton_Click", null, EventArgs.Empty), form =>
 				{
 					if (form is IMAPLogin login)
@@ -144,7 +147,21 @@ namespace QuameDor.Tests
 					else if (form is MigrateToGmail migration && !started)
 					{
 						started = true;
+						Button close = Get<Button>(migration, "btn_close");
+						close.TextChanged += (s, e) =>
+						{
+							if (close.Text == "Stop" && !stopped)
+							{
+								stopped = true;
+								Call(migration, "btn_Cancel_Click", null, EventArgs.Empty);
+							}
+						};
 						Call(migration, "btn_StartMigrate_Click", null, EventArgs.Empty);
+					}
+					else if (form is MigrateToGmail again && !restarted && Get<Button>(again, "btn_close").Text == "Close" && main.sourceFileListData[0].Status == "Stop")
+					{
+						restarted = true;
+						Call(again, "btn_StartMigrate_Click", null, EventArgs.Empty);
 					}
 					else if (form is MigrateToGmail done && Get<Button>(done, "btn_close").Text == "Close" && main.sourceFileListData[0].Status == "Done")
 						done.Close();
@@ -154,7 +171,7 @@ namespace QuameDor.Tests
 		}
 
 		[Fact]
-		public void MigratesTickedFoldersUnderTheFileNameAndEachMessageIntoItsFolder()
+		public void AfterStopStartMigratesTickedFoldersUnderTheFileNameAndEachMessageIntoItsFolder()
 		{
 			var messages = new List<string>();
 			List<Type> opened = RunGmail(DovecotServer.Password, messages);

@@ -101,8 +101,8 @@ namespace QuameDor.projects.OSTConverter
         private ImapFolderInfoCollection fics;
         /// <summary>
         /// Set to true by the Stop button on the UI thread. The worker polls it before each file,
-        /// each folder and each message, so the current message always finishes. Nothing in this
-        /// class sets it back to false.
+        /// each folder and each message, so the current message always finishes. Each new run
+        /// sets it back to false.
         /// </summary>
         private bool cancel_thred;
 
@@ -388,7 +388,7 @@ namespace QuameDor.projects.OSTConverter
 
         private void StartMigration(System.Object sender, DoWorkEventArgs e)
         {
-
+            cancel_thred = false;
             // The close button's text doubles as run state. While it reads "Stop", a click cancels
             // instead of closing the form, so it is switched before any work starts.
             if (btn_close.InvokeRequired)
