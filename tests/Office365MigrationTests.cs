@@ -53,6 +53,7 @@ namespace QuameDor.Tests
 						else if (form is EWS_Mapping mapping)
 						{
 							Assert.Equal(file, Get<Label>(mapping, "lblFile").Text);
+							Assert.Equal(main.sourceFileListData[0].Mailbox, Get<ComboBox>(mapping, "cmbMailbox").SelectedItem);
 							Get<ComboBox>(mapping, "cmbMailbox").SelectedItem = Bob;
 							Call(mapping, "btnOK_Click", null, EventArgs.Empty);
 						}

@@ -363,7 +363,7 @@ namespace QuameDor.projects.OSTConverter
 				if (flag3)
 				{
 					string text = ((sourceFileList)fastObjectListView.SelectedObject).FilePath;
-					string text2 = fastObjectListView.SelectedItem.SubItems[1].Text.ToString();
+					string text2 = ((sourceFileList)fastObjectListView.SelectedObject).Mailbox;
 					bool flag4 = text != "" && MailBoxList.Count > 0 && mappingForm == null;
 					if (flag4)
 					{
