@@ -472,10 +472,9 @@ namespace QuameDor.projects.OSTConverter
                                                     {
                                                         try
                                                         {
-                                                            // SaveMessage appends to
-                                                            // imapclientservices.CurrentFolder. This selection
-                                                            // decides which Gmail folder receives this folder's
-                                                            // messages, so it must come before the message loop.
+                                                            // SaveMessage appends to currentImapFolder by name,
+                                                            // so a selection that fails here does not send this
+                                                            // folder's messages to the folder selected before.
                                                             imapclientservices.SelectFolder(currentImapFolder.Name);
                                                             imapclientservices.SubscribeFolder(imapclientservices.CurrentFolder.Name);
                                                         }
@@ -500,7 +499,7 @@ namespace QuameDor.projects.OSTConverter
                                                                     btn_StartMigrate.Invoke(new MethodInvoker(delegate
                                                                     {
                                                                         label1.Text = "Total loaded messages : ";
-                                                                        label1.Text = "Total loaded messages : " + _ReportFolder.RetrieveFullPath().ToString() + " messages";
+                                                                        label1.Text = "Total loaded messages : " + loaded_message_count.ToString() + " messages";
                                                                         if (SLP != null)
                                                                         {
                                                                             fastObjectListView2.AddObject(SLP);
@@ -518,7 +517,7 @@ namespace QuameDor.projects.OSTConverter
                                                                         fastObjectListView2.EnsureVisible(fastObjectListView2.GetItemCount() - 1);   // Ensure that the newly added item is visible.
                                                                     }
                                                                     label1.Text = "Total loaded messages : ";
-                                                                    label1.Text = "Total loaded messages : " + _ReportFolder.RetrieveFullPath().ToString() + " messages";
+                                                                    label1.Text = "Total loaded messages : " + loaded_message_count.ToString() + " messages";
                                                                 }
                                                             }
                                                             #endregion
@@ -548,8 +547,8 @@ namespace QuameDor.projects.OSTConverter
                                                                 {
                                                                     // This check runs before each copy. With SoftwareAs
                                                                     // equal to "Unlimited", savedcount 0 to 29 pass and
-                                                                    // the 31st message ends this folder's loop. At most
-                                                                    // 30 items per folder are read.
+                                                                    // the loop ends once 30 messages are counted, so at
+                                                                    // most 30 items per folder are copied.
                                                                     if (SoftwareAs == "Unlimited" && savedcount > 29)
                                                                     {
                                                                         break;
@@ -574,9 +573,9 @@ namespace QuameDor.projects.OSTConverter
                                                                                 }
 
                                                                                 // This counter rises for filtered message classes
-                                                                                // and for appends that failed inside SaveMessage.
-                                                                                // The saved count shown is items read, not items
-                                                                                // stored in Gmail.
+                                                                                // and for messages stored in Gmail. A failed save
+                                                                                // throws past it to the catch below, so that
+                                                                                // message is not counted.
                                                                                 savedcount = savedcount + 1;
 
                                                                                 SLP.saved_message_count = savedcount;
@@ -735,12 +734,15 @@ namespace QuameDor.projects.OSTConverter
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
             }
             catch
-            { }
+            {
+                throw;
+            }
         }
 
         private void SaveMessage(Aspose.Email.Mapi.MapiMessage msg)
@@ -748,23 +750,24 @@ namespace QuameDor.projects.OSTConverter
             try
             {
                 // The .eml file is written under tempPath and handed to AppendMessage by path. It
-                // is deleted only after a successful append, and any failure is swallowed, so the
-                // loop carries on with the next message.
+                // is deleted once the append is over, and a failure is written out and passed on,
+                // so the loop does not count the message and carries on with the next one.
                 string templatemsgpath = tempPath + "\\" + GetFormNumber() + ".eml";
                 msg.Save(templatemsgpath, Aspose.Email.SaveOptions.DefaultEml);
 
                 try
                 {
-                    imapclientservices.AppendMessage(imapclientservices.CurrentFolder.Name, templatemsgpath);
-                    File.Delete(templatemsgpath);
+                    imapclientservices.AppendMessage(currentImapFolder.Name, templatemsgpath);
                 }
-                catch (Exception)
+                finally
                 {
+                    File.Delete(templatemsgpath);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
