@@ -945,11 +945,13 @@ namespace QuameDor.projects.OSTConverter
 					}
 					catch (Exception)
 					{
+						throw;
 					}
 				}
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -985,16 +987,17 @@ namespace QuameDor.projects.OSTConverter
 				try
 				{
 					emailMessage.Save(folderId);
-					File.Delete(text);
 				}
-				catch (Exception)
+				finally
 				{
+					File.Delete(text);
 				}
 				emailMessage = null;
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
+				throw;
 			}
 		}
 
@@ -1422,11 +1425,13 @@ namespace QuameDor.projects.OSTConverter
 				catch (Exception ex)
 				{
 					Console.WriteLine(ex.Message);
+					throw;
 				}
 			}
 			catch (Exception ex2)
 			{
 				MessageBox.Show(ex2.Message);
+				throw;
 			}
 		}
 
@@ -1467,11 +1472,13 @@ namespace QuameDor.projects.OSTConverter
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
+				throw;
 			}
 		}
 
@@ -1511,10 +1518,12 @@ namespace QuameDor.projects.OSTConverter
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
@@ -1538,10 +1547,12 @@ namespace QuameDor.projects.OSTConverter
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
