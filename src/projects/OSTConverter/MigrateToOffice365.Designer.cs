@@ -377,7 +377,10 @@ namespace QuameDor.projects.OSTConverter
 						mappingForm.destination_exchange_client = destination_exchange_client;
 						mappingForm.StartPosition = FormStartPosition.CenterParent;
 						mappingForm.FormClosed += new FormClosedEventHandler(mappingForm_FormClosed);
-						mappingForm.ShowDialog();
+						using (mappingForm)
+						{
+							mappingForm.ShowDialog();
+						}
 					}
 				}
 			}
@@ -799,7 +802,8 @@ namespace QuameDor.projects.OSTConverter
 							bool flag17 = !flag12;
 							if (flag17)
 							{
-								bool flag18 = folderClass == "";
+								string leafClass = folderClass;
+								bool flag18 = folderClass == "" || i < array2.Length - 1;
 								if (flag18)
 								{
 									bool flag19 = text == LanguageTxt.GetText(3420);
@@ -857,6 +861,7 @@ namespace QuameDor.projects.OSTConverter
 									DisplayName = text,
 									FolderClass = folderClass
 								};
+								folderClass = leafClass;
 								folder3.Save(folderId);
 								folder2 = folder3;
 								folderId = folder3.Id;
@@ -1118,10 +1123,10 @@ namespace QuameDor.projects.OSTConverter
 						physicalAddressEntry2.CountryOrRegion = country;
 					}
 					string countryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
-					bool flag15 = !string.IsNullOrEmpty(countryCode);
+					bool flag15 = !string.IsNullOrEmpty(countryCode) && !flag14;
 					if (flag15)
 					{
-						physicalAddressEntry2.CountryOrRegion += countryCode;
+						physicalAddressEntry2.CountryOrRegion = countryCode;
 					}
 					string postalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
 					bool flag16 = !string.IsNullOrEmpty(postalCode);
