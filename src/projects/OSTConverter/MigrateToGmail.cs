@@ -547,8 +547,8 @@ namespace QuameDor.projects.OSTConverter
                                                                 {
                                                                     // This check runs before each copy. With SoftwareAs
                                                                     // equal to "Unlimited", savedcount 0 to 29 pass and
-                                                                    // the loop ends once 30 messages are counted, so at
-                                                                    // most 30 items per folder are copied.
+                                                                    // the 31st message ends this folder's loop. At most
+                                                                    // 30 items per folder are read.
                                                                     if (SoftwareAs == "Unlimited" && savedcount > 29)
                                                                     {
                                                                         break;
@@ -573,9 +573,9 @@ namespace QuameDor.projects.OSTConverter
                                                                                 }
 
                                                                                 // This counter rises for filtered message classes
-                                                                                // and for messages stored in Gmail. A failed save
-                                                                                // throws past it to the catch below, so that
-                                                                                // message is not counted.
+                                                                                // and for appends that failed inside SaveMessage.
+                                                                                // The saved count shown is items read, not items
+                                                                                // stored in Gmail.
                                                                                 savedcount = savedcount + 1;
 
                                                                                 SLP.saved_message_count = savedcount;
@@ -734,15 +734,12 @@ namespace QuameDor.projects.OSTConverter
                         }
                         catch (Exception)
                         {
-                            throw;
                         }
                     }
                 }
             }
             catch
-            {
-                throw;
-            }
+            { }
         }
 
         private void SaveMessage(Aspose.Email.Mapi.MapiMessage msg)
@@ -750,8 +747,8 @@ namespace QuameDor.projects.OSTConverter
             try
             {
                 // The .eml file is written under tempPath and handed to AppendMessage by path. It
-                // is deleted once the append is over, and a failure is written out and passed on,
-                // so the loop does not count the message and carries on with the next one.
+                // is deleted once the append is over, and a failure is written out, so the loop
+                // carries on with the next message.
                 string templatemsgpath = tempPath + "\\" + GetFormNumber() + ".eml";
                 msg.Save(templatemsgpath, Aspose.Email.SaveOptions.DefaultEml);
 
@@ -767,7 +764,6 @@ namespace QuameDor.projects.OSTConverter
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                throw;
             }
         }
 

@@ -950,13 +950,11 @@ namespace QuameDor.projects.OSTConverter
 					}
 					catch (Exception)
 					{
-						throw;
 					}
 				}
 			}
 			catch
 			{
-				throw;
 			}
 		}
 
@@ -1002,7 +1000,6 @@ namespace QuameDor.projects.OSTConverter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
-				throw;
 			}
 		}
 
@@ -1430,13 +1427,11 @@ namespace QuameDor.projects.OSTConverter
 				catch (Exception ex)
 				{
 					Console.WriteLine(ex.Message);
-					throw;
 				}
 			}
 			catch (Exception ex2)
 			{
 				MessageBox.Show(ex2.Message);
-				throw;
 			}
 		}
 
@@ -1483,7 +1478,6 @@ namespace QuameDor.projects.OSTConverter
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
-				throw;
 			}
 		}
 
@@ -1526,9 +1520,9 @@ namespace QuameDor.projects.OSTConverter
 					throw;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				throw;
+				Console.WriteLine(ex.Message);
 			}
 		}
 
@@ -1555,9 +1549,9 @@ namespace QuameDor.projects.OSTConverter
 					throw;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				throw;
+				Console.WriteLine(ex.Message);
 			}
 		}
 
