@@ -90,6 +90,11 @@ namespace QuameDor.projects.OSTConverter
             get { return this._connecting_thread; }
             set { this._connecting_thread = value; }
         }
+        /// <summary>
+        /// Read by the main window when this form closes: it disposes the form when the title
+        /// equals the one it looks for. Nothing in this form sets it.
+        /// </summary>
+        public string box_title { get; set; }
         string rootFolder;
 
 
