@@ -1,12 +1,12 @@
-// Stands in for the LumiSoft.Net.Mime types (Mime, MimeEntity, AddressList, MailboxAddress and their enums) that
-// the obfuscator moved into Welbelix; only dead code in ExportData.3.cs uses them. Reading and writing go through MimeKit.
+// Stands in for the LumiSoft.Net.Mime types (Mime, MimeEntity, AddressList, MailboxAddress and their enums); only
+// dead code in ExportData.Actions.cs uses them. Reading and writing go through MimeKit.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 
-namespace Welbelix
+namespace LumiSoft.Net.Mime
 {
 	public enum MediaType_enum
 	{

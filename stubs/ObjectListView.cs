@@ -1,5 +1,4 @@
-// Stands in for ObjectListView (a ListView that shows model objects), which the obfuscator renamed to both
-// Paravit and Welbelix: the canonical types are in Paravit, Welbelix holds thin subclasses and OLVListItem.
+// Stands in for ObjectListView (namespace BrightIdeasSoftware), a ListView that shows model objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace Paravit
+namespace BrightIdeasSoftware
 {
 	public class ObjectListView : ListView, ISupportInitialize
 	{
@@ -22,7 +21,7 @@ namespace Paravit
 
 		private readonly ArrayList objects = new ArrayList();
 
-		private readonly Dictionary<object, Welbelix.OLVListItem> rows = new Dictionary<object, Welbelix.OLVListItem>();
+		private readonly Dictionary<object, OLVListItem> rows = new Dictionary<object, OLVListItem>();
 
 		// Rows are served from the object list in virtual mode, as FastObjectListView does.
 		public ObjectListView()
@@ -67,12 +66,12 @@ namespace Paravit
 		{
 			get
 			{
-				Welbelix.OLVListItem item = SelectedItem;
+				OLVListItem item = SelectedItem;
 				return item == null ? null : item.RowObject;
 			}
 		}
 
-		public Welbelix.OLVListItem SelectedItem
+		public OLVListItem SelectedItem
 		{
 			get
 			{
@@ -146,7 +145,7 @@ namespace Paravit
 				Invoke((MethodInvoker)delegate { RefreshObject(modelObject); });
 				return;
 			}
-			Welbelix.OLVListItem item;
+			OLVListItem item;
 			if (modelObject != null && rows.TryGetValue(modelObject, out item))
 			{
 				FillRow(item);
@@ -190,13 +189,13 @@ namespace Paravit
 		}
 
 		// Rows are made once per object and kept, so a row's check state and identity last.
-		private Welbelix.OLVListItem RowAt(int index)
+		private OLVListItem RowAt(int index)
 		{
 			object modelObject = objects[index];
-			Welbelix.OLVListItem item;
+			OLVListItem item;
 			if (!rows.TryGetValue(modelObject, out item))
 			{
-				item = new Welbelix.OLVListItem(modelObject);
+				item = new OLVListItem(modelObject);
 				FillRow(item);
 				PropertyInfo property = CheckedProperty(modelObject);
 				if (property != null)
@@ -243,7 +242,7 @@ namespace Paravit
 
 		protected override void OnItemChecked(ItemCheckedEventArgs e)
 		{
-			Welbelix.OLVListItem item = e.Item as Welbelix.OLVListItem;
+			OLVListItem item = e.Item as OLVListItem;
 			PropertyInfo property = item == null ? null : CheckedProperty(item.RowObject);
 			if (property != null)
 			{
@@ -252,7 +251,7 @@ namespace Paravit
 			base.OnItemChecked(e);
 		}
 
-		private void FillRow(Welbelix.OLVListItem item)
+		private void FillRow(OLVListItem item)
 		{
 			item.SubItems.Clear();
 			for (int i = 0; i < Columns.Count; i++)
@@ -308,7 +307,7 @@ namespace Paravit
 		protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
 		{
 			OLVColumn column = Columns[e.ColumnIndex] as OLVColumn;
-			Welbelix.OLVListItem item = e.Item as Welbelix.OLVListItem;
+			OLVListItem item = e.Item as OLVListItem;
 			if (e.ColumnIndex == 0 || column == null || column.ImageGetter == null || item == null || SmallImageList == null)
 			{
 				e.DrawDefault = true;
@@ -428,21 +427,6 @@ namespace Paravit
 			}
 			return "";
 		}
-	}
-}
-
-namespace Welbelix
-{
-	public class ObjectListView : Paravit.ObjectListView
-	{
-	}
-
-	public class FastObjectListView : Paravit.FastObjectListView
-	{
-	}
-
-	public class OLVColumn : Paravit.OLVColumn
-	{
 	}
 
 	public class OLVListItem : ListViewItem

@@ -138,13 +138,13 @@ namespace QuameDor.Tests
 				OpenFiles(form, WriteStore("a.pst"));
 				TreeView tree = Get<TreeView>(form, "folderTreeView");
 				tree.SelectedNode = Node(tree, "Inbox");
-				Paravit.ObjectListView list = Get<Paravit.ObjectListView>(form, "messageListView");
+				BrightIdeasSoftware.ObjectListView list = Get<BrightIdeasSoftware.ObjectListView>(form, "messageListView");
 				clsMessageHeader[] rows = list.Objects.Cast<clsMessageHeader>().ToArray();
 				Assert.Equal(new[] { 0, 1 }, rows.Select(r => r.szNo));
 				Assert.Equal("Ann <ann@example.com>", rows[0].szFrom);
 				Assert.Equal("IPM.Note", rows[0].szTYPE);
 				Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5).ToString(), rows[0].szDate);
-				Assert.Equal(new object[] { S.CJdkwRS9Nb(53946), -1 }, rows.Select(r => Get<Paravit.OLVColumn>(form, "attachmentColumn").ImageGetter(r)));
+				Assert.Equal(new object[] { S.CJdkwRS9Nb(53946), -1 }, rows.Select(r => Get<BrightIdeasSoftware.OLVColumn>(form, "attachmentColumn").ImageGetter(r)));
 
 				list.SelectedIndices.Add(0);
 				Assert.Equal(new[] { "Ann <ann@example.com>", "Hello", rows[0].szDate, "Bob\tbob@example.com\r\n", "Cy\tcy@example.com\r\n" },

@@ -15,7 +15,8 @@ using MetroFramework.Drawing;
 using MetroFramework.Interfaces;
 using MetroFramework.Fonts;
 using MetroFramework.Components;
-using Welbelix;
+using BrightIdeasSoftware;
+using LumiSoft.Net.Mime;
 
 namespace QuameDor.projects.OSTConverter
 {

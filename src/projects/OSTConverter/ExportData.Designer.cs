@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Controls;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace QuameDor.projects.OSTConverter
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Storage.Pst;
 using MetroFramework.Controls;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace QuameDor.projects.OSTConverter
 {

@@ -5,7 +5,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using Welbelix;
+using BrightIdeasSoftware;
 using Microsoft.Win32;
 
 namespace QuameDor.projects.OSTConverter

@@ -1,6 +1,6 @@
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
-using Paravit;
+using BrightIdeasSoftware;
 using System.Diagnostics;
 using System.Windows.Forms;
 

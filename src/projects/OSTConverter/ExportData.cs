@@ -7,7 +7,7 @@ using Guifreaks.NavigationBar;
 using MetroFramework.Controls;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Win32;
-using Welbelix;
+using BrightIdeasSoftware;
 using QuameDor.Common;
 using QuameDor.EAS;
 using System;

@@ -2,7 +2,7 @@
 
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Storage.Pst;
-using Paravit;
+using BrightIdeasSoftware;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -120,14 +120,14 @@ namespace QuameDor.projects.OSTConverter
         private savingLogProgress SLP;
 
         private System.ComponentModel.IContainer components;
-        private Paravit.FastObjectListView fastObjectListView1;
-        private Paravit.OLVColumn olvColumn1;
-        private Paravit.OLVColumn olvColumn2;
-        private Paravit.OLVColumn olvColumn3;
-        private Paravit.FastObjectListView fastObjectListView2;
-        private Paravit.OLVColumn olvColumn4;
-        private Paravit.OLVColumn olvColumn5;
-        private Paravit.OLVColumn olvColumn6;
+        private BrightIdeasSoftware.FastObjectListView fastObjectListView1;
+        private BrightIdeasSoftware.OLVColumn olvColumn1;
+        private BrightIdeasSoftware.OLVColumn olvColumn2;
+        private BrightIdeasSoftware.OLVColumn olvColumn3;
+        private BrightIdeasSoftware.FastObjectListView fastObjectListView2;
+        private BrightIdeasSoftware.OLVColumn olvColumn4;
+        private BrightIdeasSoftware.OLVColumn olvColumn5;
+        private BrightIdeasSoftware.OLVColumn olvColumn6;
         private MetroFramework.Controls.MetroProgressBar progressBar1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button btn_close;
@@ -827,14 +827,14 @@ namespace QuameDor.projects.OSTConverter
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MigrateToGmail));
-            fastObjectListView1 = new Paravit.FastObjectListView();
-            olvColumn1 = new Paravit.OLVColumn();
-            olvColumn2 = new Paravit.OLVColumn();
-            olvColumn3 = new Paravit.OLVColumn();
-            fastObjectListView2 = new Paravit.FastObjectListView();
-            olvColumn4 = new Paravit.OLVColumn();
-            olvColumn5 = new Paravit.OLVColumn();
-            olvColumn6 = new Paravit.OLVColumn();
+            fastObjectListView1 = new BrightIdeasSoftware.FastObjectListView();
+            olvColumn1 = new BrightIdeasSoftware.OLVColumn();
+            olvColumn2 = new BrightIdeasSoftware.OLVColumn();
+            olvColumn3 = new BrightIdeasSoftware.OLVColumn();
+            fastObjectListView2 = new BrightIdeasSoftware.FastObjectListView();
+            olvColumn4 = new BrightIdeasSoftware.OLVColumn();
+            olvColumn5 = new BrightIdeasSoftware.OLVColumn();
+            olvColumn6 = new BrightIdeasSoftware.OLVColumn();
             progressBar1 = new MetroFramework.Controls.MetroProgressBar();
             label1 = new System.Windows.Forms.Label();
             btn_close = new System.Windows.Forms.Button();
@@ -876,7 +876,7 @@ namespace QuameDor.projects.OSTConverter
             fastObjectListView1.Location = new Point(3, 5);
             fastObjectListView1.Name = "fastObjectListView1";
             fastObjectListView1.RowHeight = 20;
-            fastObjectListView1.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            fastObjectListView1.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             fastObjectListView1.ShowGroups = false;
             fastObjectListView1.ShowImagesOnSubItems = true;
             fastObjectListView1.Size = new Size(599, 147);
@@ -926,7 +926,7 @@ namespace QuameDor.projects.OSTConverter
             fastObjectListView2.IncludeColumnHeadersInCopy = true;
             fastObjectListView2.Location = new Point(3, 184);
             fastObjectListView2.Name = "fastObjectListView2";
-            fastObjectListView2.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            fastObjectListView2.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             fastObjectListView2.ShowGroups = false;
             fastObjectListView2.ShowImagesOnSubItems = true;
             fastObjectListView2.Size = new Size(599, 160);

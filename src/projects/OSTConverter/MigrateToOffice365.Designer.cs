@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using Welbelix;
+using BrightIdeasSoftware;
 using System.Drawing;
 using MetroFramework;
 using Aspose.Email.Mapi;
@@ -1645,14 +1645,14 @@ namespace QuameDor.projects.OSTConverter
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(MigrateToOffice365));
-			this.fastObjectListView = new Welbelix.FastObjectListView();
-			this.olvColumnMailbox = new Welbelix.OLVColumn();
-			this.olvColumnFileName = new Welbelix.OLVColumn();
-			this.olvColumnStatus = new Welbelix.OLVColumn();
-			this.fastObjectListView1 = new Welbelix.FastObjectListView();
-			this.olvColumnMailboxName = new Welbelix.OLVColumn();
-			this.olvColumnSavedItems = new Welbelix.OLVColumn();
-			this.olvColumnTotalItems = new Welbelix.OLVColumn();
+			this.fastObjectListView = new BrightIdeasSoftware.FastObjectListView();
+			this.olvColumnMailbox = new BrightIdeasSoftware.OLVColumn();
+			this.olvColumnFileName = new BrightIdeasSoftware.OLVColumn();
+			this.olvColumnStatus = new BrightIdeasSoftware.OLVColumn();
+			this.fastObjectListView1 = new BrightIdeasSoftware.FastObjectListView();
+			this.olvColumnMailboxName = new BrightIdeasSoftware.OLVColumn();
+			this.olvColumnSavedItems = new BrightIdeasSoftware.OLVColumn();
+			this.olvColumnTotalItems = new BrightIdeasSoftware.OLVColumn();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnImport = new System.Windows.Forms.Button();
 			this.lblStatus = new System.Windows.Forms.Label();
@@ -1698,7 +1698,7 @@ namespace QuameDor.projects.OSTConverter
 			this.fastObjectListView.Location = new System.Drawing.Point(8, 13);
 			this.fastObjectListView.Name = "fastObjectListView";
 			this.fastObjectListView.RowHeight = 20;
-			this.fastObjectListView.SelectColumnsOnRightClickBehaviour = Welbelix.ObjectListView.ColumnSelectBehaviour.Submenu;
+			this.fastObjectListView.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
 			this.fastObjectListView.ShowGroups = false;
 			this.fastObjectListView.ShowImagesOnSubItems = true;
 			this.fastObjectListView.Size = new System.Drawing.Size(580, 127);
@@ -1742,7 +1742,7 @@ namespace QuameDor.projects.OSTConverter
 			this.fastObjectListView1.IncludeColumnHeadersInCopy = true;
 			this.fastObjectListView1.Location = new System.Drawing.Point(0, 181);
 			this.fastObjectListView1.Name = "fastObjectListView1";
-			this.fastObjectListView1.SelectColumnsOnRightClickBehaviour = Welbelix.ObjectListView.ColumnSelectBehaviour.Submenu;
+			this.fastObjectListView1.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
 			this.fastObjectListView1.ShowGroups = false;
 			this.fastObjectListView1.ShowImagesOnSubItems = true;
 			this.fastObjectListView1.Size = new System.Drawing.Size(598, 170);

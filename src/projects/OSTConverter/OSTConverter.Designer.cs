@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Guifreaks.NavigationBar;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace QuameDor.projects.OSTConverter
 {

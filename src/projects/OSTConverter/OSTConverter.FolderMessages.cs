@@ -1,7 +1,7 @@
 #region Using Directives
 
 using MetroFramework;
-using Paravit;
+using BrightIdeasSoftware;
 using System;
 using System.Drawing.Imaging;
 using System.IO;

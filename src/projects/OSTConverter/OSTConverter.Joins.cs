@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using Guifreaks.NavigationBar;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace QuameDor.projects.OSTConverter
 {
@@ -102,7 +102,7 @@ namespace QuameDor.projects.OSTConverter
 		private void makeRecipientAndAttachmentTreeData() { }
 
 		/// <summary>Refills the given message grid with the current folder's headers.</summary>
-		private void FillDataGrid(Paravit.ObjectListView grid) { grid.ClearObjects(); if (selectedFolder?.MessageHeaderList != null) grid.AddObjects(selectedFolder.MessageHeaderList); }
+		private void FillDataGrid(BrightIdeasSoftware.ObjectListView grid) { grid.ClearObjects(); if (selectedFolder?.MessageHeaderList != null) grid.AddObjects(selectedFolder.MessageHeaderList); }
 
 		/// <summary>Nothing beyond its name says what it does; its only caller is never wired.</summary>
 		private void toExtractedOST() { }

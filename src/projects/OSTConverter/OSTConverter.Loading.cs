@@ -15,7 +15,7 @@ using System.Management.Automation;
 using System.Security;
 using System.Reflection;
 using Aspose.Email.Mapi;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace QuameDor.projects.OSTConverter
 {

@@ -242,7 +242,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void AddHeaderToList()
             {
-                ((Paravit.ObjectListView)this.counterScope.folderScope.owner.cnQvsVfgFH).AddObject(this.header);
+                ((BrightIdeasSoftware.ObjectListView)this.counterScope.folderScope.owner.cnQvsVfgFH).AddObject(this.header);
             }
 
             /// <summary>

@@ -9,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Guifreaks.NavigationBar;
 using Microsoft.Exchange.WebServices.Data;
-using Welbelix;
+using BrightIdeasSoftware;
 using QuameDor.My;
 
 namespace QuameDor.projects.OSTConverter
