@@ -11,7 +11,7 @@ using static QuameDor.Tests.Support;
 
 namespace QuameDor.Tests
 {
-	/// <summary>The export dialog as the main window opens it (its Export button, OSTConverter.5.cs appliclick), on a storage file the test writes.</summary>
+	/// <summary>The export dialog as the main window opens it (its Export button, OSTConverter.ExportButton_Click), on a storage file the test writes.</summary>
 	public class ExportTests
 	{
 		const string Store = "<store name=\"Mail\">"
@@ -46,7 +46,7 @@ namespace QuameDor.Tests
 					dialog.CancelProcess = false;
 					dialog.Close();
 				});
-				Get<Button>(form, "actionButton").PerformClick();
+				Get<Button>(form, "browseButton").PerformClick();
 				Get<TreeView>(form, "folderTreeView").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Sent  (1)").Checked = false;
 				WhenOpen<ExportData>(export =>
 				{
@@ -83,7 +83,7 @@ namespace QuameDor.Tests
 					Result = export;
 					export.Close();
 				});
-				Get<Button>(form, "toolButton1").PerformClick();
+				Get<Button>(form, "exportButton").PerformClick();
 				form.Close();
 			});
 			return captions;

@@ -101,7 +101,7 @@ namespace QuameDor.Tests
 		}
 	}
 
-	/// <summary>The Gmail job (issue 9): main window → IMAPLogin → MigrateToGmail → Start, against a real local Dovecot.</summary>
+	/// <summary>The Gmail job: main window → IMAPLogin → MigrateToGmail → Start, against a real local Dovecot.</summary>
 	public class GmailMigrationTests : IClassFixture<DovecotServer>
 	{
 		readonly DovecotServer server;

@@ -51,7 +51,7 @@ namespace QuameDor.Tests
 				dialog.CancelProcess = false;
 				dialog.Close();
 			});
-			Get<Button>(form, "actionButton").PerformClick();
+			Get<Button>(form, "browseButton").PerformClick();
 		}
 
 		private static string WriteStore(string name, string xml = Store)
@@ -93,11 +93,11 @@ namespace QuameDor.Tests
 				Assert.Equal("Sub  (1)", inbox.Nodes[0].Text);
 				Assert.Equal(8, Node(tree, "Contacts").ImageIndex);
 				Assert.True(inbox.Nodes[0].Checked);
-				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView1"), "Sub"));
-				Assert.Throws<InvalidOperationException>(() => Node(Get<TreeView>(form, "categoryTreeView1"), "Contacts"));
-				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView2"), "Contacts"));
-				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView3"), "Calendar"));
-				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView6"), "Tasks"));
+				Assert.NotNull(Node(Get<TreeView>(form, "mailTreeView"), "Sub"));
+				Assert.Throws<InvalidOperationException>(() => Node(Get<TreeView>(form, "mailTreeView"), "Contacts"));
+				Assert.NotNull(Node(Get<TreeView>(form, "contactsTreeView"), "Contacts"));
+				Assert.NotNull(Node(Get<TreeView>(form, "calendarTreeView"), "Calendar"));
+				Assert.NotNull(Node(Get<TreeView>(form, "tasksTreeView"), "Tasks"));
 			});
 		}
 
@@ -114,7 +114,7 @@ namespace QuameDor.Tests
 				Assert.Equal(new[] { bad, good }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.Empty(tree.Nodes[0].Nodes);
 				Assert.Equal(4, tree.Nodes[1].Nodes.Count);
-				Assert.NotNull(Node(Get<TreeView>(form, "categoryTreeView2"), "Contacts"));
+				Assert.NotNull(Node(Get<TreeView>(form, "contactsTreeView"), "Contacts"));
 			});
 		}
 
@@ -148,7 +148,7 @@ namespace QuameDor.Tests
 
 				list.SelectedIndices.Add(0);
 				Assert.Equal(new[] { "Ann <ann@example.com>", "Hello", rows[0].szDate, "Bob\tbob@example.com\r\n", "Cy\tcy@example.com\r\n" },
-					new[] { "headerTextBox1", "headerTextBox2", "headerTextBox3", "headerTextBox4", "headerTextBox5" }.Select(n => Get<TextBox>(form, n).Text));
+					new[] { "fromTextBox", "subjectTextBox", "dateTextBox", "toTextBox", "ccTextBox" }.Select(n => Get<TextBox>(form, n).Text));
 				ListViewItem attachment = Get<ListView>(form, "attachmentListView").Items.Cast<ListViewItem>().Single();
 				Assert.Equal("a.txt", attachment.Text);
 				Assert.True(attachment.ImageIndex >= 0);
@@ -194,22 +194,22 @@ namespace QuameDor.Tests
 				OpenFiles(form, WriteStore("a.pst"));
 				Guifreaks.NavigationBar.NaviBar bar = Get<Guifreaks.NavigationBar.NaviBar>(form, "naviBar");
 				bar.ActiveBand = bar.Bands[2];
-				TreeView contacts = Get<TreeView>(form, "categoryTreeView2");
-				List<clsFolderList> contactFolders = Get<List<clsFolderList>>(form, "categoryFolderList2");
+				TreeView contacts = Get<TreeView>(form, "contactsTreeView");
+				List<clsFolderList> contactFolders = Get<List<clsFolderList>>(form, "contactsFolderList");
 				Assert.Equal("Contacts", contactFolders.Single().folderInfo.DisplayName);
 				var seen = new List<object>();
 
 				WhenOpen<ExportData>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
-				Get<Button>(form, "toolButton1").PerformClick();
+				Get<Button>(form, "exportButton").PerformClick();
 
 				form.imap_client = (Aspose.Email.Clients.Imap.ImapClient)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Aspose.Email.Clients.Imap.ImapClient));
 				Set(form, "isConnected", true);
 				WhenOpen<MigrateToGmail>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
-				Get<Button>(form, "toolButton2").PerformClick();
+				Get<Button>(form, "gmailButton").PerformClick();
 
 				form.exservices = new Microsoft.Exchange.WebServices.Data.ExchangeService();
 				WhenOpen<MigrateToOffice365>(d => { seen.Add(d.treeView); seen.Add(d.FolderList); seen.Add(d.sourceFileListData); d.Close(); });
-				Get<Button>(form, "toolButton3").PerformClick();
+				Get<Button>(form, "office365Button").PerformClick();
 
 				Assert.Equal(Enumerable.Repeat(new object[] { contacts, contactFolders, form.sourceFileListData }, 3).SelectMany(x => x), seen);
 			});

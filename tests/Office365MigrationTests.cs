@@ -9,7 +9,7 @@ using static QuameDor.Tests.Support;
 
 namespace QuameDor.Tests
 {
-	/// <summary>The Office 365 job (issue 10): main window → EWS_Office365Login → MigrateToOffice365 → EWS_Mapping → Import, into the EWS stand-in's tree.</summary>
+	/// <summary>The Office 365 job: main window → EWS_Office365Login → MigrateToOffice365 → EWS_Mapping → Import, into the EWS stand-in's tree.</summary>
 	public class Office365MigrationTests
 	{
 		const string Admin = "admin@contoso.com", Bob = "bob@contoso.com";
@@ -37,7 +37,7 @@ namespace QuameDor.Tests
 				for (int run = 0; run < runs; run++)
 				{
 					bool mapped = false, started = false;
-					Dialogs.Drive(main, () => Call(main, "UploadData", null, EventArgs.Empty), form =>
+					Dialogs.Drive(main, () => Call(main, "Office365Button_Click", null, EventArgs.Empty), form =>
 					{
 						if (form is EWS_Office365Login login)
 						{

@@ -13,11 +13,11 @@ namespace QuameDor.projects.OSTConverter
 {
     public partial class OSTConverter: Form, SubformCallback
     {
-        private void appliclick(object e, EventArgs o)
+        private void ExportButton_Click(object e, EventArgs o)
         {
-            // Neither export nor migration opens unless IX2AdjantD has nodes, even when another
+            // Neither export nor migration opens unless folderTreeView has nodes, even when another
             // band is active and its tree is the one passed on.
-            if (IX2AdjantD.Nodes.Count == 0) return;
+            if (folderTreeView.Nodes.Count == 0) return;
             
             // Export also needs at least one source entry. The migration path does not check this.
             if (sourceFileListData.Count > 0)
@@ -25,96 +25,96 @@ namespace QuameDor.projects.OSTConverter
                 ExportData export = new ExportData();
                 export.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                 export.tempPath = tempPath;
-                // IX2AdjantD is only a starting value, because every branch below replaces
+                // folderTreeView is only a starting value, because every branch below replaces
                 // treeView.
-                export.treeView = IX2AdjantD; export.pd = pd;
-                export.SoftwareAs = NtqvmoKm8h;
+                export.treeView = folderTreeView; export.pd = pd;
+                export.SoftwareAs = softwareLikeAs;
                 export.sourceFileListData = sourceFileListData;
-                // W8mvK1O1mQ comes from bandChanged. Any value not matched below, including
-                // "default", keeps the IX2AdjantD tree with cCMvqmutxd.
-                if (W8mvK1O1mQ == "outlook")
+                // activeBandCategory comes from bandChanged. Any value not matched below, including
+                // "default", keeps the folderTreeView tree with folderList.
+                if (activeBandCategory == "outlook")
                 {
-                    export.treeView = tcNAax4K9A;
-                    export.FolderList = lrjvudwGUc;
+                    export.treeView = mailTreeView;
+                    export.FolderList = mailFolderList;
                 }
-                else if (W8mvK1O1mQ == "gmail")
+                else if (activeBandCategory == "gmail")
                 {
-                    export.treeView = iD9Atvh4mg;
-                    export.FolderList = tTrvtG5fRR;
+                    export.treeView = contactsTreeView;
+                    export.FolderList = contactsFolderList;
                 }
-                else if (W8mvK1O1mQ == "yahoo")
+                else if (activeBandCategory == "yahoo")
                 {
-                    export.treeView = uKjA2gHbUt;
-                    export.FolderList = yZVv1VCOO1;
+                    export.treeView = calendarTreeView;
+                    export.FolderList = calendarFolderList;
                 }
-                else if (W8mvK1O1mQ == "aol")
+                else if (activeBandCategory == "aol")
                 {
-                    export.treeView = NSsA8eukIO;
-                    export.FolderList = wsNv2ZYXqC;
+                    export.treeView = notesTreeView;
+                    export.FolderList = notesFolderList;
                 }
-                else if (W8mvK1O1mQ == "icloud")
+                else if (activeBandCategory == "icloud")
                 {
-                    export.treeView = DA3AJcrOaa;
-                    export.FolderList = Pxev8jd3Oh;
+                    export.treeView = journalTreeView;
+                    export.FolderList = journalFolderList;
                 }
-                else if(W8mvK1O1mQ == "amazon")
+                else if(activeBandCategory == "amazon")
                 {
-                    export.treeView = kHIA6QPfqm;
-                    export.FolderList = N5uvJuEf17;
+                    export.treeView = tasksTreeView;
+                    export.FolderList = tasksFolderList;
                 }
                 else
                 {
-                    export.treeView = IX2AdjantD;
-                    export.FolderList = cCMvqmutxd;
+                    export.treeView = folderTreeView;
+                    export.FolderList = folderList;
                 }
                 // The close handler is attached before ShowDialog, since ShowDialog blocks until
                 // the dialog closes.
-                export.FormClosed += new FormClosedEventHandler(ExportData);
+                export.FormClosed += new FormClosedEventHandler(ExportData_FormClosed);
                 export.ShowDialog();
             }
         }
         /// <summary>
-        /// The strings set here must match the ones compared in appliclick and UploadData. A band
-        /// not listed falls back to "default", which selects IX2AdjantD and cCMvqmutxd.
+        /// The strings set here must match the ones compared in ExportButton_Click and Office365Button_Click. A band
+        /// not listed falls back to "default", which selects folderTreeView and folderList.
         /// </summary>
         private void bandChanged(object e, NaviBandEventArgs o)
         {
-            if (o.NewActiveBand == JtvAY10NrL)
+            if (o.NewActiveBand == allFoldersBand)
             {
-                W8mvK1O1mQ = "default";
+                activeBandCategory = "default";
             }
-            else if (o.NewActiveBand == SZRATq33O1)
+            else if (o.NewActiveBand == mailBand)
             {
-                W8mvK1O1mQ = "outlook";
+                activeBandCategory = "outlook";
             }
-            else if (o.NewActiveBand == ewCAusvv7B)
+            else if (o.NewActiveBand == contactsBand)
             {
-                W8mvK1O1mQ = "gmail";
+                activeBandCategory = "gmail";
             }
-            else if (o.NewActiveBand == c3wAiB2JVD)
+            else if (o.NewActiveBand == calendarBand)
             {
-                W8mvK1O1mQ = "yahoo";
+                activeBandCategory = "yahoo";
             }
-            else if (o.NewActiveBand == kH4AqTHbCd)
+            else if (o.NewActiveBand == notesBand)
             {
-                W8mvK1O1mQ = "aol";
+                activeBandCategory = "aol";
             }
-            else if(o.NewActiveBand == DvgA1C4x9e)
+            else if(o.NewActiveBand == journalBand)
             {
-                W8mvK1O1mQ = "icloud";
+                activeBandCategory = "icloud";
             }
-            else if (o.NewActiveBand == bR5A5H7bXC)
+            else if (o.NewActiveBand == tasksBand)
             {
-                W8mvK1O1mQ = "amazon";
+                activeBandCategory = "amazon";
             }
             else
             {
-                W8mvK1O1mQ = "default";
+                activeBandCategory = "default";
             }
         }
-        private void UploadData(object e, EventArgs o)
+        private void Office365Button_Click(object e, EventArgs o)
         {
-            if (IX2AdjantD.Nodes.Count == 0) return;
+            if (folderTreeView.Nodes.Count == 0) return;
 
             // The login dialog is modal, so exservices is tested again below only after it closes.
             // Migration opens in the same click only if exservices is set by then.
@@ -126,12 +126,12 @@ namespace QuameDor.projects.OSTConverter
                     ews_login = new EWS_Office365Login();
                     ews_login.isOffice365 = true;
                     ews_login.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                    ews_login.FormClosed += new FormClosedEventHandler(ewsaccesstoken);
+                    ews_login.FormClosed += new FormClosedEventHandler(Office365Login_FormClosed);
                     ews_login.ShowDialog();
                 }
             }
-            // apkv0XHOSr must also be true. It is passed on as connecting_thread.
-            if (apkv0XHOSr && exservices !=null)
+            // isConnected must also be true. It is passed on as connecting_thread.
+            if (isConnected && exservices !=null)
             {
                 MigrateToOffice365 office365_migration = null;
                 if (office365_migration == null)
@@ -140,50 +140,50 @@ namespace QuameDor.projects.OSTConverter
                     office365_migration.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                     office365_migration.tempPath = tempPath;
                     office365_migration.sourceFileListData = sourceFileListData;
-                    office365_migration.treeView = IX2AdjantD; office365_migration.pd = pd;
+                    office365_migration.treeView = folderTreeView; office365_migration.pd = pd;
                     office365_migration.destination_exchange_client_ews = exservices;
                     office365_migration.destination_exchange_client = exchange_client;
                     office365_migration.MailBoxList = MailBoxList;
                     office365_migration.usertype = usertype;
                     office365_migration.defaultusername = defaultusername;
-                    office365_migration.connecting_thread = apkv0XHOSr;
-                    office365_migration.SoftwareAs = NtqvmoKm8h;
-                    // Same band-to-tree mapping as in appliclick. Keep the two in step when adding
+                    office365_migration.connecting_thread = isConnected;
+                    office365_migration.SoftwareAs = softwareLikeAs;
+                    // Same band-to-tree mapping as in ExportButton_Click. Keep the two in step when adding
                     // a band.
-                    if (W8mvK1O1mQ == "outlook")
+                    if (activeBandCategory == "outlook")
                     {
-                        office365_migration.treeView = tcNAax4K9A;
-                        office365_migration.FolderList = lrjvudwGUc;
+                        office365_migration.treeView = mailTreeView;
+                        office365_migration.FolderList = mailFolderList;
                     }
-                    else if (W8mvK1O1mQ == "gmail")
+                    else if (activeBandCategory == "gmail")
                     {
-                        office365_migration.treeView = iD9Atvh4mg;
-                        office365_migration.FolderList = tTrvtG5fRR;
+                        office365_migration.treeView = contactsTreeView;
+                        office365_migration.FolderList = contactsFolderList;
                     }
-                    else if (W8mvK1O1mQ == "yahoo")
+                    else if (activeBandCategory == "yahoo")
                     {
-                        office365_migration.treeView = uKjA2gHbUt;
-                        office365_migration.FolderList = yZVv1VCOO1;
+                        office365_migration.treeView = calendarTreeView;
+                        office365_migration.FolderList = calendarFolderList;
                     }
-                    else if (W8mvK1O1mQ == "aol")
+                    else if (activeBandCategory == "aol")
                     {
-                        office365_migration.treeView = NSsA8eukIO;
-                        office365_migration.FolderList = wsNv2ZYXqC;
+                        office365_migration.treeView = notesTreeView;
+                        office365_migration.FolderList = notesFolderList;
                     }
-                    else if (W8mvK1O1mQ == "icloud")
+                    else if (activeBandCategory == "icloud")
                     {
-                        office365_migration.treeView = DA3AJcrOaa;
-                        office365_migration.FolderList = Pxev8jd3Oh;
+                        office365_migration.treeView = journalTreeView;
+                        office365_migration.FolderList = journalFolderList;
                     }
-                    else if(W8mvK1O1mQ == "amazon")
+                    else if(activeBandCategory == "amazon")
                     {
-                        office365_migration.treeView = kHIA6QPfqm;
-                        office365_migration.FolderList = N5uvJuEf17;
+                        office365_migration.treeView = tasksTreeView;
+                        office365_migration.FolderList = tasksFolderList;
                     }
                     else
                     {
-                        office365_migration.treeView = IX2AdjantD;
-                        office365_migration.FolderList = cCMvqmutxd;
+                        office365_migration.treeView = folderTreeView;
+                        office365_migration.FolderList = folderList;
                     }
                     office365_migration.FormClosed += new FormClosedEventHandler(MigrateClosed);
                     office365_migration.ShowDialog();
@@ -192,11 +192,11 @@ namespace QuameDor.projects.OSTConverter
         }
         protected override void Dispose(bool disposing)
         {
-            // fmavLSfT61 is released only on an explicit dispose, not from the finalizer path,
+            // components is released only on an explicit dispose, not from the finalizer path,
             // before the base form cleans up.
-            if (disposing && (fmavLSfT61 != null))
+            if (disposing && (components != null))
             {
-                fmavLSfT61.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -19,7 +19,7 @@ namespace QuameDor.projects.OSTConverter
     public partial class OSTConverter : Form, SubformCallback
     {
         /// <summary>
-        /// Loads every message of currentFolder from the file at f4ovweHndY. Each message is kept,
+        /// Loads every message of currentFolder from the file at currentSourcePath. Each message is kept,
         /// and a header row is added to the list view and to tempMessageHeaderList. Errors on a
         /// single message are swallowed, and any other error is shown in a message box.
         /// </summary>
@@ -27,28 +27,28 @@ namespace QuameDor.projects.OSTConverter
         {
             try
             {
-                if (!f9fv31IDQU.IsAborting)
+                if (!progressCallback.IsAborting)
                 {
-                    OmvvUjdjRT = false;
+                    loadedFlag = false;
 
                     // The storage is disposed when this block ends, so every message is extracted
                     // and added inside it.
-                    using (TpsvxFwa1y = PersonalStorage.FromFile(f4ovweHndY))
+                    using (personalStorage = PersonalStorage.FromFile(currentSourcePath))
                     {
-                        FolderInfo incomingFolder = TpsvxFwa1y.GetFolderById(currentFolder.folderInfo.EntryId);
+                        FolderInfo incomingFolder = personalStorage.GetFolderById(currentFolder.folderInfo.EntryId);
                         if (incomingFolder != null)
                         {
                             var headers = incomingFolder.EnumerateMessages();
-                            if (IX2AdjantD.InvokeRequired)
+                            if (folderTreeView.InvokeRequired)
                             {
-                                IX2AdjantD.Invoke(new MethodInvoker(delegate
+                                folderTreeView.Invoke(new MethodInvoker(delegate
                                 {
-                                    f9fv31IDQU.Begin(0, incomingFolder.ContentCount + 1);
+                                    progressCallback.Begin(0, incomingFolder.ContentCount + 1);
                                 }
                                     ));
                             }
                             else
-                                f9fv31IDQU.Begin(0, incomingFolder.ContentCount + 1);
+                                progressCallback.Begin(0, incomingFolder.ContentCount + 1);
 
                             if (incomingFolder.ContentCount > 0)
                             {
@@ -61,13 +61,13 @@ namespace QuameDor.projects.OSTConverter
                                     // The abort flag is checked for each message, so an abort
                                     // stops processing the rest of the folder while the loop still
                                     // runs to its end.
-                                    if (!f9fv31IDQU.IsAborting)
+                                    if (!progressCallback.IsAborting)
                                     {
                                         try
                                         {
 
-                                            MapiMessage msg = TpsvxFwa1y.ExtractMessage(headerInformation);
-                                            OpAvrnhK2W.Add(msg);
+                                            MapiMessage msg = personalStorage.ExtractMessage(headerInformation);
+                                            mapiMessages.Add(msg);
                                             clsMessageHeader cmh = new clsMessageHeader();
                                             // The value names the icon shown for the attachment
                                             // state.
@@ -98,34 +98,34 @@ namespace QuameDor.projects.OSTConverter
                                             // The list control may only be touched on its own
                                             // thread, so the add is marshalled when this runs on a
                                             // worker.
-                                            if (cnQvsVfgFH.InvokeRequired)
+                                            if (messageListView.InvokeRequired)
                                             {
-                                                cnQvsVfgFH.Invoke(new MethodInvoker(delegate
+                                                messageListView.Invoke(new MethodInvoker(delegate
                                                 {
-                                                    cnQvsVfgFH.AddObject(cmh);
+                                                    messageListView.AddObject(cmh);
                                                 }
                                                 ));
                                             }
                                             else
-                                                cnQvsVfgFH.AddObject(cmh);
+                                                messageListView.AddObject(cmh);
 
                                             tempMessageHeaderList.Add(cmh);
                                             try
                                             {
-                                                if (IX2AdjantD.InvokeRequired)
+                                                if (folderTreeView.InvokeRequired)
                                                 {
-                                                    IX2AdjantD.Invoke(new MethodInvoker(delegate
+                                                    folderTreeView.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        f9fv31IDQU.StepTo(i);
+                                                        progressCallback.StepTo(i);
                                                         if (msg.Subject != null)
-                                                            f9fv31IDQU.SetText("Data Extraction of Message " + i.ToString() + "/" + TotalMessage.ToString() + " for Subject " + msg.Subject.ToString() + " is Done !");
+                                                            progressCallback.SetText("Data Extraction of Message " + i.ToString() + "/" + TotalMessage.ToString() + " for Subject " + msg.Subject.ToString() + " is Done !");
                                                     }
                                                         ));
                                                 }
                                                 else if (msg.Subject != null)
                                                 {
-                                                    f9fv31IDQU.StepTo(i);
-                                                    f9fv31IDQU.SetText("Data Extraction of Message " + i.ToString() + "/" + TotalMessage.ToString() + " for Subject " + msg.Subject.ToString() + " is Done !");
+                                                    progressCallback.StepTo(i);
+                                                    progressCallback.SetText("Data Extraction of Message " + i.ToString() + "/" + TotalMessage.ToString() + " for Subject " + msg.Subject.ToString() + " is Done !");
                                                 }
                                             }
                                             catch (Exception)
@@ -145,7 +145,7 @@ namespace QuameDor.projects.OSTConverter
 
                         // Runs even when the folder id is not found, so the folder still receives
                         // both lists in that case.
-                        currentFolder.MessageList = OpAvrnhK2W;
+                        currentFolder.MessageList = mapiMessages;
                         currentFolder.MessageHeaderList = tempMessageHeaderList;
                     }
                 }
@@ -153,23 +153,23 @@ namespace QuameDor.projects.OSTConverter
             catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
 
-        private void tvPDFConvertibleSO_Click(object sender, EventArgs e)
+        private void calendarTreeView_Click(object sender, EventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = uKjA2gHbUt.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = calendarTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvOSTFolderList_AfterSelect(object sender, TreeViewEventArgs e)
+        private void folderTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = IX2AdjantD.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = folderTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
@@ -180,12 +180,12 @@ namespace QuameDor.projects.OSTConverter
 
         }
 
-        private void tvPDFConvertibleSO_AfterSelect(object sender, TreeViewEventArgs e)
+        private void calendarTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = uKjA2gHbUt.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = calendarTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
@@ -214,150 +214,150 @@ namespace QuameDor.projects.OSTConverter
             return false;
         }
 
-        private void tcOSTFolders_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void folderTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
 
             // Redraw is suspended while the whole subtree is updated, then resumed once.
-            IX2AdjantD.BeginUpdate();
+            folderTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            IX2AdjantD.EndUpdate();
+            folderTreeView.EndUpdate();
         }
 
-        private void tcOSTMessages_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void notesTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            NSsA8eukIO.BeginUpdate();
+            notesTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            NSsA8eukIO.EndUpdate();
+            notesTreeView.EndUpdate();
         }
 
-        private void tcOutlookFolders_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void mailTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            tcNAax4K9A.BeginUpdate();
+            mailTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            tcNAax4K9A.EndUpdate();
+            mailTreeView.EndUpdate();
         }
 
-        private void tcOutlookMessages_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void journalTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            DA3AJcrOaa.BeginUpdate();
+            journalTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            DA3AJcrOaa.EndUpdate();
+            journalTreeView.EndUpdate();
         }
 
-        private void tcPDFConvertibleSOFolders_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void tasksTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            uKjA2gHbUt.BeginUpdate();
+            calendarTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            uKjA2gHbUt.EndUpdate();
+            calendarTreeView.EndUpdate();
         }
 
-        private void tvPDFConvertibleSO_AfterCheck(object sender, TreeViewEventArgs e)
+        private void calendarTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            uKjA2gHbUt.BeginUpdate();
+            calendarTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            uKjA2gHbUt.EndUpdate();
+            calendarTreeView.EndUpdate();
         }
 
-        private void tcPDFConvertibleMessages_NodeMouseClick(object sender, TreeViewEventArgs e)
+        private void contactsTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            iD9Atvh4mg.BeginUpdate();
+            contactsTreeView.BeginUpdate();
             if (e.Node.Checked)
                 RecursiveChecking(e.Node, true);
             else
                 RecursiveChecking(e.Node, false);
-            iD9Atvh4mg.EndUpdate();
+            contactsTreeView.EndUpdate();
         }
 
-        private void tvOutlookFolders_AfterSelect(object sender, TreeViewEventArgs e)
+        private void mailTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = tcNAax4K9A.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = mailTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvPDFConvertibleFolderList_AfterSelect(object sender, TreeViewEventArgs e)
+        private void tasksTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = kHIA6QPfqm.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = tasksTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvPDFConvertibleMessages_AfterSelect(object sender, TreeViewEventArgs e)
+        private void contactsTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = iD9Atvh4mg.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = contactsTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvOSTMessages_AfterSelect(object sender, TreeViewEventArgs e)
+        private void notesTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = NSsA8eukIO.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = notesTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvOSTMessages_Click(object sender, EventArgs e)
+        private void notesTreeView_Click(object sender, EventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = NSsA8eukIO.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = notesTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvOutlookMessages_AfterSelect(object sender, TreeViewEventArgs e)
+        private void journalTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = DA3AJcrOaa.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = journalTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
         }
 
-        private void tvOutlookMessages_Click(object sender, EventArgs e)
+        private void journalTreeView_Click(object sender, EventArgs e)
         {
             try
             {
-                OmvvUjdjRT = false;
-                TreeNode selectedTreeNode = DA3AJcrOaa.SelectedNode;
+                loadedFlag = false;
+                TreeNode selectedTreeNode = journalTreeView.SelectedNode;
                 GetOSTMessages(selectedTreeNode);
             }
             catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
@@ -367,7 +367,7 @@ namespace QuameDor.projects.OSTConverter
         private void objOSTFolderList_SelectionChanged(object sender, EventArgs e)
         {
             // Refills the message grid before toExtractedOST runs for the new selection.
-            FillDataGrid(cnQvsVfgFH);
+            FillDataGrid(messageListView);
 
             toExtractedOST();
         }
@@ -395,9 +395,9 @@ namespace QuameDor.projects.OSTConverter
             return false;
         }
 
-        private void objOSTMsgList_SelectedIndexChanged(object sender, EventArgs e)
+        private void messageListView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            object objItem1 = cnQvsVfgFH.SelectedObject;
+            object objItem1 = messageListView.SelectedObject;
 
             if (objItem1 == null)
             {
@@ -406,7 +406,7 @@ namespace QuameDor.projects.OSTConverter
 
             // The list is filled only with clsMessageHeader objects, so the cast relies on that.
             clsMessageHeader objItem = (clsMessageHeader)objItem1;
-            GetMsgDetails(objItem);
+            ProcessMessage(objItem);
         }
 
         private void txInbox_TextChanged(object sender, EventArgs e)

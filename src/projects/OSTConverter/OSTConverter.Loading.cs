@@ -28,31 +28,31 @@ namespace QuameDor.projects.OSTConverter
 		/// callback is set. A file that can't be opened is reported in a message box; errors on a
 		/// folder are swallowed, so a folder that fails is left out of both the tree and the list.
 		/// </summary>
-		private void readOSTAndPST(sourceFileList sourceFilePath)
+		private void LoadSourceFile(sourceFileList sourceFilePath)
 		{
             TreeNode nodeRootFolder = null;
 
             // The non-short-circuit & evaluates both sides, but either one being false skips the
             // whole read.
-            if (File.Exists(sourceFilePath.FilePath) & f9fv31IDQU is object)
+            if (File.Exists(sourceFilePath.FilePath) & progressCallback is object)
 			{
 				int imageIndex = 0;
 
 				// Update progress form text with current file selection.
 				try
 				{
-					if (this.IX2AdjantD.InvokeRequired)
+					if (this.folderTreeView.InvokeRequired)
 					{
-						this.IX2AdjantD.Invoke(new MethodInvoker(() =>
+						this.folderTreeView.Invoke(new MethodInvoker(() =>
 						{
-							this.f9fv31IDQU.SetText("Reading: " + sourceFilePath.FilePath);
-							nodeRootFolder = this.IX2AdjantD.Nodes.Add(sourceFilePath.FilePath);
+							this.progressCallback.SetText("Reading: " + sourceFilePath.FilePath);
+							nodeRootFolder = this.folderTreeView.Nodes.Add(sourceFilePath.FilePath);
 						}));
 					}
 					else
 					{
-						this.f9fv31IDQU.SetText("Reading: " + sourceFilePath.FilePath);
-						nodeRootFolder = this.IX2AdjantD.Nodes.Add(sourceFilePath.FilePath);
+						this.progressCallback.SetText("Reading: " + sourceFilePath.FilePath);
+						nodeRootFolder = this.folderTreeView.Nodes.Add(sourceFilePath.FilePath);
 					}
 				}
 				catch (Exception ex)
@@ -64,19 +64,18 @@ namespace QuameDor.projects.OSTConverter
 					this.makeTempFolder();
 					// The field keeps the same storage that the finally block disposes, so it can
 					// only be used while this method runs.
-					PersonalStorage pff = TpsvxFwa1y = PersonalStorage.FromFile(sourceFilePath.FilePath);
+					PersonalStorage pff = personalStorage = PersonalStorage.FromFile(sourceFilePath.FilePath);
 					try
 					{
 						// This list is rebuilt for each file. getSubFolder appends to this same
 						// field, so it ends up holding every folder of this file with each parent
 						// ahead of its children.
-						cCMvqmutxd = new List<clsFolderList>();
+						folderList = new List<clsFolderList>();
 						try
 						{
-                            foreach (FolderInfo xiPstFolder in TpsvxFwa1y.RootFolder.GetSubFolders())
+                            foreach (FolderInfo subFolderName in personalStorage.RootFolder.GetSubFolders())
 							{
-								var subFolderName = xiPstFolder;
-								if (!this.f9fv31IDQU.IsAborting)
+								if (!this.progressCallback.IsAborting)
 								{
 									try
 									{
@@ -84,9 +83,9 @@ namespace QuameDor.projects.OSTConverter
 
 										int xiContentCount = subFolderName.ContentCount;
 
-										if (IX2AdjantD.InvokeRequired)
+										if (folderTreeView.InvokeRequired)
 										{
-											this.IX2AdjantD.Invoke(new MethodInvoker(() =>
+											this.folderTreeView.Invoke(new MethodInvoker(() =>
 											{
 												imageIndex = this.GetImageIndex(subFolderName.DisplayName, subFolderName.ContainerClass);
 												treeNodeFolder = nodeRootFolder.Nodes.Add(subFolderName.DisplayName, subFolderName.DisplayName, imageIndex, imageIndex);
@@ -95,7 +94,7 @@ namespace QuameDor.projects.OSTConverter
 												if (xiContentCount != 0)
 													treeNodeFolder.Text += "  (" + xiContentCount + ")";
 
-												this.f9fv31IDQU.SetText("Reading: " + treeNodeFolder.Text);
+												this.progressCallback.SetText("Reading: " + treeNodeFolder.Text);
 											}));
 										}
 										else
@@ -111,7 +110,7 @@ namespace QuameDor.projects.OSTConverter
 													treeNodeFolder.Text += "  (" + xiContentCount + ")";
 											}
 
-											this.f9fv31IDQU.SetText("Reading: " + treeNodeFolder.Text);
+											this.progressCallback.SetText("Reading: " + treeNodeFolder.Text);
 										}
 
 										try
@@ -120,16 +119,16 @@ namespace QuameDor.projects.OSTConverter
 											xcFolderList.folderInfo = subFolderName;
 											xcFolderList.TreeNode = treeNodeFolder;
 											// FullPath is captured now, while the node is attached
-											// to the tree. FilterTreeView and readTreeView match
+											// to the tree. FillCategoryTree and GetOSTMessages match
 											// on this exact string.
 											xcFolderList.FullPath = treeNodeFolder.FullPath;
 
-											cCMvqmutxd.Add(xcFolderList);
+											folderList.Add(xcFolderList);
 
 											// The folder is recorded before its subfolders are
 											// walked, which keeps parents ahead of children in the
 											// list.
-											getSubFolder(TpsvxFwa1y, subFolderName, treeNodeFolder);
+											getSubFolder(personalStorage, subFolderName, treeNodeFolder);
 										}
 
 										catch (Exception ex)
@@ -142,7 +141,7 @@ namespace QuameDor.projects.OSTConverter
 								}
 							}
 
-							sourceFilePath.FolderList = cCMvqmutxd;
+							sourceFilePath.FolderList = folderList;
 						}
 						catch (Exception ex)
 						{
@@ -151,13 +150,13 @@ namespace QuameDor.projects.OSTConverter
 					finally
 					{
 						if (pff != null)
-							((IDisposable)pff).Dispose();
+							pff.Dispose();
 					}
 				}
 				catch (Exception ex)
 				{
-					if (this.IX2AdjantD.InvokeRequired)
-						this.IX2AdjantD.Invoke(new MethodInvoker(() => MessageBox.Show(ex.Message)));
+					if (this.folderTreeView.InvokeRequired)
+						this.folderTreeView.Invoke(new MethodInvoker(() => MessageBox.Show(ex.Message)));
 					else
 						MessageBox.Show(ex.Message);
 				}
@@ -249,7 +248,7 @@ namespace QuameDor.projects.OSTConverter
 
 		/// <summary>
 		/// Walks a folder's subtree depth-first, adding nodes under the given tree node and
-		/// appending entries to cCMvqmutxd. The abort flag is checked for each subfolder, so an
+		/// appending entries to folderList. The abort flag is checked for each subfolder, so an
 		/// abort stops new nodes without ending the loop early.
 		/// </summary>
 		private void getSubFolder(PersonalStorage xiPstFile, FolderInfo pstFolder, TreeNode xiTreeNodeFolder)
@@ -260,10 +259,9 @@ namespace QuameDor.projects.OSTConverter
 			{
 				/*************** code ***************/
 				imageIndex = 10;
-				foreach (FolderInfo xiSubFolder in pstFolder.GetSubFolders())
+				foreach (FolderInfo subFolderName in pstFolder.GetSubFolders())
 				{
-					var subFolderName = xiSubFolder;
-					if (!f9fv31IDQU.IsAborting)
+					if (!progressCallback.IsAborting)
 					{
 						try
 						{
@@ -283,9 +281,9 @@ namespace QuameDor.projects.OSTConverter
 								{
 								}
 
-								if (IX2AdjantD.InvokeRequired)
+								if (folderTreeView.InvokeRequired)
 								{
-									this.IX2AdjantD.Invoke(new MethodInvoker(() =>
+									this.folderTreeView.Invoke(new MethodInvoker(() =>
 									{
 										try
 										{
@@ -300,7 +298,7 @@ namespace QuameDor.projects.OSTConverter
 												if (treeNodeFolderSub != null && xiContentCount != 0)
 													treeNodeFolderSub.Text += "  (" + xiContentCount.ToString() + ")";
 
-												f9fv31IDQU.SetText("Reading: " + treeNodeFolderSub.Text);
+												progressCallback.SetText("Reading: " + treeNodeFolderSub.Text);
 											}
 										}
 										catch
@@ -323,7 +321,7 @@ namespace QuameDor.projects.OSTConverter
 													treeNodeFolderSub.Text += "  (" + xiContentCount.ToString() + ")";
 											}
 
-											f9fv31IDQU.SetText("Reading: " + treeNodeFolderSub.Text);
+											progressCallback.SetText("Reading: " + treeNodeFolderSub.Text);
 										}
 									}
 									catch
@@ -342,7 +340,7 @@ namespace QuameDor.projects.OSTConverter
 								xcFolderList.TreeNode = treeNodeFolderSub;
 								xcFolderList.FullPath = treeNodeFolderSub.FullPath;
 
-								cCMvqmutxd.Add(xcFolderList);
+								folderList.Add(xcFolderList);
 
 								// Recursion follows the record so the list stays in
 								// parent-before-child order.
@@ -373,25 +371,25 @@ namespace QuameDor.projects.OSTConverter
 		/// class. Any other filter yields only the root nodes. Matches are appended to one list
 		/// per kind, and this method never clears those lists.
 		/// </summary>
-		private void FilterTreeView(string filter, TreeView treeView)
+		private void FillCategoryTree(string filter, TreeView treeView)
 		{
 			foreach (sourceFileList xiSourceFile in sourceFileListData)
 			{
 				try
 				{
-					f4ovweHndY = xiSourceFile.FilePath;
+					currentSourcePath = xiSourceFile.FilePath;
 					// This shared field is overwritten for each file and ends up holding the last
 					// file's list.
-					cCMvqmutxd = xiSourceFile.FolderList;
+					folderList = xiSourceFile.FolderList;
 
-					TreeNode nodeRoot = treeView.Nodes.Add(f4ovweHndY); // add root node
+					TreeNode nodeRoot = treeView.Nodes.Add(currentSourcePath); // add root node
 
 					// This must equal the TreeView path separator, because the stored FullPath
 					// strings were built with it.
 					char sep = '\\';
-					if (cCMvqmutxd is object)
+					if (folderList is object)
 					{
-						foreach (clsFolderList mm in cCMvqmutxd)
+						foreach (clsFolderList mm in folderList)
 						{
 							try
 							{
@@ -417,17 +415,15 @@ namespace QuameDor.projects.OSTConverter
 
 															try
 															{
-																clsFolderList newData = new clsFolderList();
-																// newData now aliases mm, so the TreeNode change
-																// below updates the entry held in the file's
-																// FolderList.
-																newData = mm;
+																// newData aliases mm, so the TreeNode change below
+																// updates the entry held in the file's FolderList.
+																clsFolderList newData = mm;
 																newData.FullPath = xxPath;
 
 																// Removing the file path leaves "\Inbox  (12)\Sub".
 																// Splitting that gives a leading empty segment,
 																// which the check below skips.
-																xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+																xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 
 																//Split path
 																foreach (string s in xxPath.Split(sep))
@@ -492,7 +488,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																	}
 																}
-																lrjvudwGUc.Add(newData);
+																mailFolderList.Add(newData);
 															}
 															catch
 															{
@@ -517,11 +513,10 @@ namespace QuameDor.projects.OSTConverter
 											{
 												try
 												{
-													clsFolderList newData = new clsFolderList();
-													newData = mm;
+													clsFolderList newData = mm;
 													newData.FullPath = xxPath;
 
-													xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+													xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 																								 //Split path
 													foreach (string s in xxPath.Split(sep))
 													{
@@ -565,7 +560,7 @@ namespace QuameDor.projects.OSTConverter
 															}
 														}
 													}
-													tTrvtG5fRR.Add(newData);
+													contactsFolderList.Add(newData);
 												}
 												catch
 												{
@@ -590,11 +585,10 @@ namespace QuameDor.projects.OSTConverter
 											{
 												try
 												{
-													clsFolderList newData = new clsFolderList();
-													newData = mm;
+													clsFolderList newData = mm;
 													newData.FullPath = xxPath;
 
-													xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+													xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 																								 //Split path
 													foreach (string s in xxPath.Split(sep))
 													{
@@ -638,7 +632,7 @@ namespace QuameDor.projects.OSTConverter
 															}
 														}
 													}
-													yZVv1VCOO1.Add(newData);
+													calendarFolderList.Add(newData);
 												}
 												catch
 												{
@@ -663,11 +657,10 @@ namespace QuameDor.projects.OSTConverter
 											{
 												try
 												{
-													clsFolderList newData = new clsFolderList();
-													newData = mm;
+													clsFolderList newData = mm;
 													newData.FullPath = xxPath;
 
-													xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+													xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 																								 //Split path
 													foreach (string s in xxPath.Split(sep))
 													{
@@ -711,7 +704,7 @@ namespace QuameDor.projects.OSTConverter
 															}
 														}
 													}
-													Pxev8jd3Oh.Add(newData);
+													journalFolderList.Add(newData);
 												}
 												catch
 												{
@@ -736,11 +729,10 @@ namespace QuameDor.projects.OSTConverter
 											{
 												try
 												{
-													clsFolderList newData = new clsFolderList();
-													newData = mm;
+													clsFolderList newData = mm;
 													newData.FullPath = xxPath;
 
-													xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+													xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 																								 //Split path
 													foreach (string s in xxPath.Split(sep))
 													{
@@ -784,7 +776,7 @@ namespace QuameDor.projects.OSTConverter
 														{
 														}
 													}
-													wsNv2ZYXqC.Add(newData);
+													notesFolderList.Add(newData);
 												}
 												catch
 												{
@@ -809,11 +801,10 @@ namespace QuameDor.projects.OSTConverter
 											{
 												try
 												{
-													clsFolderList newData = new clsFolderList();
-													newData = mm;
+													clsFolderList newData = mm;
 													newData.FullPath = xxPath;
 
-													xxPath = xxPath.Replace(f4ovweHndY, ""); // remove root dir info
+													xxPath = xxPath.Replace(currentSourcePath, ""); // remove root dir info
 																								 //Split path
 													foreach (string s in xxPath.Split(sep))
 													{
@@ -857,7 +848,7 @@ namespace QuameDor.projects.OSTConverter
 															}
 														}
 													}
-													N5uvJuEf17.Add(newData);
+													tasksFolderList.Add(newData);
 												}
 												catch
 												{
@@ -889,7 +880,7 @@ namespace QuameDor.projects.OSTConverter
 		/// <summary>
 		/// Lets the user pick mailbox files, then reloads all folder trees.
 		/// </summary>
-		private void browseOstPstFile(object sender, EventArgs e)
+		private void BrowseButton_Click(object sender, EventArgs e)
 		{
             var obj = new BrowseLoadDialog();
             obj.sourceFileListData = this.sourceFileListData;
@@ -899,7 +890,7 @@ namespace QuameDor.projects.OSTConverter
 			obj.FormClosed += (object closedSender, FormClosedEventArgs closedArgs) =>
 			{
 				sourceFileListData = obj.sourceFileListData;
-				TADvciaTAw = obj.CancelProcess;
+				cancelFlag = obj.CancelProcess;
 
 				this.checkForSuccessFailureTotalCount();
 				this.makeRecipientAndAttachmentTreeData();
@@ -915,18 +906,18 @@ namespace QuameDor.projects.OSTConverter
 				Directory.CreateDirectory(tempPath);
 			}
 
-			if (TADvciaTAw == false)
+			if (cancelFlag == false)
 			{
 				// The folder list and tree are cleared before the worker starts, so it fills an
 				// empty tree.
-				cCMvqmutxd = new List<clsFolderList>();
-				this.IX2AdjantD.Nodes.Clear();
+				folderList = new List<clsFolderList>();
+				this.folderTreeView.Nodes.Clear();
 
 				var form = new ProgressWindow();
 				form.Text = "Browse and load...";
 				// The progress window is passed as the worker's state object. ShowDialog blocks
 				// this handler until that window closes.
-				System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(GetOutlookFolderData), form);
+				System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(LoadSourceFiles), form);
 				form.ShowDialog();
 				form.Dispose();
 			}
@@ -936,41 +927,40 @@ namespace QuameDor.projects.OSTConverter
 		/// Finds the stored folder entry whose FullPath equals the selected node's FullPath across
 		/// all loaded files, then loads that folder's messages. The first match wins.
 		/// </summary>
-		private void readTreeView(TreeNode selectedFolderNode)
+		private void GetOSTMessages(TreeNode selectedFolderNode)
 		{
 			try
 			{
 				if (object.ReferenceEquals(selectedFolderNode, null) == false)
 				{
 					string Fpath = "";
-					rHpv4C5dvL = "";
 					Fpath = selectedFolderNode.FullPath;
 
-					this.QcuvD6Ropr = null;
+					this.selectedFolder = null;
 
 					try
 					{
 						foreach (sourceFileList xiSrcFile in sourceFileListData)
 						{
-							f4ovweHndY = xiSrcFile.FilePath;
-							cCMvqmutxd = xiSrcFile.FolderList;
+							currentSourcePath = xiSrcFile.FilePath;
+							folderList = xiSrcFile.FolderList;
 							// Holds the selected path relative to the file being checked. After
 							// the loop it refers to the matching file, or to the last file if
 							// there is no match.
-							eOCvQtwuXf = Fpath.Replace(f4ovweHndY, "");
+							selectedFolderPath = Fpath.Replace(currentSourcePath, "");
 
-							if (cCMvqmutxd is object)
+							if (folderList is object)
 							{
-								foreach (clsFolderList xiFolderList in cCMvqmutxd)
+								foreach (clsFolderList xiFolderList in folderList)
 								{
 									if (xiFolderList.FullPath == selectedFolderNode.FullPath)
 									{
-										this.QcuvD6Ropr = xiFolderList;
+										this.selectedFolder = xiFolderList;
 										break;
 									}
 								}
 
-								if (this.QcuvD6Ropr is object)
+								if (this.selectedFolder is object)
 									break;
 							}
 						}
@@ -979,23 +969,23 @@ namespace QuameDor.projects.OSTConverter
 					{
 					}
 
-					if (this.QcuvD6Ropr is object)
+					if (this.selectedFolder is object)
 					{
-						this.cnQvsVfgFH.ClearObjects(); //Remove the old listing display
-						this.KKRvfE72Zl = this.QcuvD6Ropr.folderInfo.ContainerClass;
+						this.messageListView.ClearObjects(); //Remove the old listing display
+						this.selectedFolderClass = this.selectedFolder.folderInfo.ContainerClass;
 
 						/************ initialization and declarations ************/
 						this.tempMessageHeaderList = new List<clsMessageHeader>();
-						this.OpAvrnhK2W = new List<MapiMessage>();
+						this.mapiMessages = new List<MapiMessage>();
 						/************ code ************/
-						this.QcuvD6Ropr.MessageHeaderList = null;
+						this.selectedFolder.MessageHeaderList = null;
 
-						if (this.QcuvD6Ropr.MessageHeaderList is null)
+						if (this.selectedFolder.MessageHeaderList is null)
 						{
 							// Execute process to retrieve data.
 							var form = new ProgressWindow();
-							form.Text = "Retrieving messages in \r" + this.QcuvD6Ropr.folderInfo.DisplayName;
-							// The worker reads QcuvD6Ropr, so that field must be set before this
+							form.Text = "Retrieving messages in \r" + this.selectedFolder.folderInfo.DisplayName;
+							// The worker reads selectedFolder, so that field must be set before this
 							// call is queued.
 							System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(receiverOutlookFolderItemData), form);
 							form.ShowDialog();
@@ -1003,9 +993,9 @@ namespace QuameDor.projects.OSTConverter
 						}
 						else
 						{
-							this.ycRASKpoq3.Enabled = false;
-							this.cnQvsVfgFH.AddObjects(this.QcuvD6Ropr.MessageHeaderList);
-							this.ycRASKpoq3.Enabled = true;
+							this.naviBar.Enabled = false;
+							this.messageListView.AddObjects(this.selectedFolder.MessageHeaderList);
+							this.naviBar.Enabled = true;
 						}
 					}
 				}
@@ -1022,41 +1012,41 @@ namespace QuameDor.projects.OSTConverter
 		/// </summary>
 		private void receiverOutlookFolderItemData(object status)
 		{
-			f9fv31IDQU = status as IProgressCallback;
+			progressCallback = status as IProgressCallback;
 
-			if (IX2AdjantD.InvokeRequired)
+			if (folderTreeView.InvokeRequired)
 			{
-				IX2AdjantD.Invoke(new MethodInvoker(disableFolderControls));
+				folderTreeView.Invoke(new MethodInvoker(DisableNavigation));
 			}
 			else
 			{
-				ycRASKpoq3.Enabled = false;
-				IX2AdjantD.Enabled = false;
+				naviBar.Enabled = false;
+				folderTreeView.Enabled = false;
 			}
 
 			// The abort check comes after this pause, so an abort during the pause skips retrieval
 			// entirely.
 			Thread.Sleep(500);
 
-			if (!f9fv31IDQU.IsAborting)
+			if (!progressCallback.IsAborting)
 			{
-				getFolderMessages(QcuvD6Ropr);
+				ExtractOST(selectedFolder);
 			}
 
-			if (IX2AdjantD.InvokeRequired)
+			if (folderTreeView.InvokeRequired)
 			{
-				IX2AdjantD.Invoke(new MethodInvoker(enableFolderControls));
+				folderTreeView.Invoke(new MethodInvoker(EnableNavigation));
 			}
 			else
 			{
-				ycRASKpoq3.Enabled = true;
-				IX2AdjantD.Enabled = true;
+				naviBar.Enabled = true;
+				folderTreeView.Enabled = true;
 			}
 
-			f9fv31IDQU.End();
-			// The field is cleared after End, so readOSTAndPST does nothing until a new progress
+			progressCallback.End();
+			// The field is cleared after End, so LoadSourceFile does nothing until a new progress
 			// window is assigned.
-			f9fv31IDQU = null;
+			progressCallback = null;
 		}
 	}
 }

@@ -22,23 +22,20 @@ namespace QuameDor.projects.OSTConverter
 
         private void ProcessMessage(clsMessageHeader o_messageHeader)
         {
-            string iMessage = "";
             if(o_messageHeader != null)
             {
-                iMessage = o_messageHeader.szNo.ToString();
-
                 try
                 {
                     #region message to process    
-                    int messageIndex = int.Parse(iMessage);
+                    int messageIndex = o_messageHeader.szNo;
                     MapiMessage msgMessage = null;
-                    if (messageSource.MessageList == null)
+                    if (selectedFolder.MessageList == null)
                     {
-                        msgMessage = Messages[messageIndex];
+                        msgMessage = mapiMessages[messageIndex];
                     }
                     else
                     {
-                        msgMessage = messageSource.MessageList[messageIndex];
+                        msgMessage = selectedFolder.MessageList[messageIndex];
                     }
                     #endregion
 
@@ -46,26 +43,26 @@ namespace QuameDor.projects.OSTConverter
                     {
 
                         #region Recipients
-                        string ccDisplayName = "";
-                        string ccTo = "";
-                        string ccCC = "";
+                        string toRecipients = "";
+                        string ccRecipients = "";
+                        string bccRecipients = "";
                         try
                         {
                             foreach (MapiRecipient r in msgMessage.Recipients)
                             {
                                 if (r.RecipientType == MapiRecipientType.MAPI_TO)
                                 {
-                                    ccDisplayName = ccDisplayName + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
+                                    toRecipients = toRecipients + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
                                 }
 
                                 if (r.RecipientType == MapiRecipientType.MAPI_CC)
                                 {
-                                    ccTo = ccTo + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
+                                    ccRecipients = ccRecipients + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
                                 }
 
                                 if (r.RecipientType == MapiRecipientType.MAPI_BCC)
                                 {
-                                    ccCC = ccCC + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
+                                    bccRecipients = bccRecipients + r.DisplayName + "\t" + r.EmailAddress + "\r\n";
                                 }
                             }
                         }
@@ -73,13 +70,13 @@ namespace QuameDor.projects.OSTConverter
                         #endregion
 
                         #region Set The Messaging Details
-                        txtFrom.Text = o_messageHeader.szFrom;
-                        txtSubject.Text = o_messageHeader.szSubject;
-                        txtDateRecieved.Text = o_messageHeader.szDate;
-                        txtTo.Text = ccDisplayName;
-                        txtCC.Text = ccTo;
+                        fromTextBox.Text = o_messageHeader.szFrom;
+                        subjectTextBox.Text = o_messageHeader.szSubject;
+                        dateTextBox.Text = o_messageHeader.szDate;
+                        toTextBox.Text = toRecipients;
+                        ccTextBox.Text = ccRecipients;
 
-                        lstAttachments.Items.Clear();
+                        attachmentListView.Items.Clear();
                         #endregion
 
                         #region Process Attachments
@@ -103,8 +100,8 @@ namespace QuameDor.projects.OSTConverter
                                         continue;
                                     }
 
-                                    SaveFile(tmpAttachmentFile, at.BinaryData);
-                                    lstAttachments.Items.Add(displayName, ICO.AddFileIcon(tmpAttachmentFile));
+                                    SaveArrayAsFile(tmpAttachmentFile, at.BinaryData);
+                                    attachmentListView.Items.Add(displayName, iconListManager.AddFileIcon(tmpAttachmentFile));
                                 }
                                 catch
                                 {
@@ -134,15 +131,14 @@ namespace QuameDor.projects.OSTConverter
                             tmpMessage = tmpMessage + ".txt";
                             File.WriteAllText(
                                 tmpMessage,
-                                RemoveRTF(msgMessage.BodyRtf));
+                                GetTextFromRTF(msgMessage.BodyRtf));
                         }
 
                         #region Read Contacts x item in lstMessages
                         if (msgMessage.MessageClass.ToLower().Contains("contact"))
                         {
                             string strVCardText = "";
-                            MapiContact mapiContact = new MapiContact();
-                            mapiContact = (MapiContact)msgMessage.ToMapiMessageItem();
+                            MapiContact mapiContact = (MapiContact)msgMessage.ToMapiMessageItem();
                             string strDisplayName = mapiContact.NameInfo.DisplayName;
                             if (!string.IsNullOrEmpty(strDisplayName))
                             {
@@ -484,7 +480,7 @@ namespace QuameDor.projects.OSTConverter
 
                             if (strXmlPath != "" && File.Exists(strXmlPath))
                             {
-                                wbx.Url = new Uri(strXmlPath);
+                                previewBrowser.Url = new Uri(strXmlPath);
                             }
                         }
                         #endregion
@@ -493,8 +489,7 @@ namespace QuameDor.projects.OSTConverter
                         else if (msgMessage.MessageClass.ToLower().Contains("calendar") || msgMessage.MessageClass.ToLower().Contains("appointment"))
                         {
                             string strMetaData = "";
-                            MapiCalendar Calendar = new MapiCalendar();
-                            Calendar = (MapiCalendar)msgMessage.ToMapiMessageItem();
+                            MapiCalendar Calendar = (MapiCalendar)msgMessage.ToMapiMessageItem();
                             DateTime strStart = Calendar.StartDate;
                             DateTime strStartDate = Calendar.StartDate;
                             string strDate = strStartDate.ToString();
@@ -564,7 +559,7 @@ namespace QuameDor.projects.OSTConverter
                             catch { }
                             if (XmlPath != "" && File.Exists(XmlPath))
                             {
-                                wbx.Url = new Uri(XmlPath);
+                                previewBrowser.Url = new Uri(XmlPath);
                             }
                         }
                         #endregion
@@ -573,8 +568,7 @@ namespace QuameDor.projects.OSTConverter
                         else if (msgMessage.MessageClass.ToLower().Contains("task"))
                         {
                             string strMetaData = "";
-                            MapiTask mapiTask = new MapiTask();
-                            mapiTask = (MapiTask)msgMessage.ToMapiMessageItem();
+                            MapiTask mapiTask = (MapiTask)msgMessage.ToMapiMessageItem();
                             DateTime strStart = mapiTask.StartDate;
                             DateTime dtStartDate = mapiTask.StartDate;
                             string strDate = dtStartDate.ToString();
@@ -635,7 +629,7 @@ namespace QuameDor.projects.OSTConverter
                             catch { }
                             if (XmlPath != "" && File.Exists(XmlPath))
                             {
-                                wbx.Url = new Uri(XmlPath);
+                                previewBrowser.Url = new Uri(XmlPath);
                             }
                         }
                         #endregion
@@ -645,7 +639,7 @@ namespace QuameDor.projects.OSTConverter
                         {
                             if (tmpMessage != "" && File.Exists(tmpMessage))
                             {
-                                wbx.Url = new Uri(tmpMessage);
+                                previewBrowser.Url = new Uri(tmpMessage);
                             }
                         }
                         #endregion

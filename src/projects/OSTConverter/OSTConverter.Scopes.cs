@@ -13,30 +13,30 @@ namespace QuameDor.projects.OSTConverter
     public partial class OSTConverter : Form, SubformCallback
     {
         /// <summary>
-        /// Fills six trees, expands them and IX2AdjantD, then checks the top-level nodes of
-        /// IX2AdjantD. An exception at any step ends the method silently, so the trees after it
+        /// Fills six trees, expands them and folderTreeView, then checks the top-level nodes of
+        /// folderTreeView. An exception at any step ends the method silently, so the trees after it
         /// stay unfilled or unexpanded.
         /// </summary>
-        private void LoadAndExpandTrees()
+        private void FillCategoryTrees()
         {
             try
             {
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47970), this.iD9Atvh4mg);
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47660), this.uKjA2gHbUt);
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47838), this.NSsA8eukIO);
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54098), this.DA3AJcrOaa);
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47760), this.kHIA6QPfqm);
-                this.T7HC02WNdw(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54112), this.tcNAax4K9A);
-                this.iD9Atvh4mg.ExpandAll();
-                this.uKjA2gHbUt.ExpandAll();
-                this.NSsA8eukIO.ExpandAll();
-                this.DA3AJcrOaa.ExpandAll();
-                this.kHIA6QPfqm.ExpandAll();
-                this.tcNAax4K9A.ExpandAll();
-                this.IX2AdjantD.ExpandAll();
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47970), this.contactsTreeView);
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47660), this.calendarTreeView);
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47838), this.notesTreeView);
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54098), this.journalTreeView);
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47760), this.tasksTreeView);
+                this.FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54112), this.mailTreeView);
+                this.contactsTreeView.ExpandAll();
+                this.calendarTreeView.ExpandAll();
+                this.notesTreeView.ExpandAll();
+                this.journalTreeView.ExpandAll();
+                this.tasksTreeView.ExpandAll();
+                this.mailTreeView.ExpandAll();
+                this.folderTreeView.ExpandAll();
                 // Only the top-level nodes are checked here, because a TreeView does not pass
                 // Checked down to child nodes.
-                foreach (TreeNode node in this.IX2AdjantD.Nodes)
+                foreach (TreeNode node in this.folderTreeView.Nodes)
                     node.Checked = true;
             }
             catch
@@ -50,14 +50,14 @@ namespace QuameDor.projects.OSTConverter
         /// </summary>
         private void DisableNavigation()
         {
-            this.ycRASKpoq3.Enabled = false;
-            this.IX2AdjantD.Enabled = false;
+            this.naviBar.Enabled = false;
+            this.folderTreeView.Enabled = false;
         }
 
         private void EnableNavigation()
         {
-            this.ycRASKpoq3.Enabled = true;
-            this.IX2AdjantD.Enabled = true;
+            this.naviBar.Enabled = true;
+            this.folderTreeView.Enabled = true;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace QuameDor.projects.OSTConverter
                     this.owner.MailBoxList = this.loginForm.MailBoxList;
                     this.owner.usertype = this.loginForm.usertype;
                     this.owner.defaultusername = this.loginForm.email_address;
-                    this.owner.apkv0XHOSr = this.loginForm.connecting_thread;
+                    this.owner.isConnected = this.loginForm.connecting_thread;
                 }
                 // Drops the reference to the closed form whether or not anything was copied.
                 this.loginForm = null;
@@ -115,10 +115,10 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void AddFileNode()
             {
-                this.owner.f9fv31IDQU.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59540) + this.sourceFile.FilePath);
+                this.owner.progressCallback.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59540) + this.sourceFile.FilePath);
                 // The file path is both the key and the text of the node. The same imageIndex is
                 // used for the normal and selected images.
-                this.fileNode = this.owner.IX2AdjantD.Nodes.Add(this.sourceFile.FilePath, this.sourceFile.FilePath, this.imageIndex, this.imageIndex);
+                this.fileNode = this.owner.folderTreeView.Nodes.Add(this.sourceFile.FilePath, this.sourceFile.FilePath, this.imageIndex, this.imageIndex);
             }
         }
 
@@ -133,14 +133,14 @@ namespace QuameDor.projects.OSTConverter
             {
                 // Overwrites the imageIndex of the shared file scope, so after this the scope
                 // holds the last folder's image index.
-                this.fileScope.imageIndex = this.fileScope.owner.pI3CMVTRyl(this.folder.DisplayName, this.folder.ContainerClass);
+                this.fileScope.imageIndex = this.fileScope.owner.GetImageIndex(this.folder.DisplayName, this.folder.ContainerClass);
                 this.folderNode = this.fileScope.fileNode.Nodes.Add(this.folder.DisplayName, this.folder.DisplayName, this.fileScope.imageIndex, this.fileScope.imageIndex);
                 this.folderNode.Checked = true;
                 // The count is appended only when it is non-zero, so empty folders show just their
                 // display name.
                 if (this.itemCount != 0)
                     this.folderNode.Text = this.folderNode.Text + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48484) + this.itemCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48490);
-                this.fileScope.owner.f9fv31IDQU.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59576) + this.folderNode.Text);
+                this.fileScope.owner.progressCallback.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59576) + this.folderNode.Text);
             }
         }
 
@@ -170,11 +170,11 @@ namespace QuameDor.projects.OSTConverter
                         return;
                     // As with file folders, the image index is written back into the shared parent
                     // scope.
-                    this.parentScope.imageIndex = this.parentScope.owner.pI3CMVTRyl(this.folder.DisplayName, this.folder.ContainerClass);
+                    this.parentScope.imageIndex = this.parentScope.owner.GetImageIndex(this.folder.DisplayName, this.folder.ContainerClass);
                     this.folderNode = this.parentScope.parentNode.Nodes.Add(this.folder.DisplayName, this.folder.DisplayName, this.parentScope.imageIndex, this.parentScope.imageIndex);
                     if (this.folderNode != null && this.itemCount != 0)
                         this.folderNode.Text = this.folderNode.Text + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48484) + this.itemCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48490);
-                    this.parentScope.owner.f9fv31IDQU.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59576) + this.folderNode.Text);
+                    this.parentScope.owner.progressCallback.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(59576) + this.folderNode.Text);
                 }
                 catch
                 {
@@ -195,14 +195,14 @@ namespace QuameDor.projects.OSTConverter
             {
                 if (this.browseDialog == null)
                     return;
-                this.owner.TADvciaTAw = this.browseDialog.CancelProcess;
+                this.owner.cancelFlag = this.browseDialog.CancelProcess;
                 // When cancelled, browseDialog is kept and the owner's path and temp path keep
                 // their earlier values.
                 if (this.browseDialog.CancelProcess)
                     return;
-                this.owner.f4ovweHndY = this.browseDialog.PSTFilePath;
+                this.owner.currentSourcePath = this.browseDialog.PSTFilePath;
                 this.owner.tempPath = this.browseDialog.EDBTempPath;
-                this.owner.TADvciaTAw = false;
+                this.owner.cancelFlag = false;
                 this.browseDialog = null;
             }
         }
@@ -219,7 +219,7 @@ namespace QuameDor.projects.OSTConverter
             {
                 // The range ends one above the item count. For ContentCount 10 the bar spans 0 to
                 // 11.
-                this.owner.f9fv31IDQU.Begin(0, this.folder.ContentCount + 1);
+                this.owner.progressCallback.Begin(0, this.folder.ContentCount + 1);
             }
         }
 
@@ -242,7 +242,7 @@ namespace QuameDor.projects.OSTConverter
 
             internal void AddHeaderToList()
             {
-                ((BrightIdeasSoftware.ObjectListView)this.counterScope.folderScope.owner.cnQvsVfgFH).AddObject(this.header);
+                this.counterScope.folderScope.owner.messageListView.AddObject(this.header);
             }
 
             /// <summary>
@@ -251,10 +251,10 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void ReportProgress()
             {
-                this.counterScope.folderScope.owner.f9fv31IDQU.StepTo(this.counterScope.current);
+                this.counterScope.folderScope.owner.progressCallback.StepTo(this.counterScope.current);
                 if (this.message.Subject == null)
                     return;
-                this.counterScope.folderScope.owner.f9fv31IDQU.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(60006) + this.counterScope.current.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + this.counterScope.total.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + this.message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766));
+                this.counterScope.folderScope.owner.progressCallback.SetText(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(60006) + this.counterScope.current.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + this.counterScope.total.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + this.message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766));
             }
         }
 
@@ -290,7 +290,7 @@ namespace QuameDor.projects.OSTConverter
                     this.owner.MailBoxList = this.loginForm.MailBoxList;
                     this.owner.usertype = this.loginForm.usertype;
                     this.owner.defaultusername = this.loginForm.username;
-                    this.owner.apkv0XHOSr = this.loginForm.connecting_thread;
+                    this.owner.isConnected = this.loginForm.connecting_thread;
                 }
                 this.loginForm = null;
             }

@@ -22,19 +22,19 @@ namespace QuameDor.projects.OSTConverter
 
 		private List<clsFolderList> folderList;
 
-		private List<clsFolderList> categoryFolderList1;
+		private List<clsFolderList> mailFolderList;
 
-		private List<clsFolderList> categoryFolderList2;
+		private List<clsFolderList> contactsFolderList;
 
-		private List<clsFolderList> categoryFolderList3;
+		private List<clsFolderList> calendarFolderList;
 
-		private List<clsFolderList> categoryFolderList4;
+		private List<clsFolderList> notesFolderList;
 
-		private List<clsFolderList> categoryFolderList5;
+		private List<clsFolderList> journalFolderList;
 
-		private List<clsFolderList> categoryFolderList6;
+		private List<clsFolderList> tasksFolderList;
 
-		private string currentSourceName;
+		private string currentSourcePath;
 
 		public string tempPath;
 
@@ -50,7 +50,7 @@ namespace QuameDor.projects.OSTConverter
 
 		private BackgroundWorker backgroundWorker;
 
-		private string selectedFolderName;
+		private string selectedFolderPath;
 
 		private clsFolderList selectedFolder;
 
@@ -88,7 +88,7 @@ namespace QuameDor.projects.OSTConverter
 
 		private IContainer components;
 
-		private Button actionButton;
+		private Button browseButton;
 
 		private Panel mainPanel;
 
@@ -108,59 +108,59 @@ namespace QuameDor.projects.OSTConverter
 
 		private OLVColumn olvColumn6;
 
-		private WebBrowser previewBrowser;
+		private PreviewBrowser previewBrowser;
 
 		private Panel headerPanel;
 
-		private TextBox headerTextBox1;
+		private TextBox fromTextBox;
 
-		private TextBox headerTextBox2;
+		private TextBox subjectTextBox;
 
-		private TextBox headerTextBox3;
+		private TextBox dateTextBox;
 
-		private TextBox headerTextBox4;
+		private TextBox toTextBox;
 
-		private TextBox headerTextBox5;
+		private TextBox ccTextBox;
 
-		private Label headerLabel1;
+		private Label fromLabel;
 
-		private Label headerLabel2;
+		private Label subjectLabel;
 
-		private Label headerLabel3;
+		private Label dateLabel;
 
-		private Label headerLabel4;
+		private Label toLabel;
 
-		private Label headerLabel5;
+		private Label ccLabel;
 
 		private NaviBar naviBar;
 
-		private NaviBand naviBand1;
+		private NaviBand allFoldersBand;
 
-		private NaviBand naviBand2;
+		private NaviBand mailBand;
 
-		private TreeView categoryTreeView6;
+		private TreeView tasksTreeView;
 
-		private NaviBand naviBand3;
+		private NaviBand contactsBand;
 
 		private TreeView folderTreeView;
 
-		private NaviBand naviBand4;
+		private NaviBand calendarBand;
 
-		private TreeView categoryTreeView1;
+		private TreeView mailTreeView;
 
-		private NaviBand naviBand5;
+		private NaviBand notesBand;
 
-		private NaviBand naviBand6;
+		private NaviBand journalBand;
 
-		private TreeView categoryTreeView2;
+		private TreeView contactsTreeView;
 
-		private NaviBand naviBand7;
+		private NaviBand tasksBand;
 
-		private TreeView categoryTreeView3;
+		private TreeView calendarTreeView;
 
-		private TreeView categoryTreeView4;
+		private TreeView notesTreeView;
 
-		private TreeView categoryTreeView5;
+		private TreeView journalTreeView;
 
 		private ImageList imageList1;
 
@@ -170,11 +170,11 @@ namespace QuameDor.projects.OSTConverter
 
 		private ListView attachmentListView;
 
-		private Button toolButton1;
+		private Button exportButton;
 
-		private Button toolButton2;
+		private Button gmailButton;
 
-		private Button toolButton3;
+		private Button office365Button;
 
 		private Panel roundedPanel2;
 
@@ -307,14 +307,14 @@ namespace QuameDor.projects.OSTConverter
 			// non-null.
 			sourceFileListData = new List<sourceFileList>();
 			folderList = new List<clsFolderList>();
-			categoryFolderList1 = new List<clsFolderList>();
-			categoryFolderList2 = new List<clsFolderList>();
-			categoryFolderList3 = new List<clsFolderList>();
-			categoryFolderList4 = new List<clsFolderList>();
-			categoryFolderList5 = new List<clsFolderList>();
-			categoryFolderList6 = new List<clsFolderList>();
+			mailFolderList = new List<clsFolderList>();
+			contactsFolderList = new List<clsFolderList>();
+			calendarFolderList = new List<clsFolderList>();
+			notesFolderList = new List<clsFolderList>();
+			journalFolderList = new List<clsFolderList>();
+			tasksFolderList = new List<clsFolderList>();
 			mailBoxList = new List<string>();
-			currentSourceName = "";
+			currentSourcePath = "";
 			softwareLikeAs = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(8514);
 			tempMessageHeaderList = new List<clsMessageHeader>();
 			mapiMessages = new List<Aspose.Email.Mapi.MapiMessage>();
@@ -363,19 +363,19 @@ namespace QuameDor.projects.OSTConverter
 			try
 			{
 				folderTreeView.BackColor = Color.White;
-				categoryTreeView1.BackColor = Color.White;
-				categoryTreeView2.BackColor = Color.White;
-				categoryTreeView6.BackColor = Color.White;
-				categoryTreeView5.BackColor = Color.White;
-				categoryTreeView4.BackColor = Color.White;
-				categoryTreeView3.BackColor = Color.White;
+				mailTreeView.BackColor = Color.White;
+				contactsTreeView.BackColor = Color.White;
+				tasksTreeView.BackColor = Color.White;
+				journalTreeView.BackColor = Color.White;
+				notesTreeView.BackColor = Color.White;
+				calendarTreeView.BackColor = Color.White;
 				folderTreeView.Dock = DockStyle.Fill;
-				categoryTreeView1.Dock = DockStyle.Fill;
-				categoryTreeView2.Dock = DockStyle.Fill;
-				categoryTreeView6.Dock = DockStyle.Fill;
-				categoryTreeView5.Dock = DockStyle.Fill;
-				categoryTreeView4.Dock = DockStyle.Fill;
-				categoryTreeView3.Dock = DockStyle.Fill;
+				mailTreeView.Dock = DockStyle.Fill;
+				contactsTreeView.Dock = DockStyle.Fill;
+				tasksTreeView.Dock = DockStyle.Fill;
+				journalTreeView.Dock = DockStyle.Fill;
+				notesTreeView.Dock = DockStyle.Fill;
+				calendarTreeView.Dock = DockStyle.Fill;
 				// The rounded regions use the panel sizes at load time and are not recomputed when
 				// a panel is resized. Region.FromHrgn copies the native region, which is then deleted.
 				IntPtr region1 = CreateRoundRectRgn(0, 0, roundedPanel1.Width, roundedPanel1.Height, 4, 4);
@@ -457,33 +457,33 @@ namespace QuameDor.projects.OSTConverter
 			// value falls back to the full folder tree and folderList.
 			if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(53934))
 			{
-				migrateToGmail.treeView = categoryTreeView1;
-				migrateToGmail.FolderList = categoryFolderList1;
+				migrateToGmail.treeView = mailTreeView;
+				migrateToGmail.FolderList = mailFolderList;
 			}
 			else if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47952))
 			{
-				migrateToGmail.treeView = categoryTreeView2;
-				migrateToGmail.FolderList = categoryFolderList2;
+				migrateToGmail.treeView = contactsTreeView;
+				migrateToGmail.FolderList = contactsFolderList;
 			}
 			else if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47480))
 			{
-				migrateToGmail.treeView = categoryTreeView3;
-				migrateToGmail.FolderList = categoryFolderList3;
+				migrateToGmail.treeView = calendarTreeView;
+				migrateToGmail.FolderList = calendarFolderList;
 			}
 			else if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47826))
 			{
-				migrateToGmail.treeView = categoryTreeView4;
-				migrateToGmail.FolderList = categoryFolderList4;
+				migrateToGmail.treeView = notesTreeView;
+				migrateToGmail.FolderList = notesFolderList;
 			}
 			else if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47870))
 			{
-				migrateToGmail.treeView = categoryTreeView5;
-				migrateToGmail.FolderList = categoryFolderList5;
+				migrateToGmail.treeView = journalTreeView;
+				migrateToGmail.FolderList = journalFolderList;
 			}
 			else if (selectedCategory == yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47520))
 			{
-				migrateToGmail.treeView = categoryTreeView6;
-				migrateToGmail.FolderList = categoryFolderList6;
+				migrateToGmail.treeView = tasksTreeView;
+				migrateToGmail.FolderList = tasksFolderList;
 			}
 			else
 			{
@@ -625,18 +625,18 @@ namespace QuameDor.projects.OSTConverter
 					// and the top-level folder nodes are checked.
 					try
 					{
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47970), categoryTreeView2);
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47660), categoryTreeView3);
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47838), categoryTreeView4);
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54098), categoryTreeView5);
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47760), categoryTreeView6);
-						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54112), categoryTreeView1);
-						categoryTreeView2.ExpandAll();
-						categoryTreeView3.ExpandAll();
-						categoryTreeView4.ExpandAll();
-						categoryTreeView5.ExpandAll();
-						categoryTreeView6.ExpandAll();
-						categoryTreeView1.ExpandAll();
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47970), contactsTreeView);
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47660), calendarTreeView);
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47838), notesTreeView);
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54098), journalTreeView);
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(47760), tasksTreeView);
+						FillCategoryTree(yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(54112), mailTreeView);
+						contactsTreeView.ExpandAll();
+						calendarTreeView.ExpandAll();
+						notesTreeView.ExpandAll();
+						journalTreeView.ExpandAll();
+						tasksTreeView.ExpandAll();
+						mailTreeView.ExpandAll();
 						folderTreeView.ExpandAll();
 						foreach (TreeNode node in folderTreeView.Nodes)
 						{
