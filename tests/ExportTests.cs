@@ -50,9 +50,9 @@ namespace QuameDor.Tests
 				Get<TreeView>(form, "folderTreeView").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Sent  (1)").Checked = false;
 				WhenOpen<ExportData>(export =>
 				{
-					Get<ListView>(export, "folderListView").SelectedIndices.Add(formatRow);
-					// What the browse button stores from its folder dialog (ExportData.3.cs button1_Click).
-					Set(export, "gl1EUuQvUo", target);
+					Get<ListView>(export, "formatListView").SelectedIndices.Add(formatRow);
+					// What the browse button stores from its folder dialog (ExportData.browseButton_Click).
+					Set(export, "SavingPath", target);
 					Get<TextBox>(export, "destinationTextBox").Text = target;
 					options?.Invoke(export);
 					Button exportButton = Get<Button>(export, "exportButton");
@@ -133,7 +133,7 @@ namespace QuameDor.Tests
 			Assert.Equal(new long[] { 2, 1, 1 }, log.Select(r => r.loaded_message_count));
 			// The worker's ending: the final status, then the settings tab with a usable browse button for the next export.
 			Assert.Equal("49250", Get<Label>(Result, "statusLabel").Text);
-			Assert.True(Get<Button>(Result, "browseButton").Enabled && Get<TabControl>(Result, "tabControl").SelectedTab == Get<TabPage>(Result, "foldersTabPage"));
+			Assert.True(Get<Button>(Result, "browseButton").Enabled && Get<TabControl>(Result, "tabControl").SelectedTab == Get<TabPage>(Result, "settingsTabPage"));
 		}
 
 		[Fact]
@@ -141,7 +141,7 @@ namespace QuameDor.Tests
 		{
 			string dir = NewTempDir();
 			// The option sits in the panel that only the PST row enables.
-			Export(dir, TwoMails, 0, export => Get<CheckBox>(export, "optionCheckBox").Checked = false);
+			Export(dir, TwoMails, 0, export => Get<CheckBox>(export, "skipEmptyFoldersCheckBox").Checked = false);
 			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src.pst")))
 				Assert.Contains(pst.RootFolder.GetSubFolders(), f => f.DisplayName == "Empty");
 		}
@@ -163,8 +163,8 @@ namespace QuameDor.Tests
 			string inbox = string.Concat(Enumerable.Range(1, 29).Select(i => Mail("M" + i))) + big + Mail("Last");
 			Export(dir, inbox, 0, export =>
 			{
-				Get<CheckBox>(export, "filterCheckBox").Checked = true;
-				Get<ComboBox>(export, "filterComboBox").SelectedIndex = 0;
+				Get<CheckBox>(export, "splitCheckBox").Checked = true;
+				Get<ComboBox>(export, "splitSizeComboBox").SelectedIndex = 0;
 			});
 			Assert.True(File.Exists(Path.Combine(dir, "out", "src(0).pst")));
 			using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dir, "out", "src(1).pst")))

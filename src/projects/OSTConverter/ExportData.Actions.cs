@@ -26,11 +26,11 @@ namespace QuameDor.projects.OSTConverter
         /// With the button showing its export-time caption (id 3272) this only sets the flag and leaves the form open; any other
         /// text closes it.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void closeButton_Click(object sender, EventArgs e)
         {
-            if (zY5gSefaBe.Text == Strings.Table.Get(3272))
+            if (closeButton.Text == Strings.Table.Get(3272))
             {
-                jH8EGuUKxn = true;
+                isCancel = true;
             }
             else
             {
@@ -38,28 +38,28 @@ namespace QuameDor.projects.OSTConverter
             }
         }
         /// <summary>
-        /// The display name always comes from nRMEL3vuDQ; the newstore argument is replaced before
-        /// it is read. The open store is kept in fJoExkoTB3 for the folder and message methods.
+        /// The display name always comes from newStoreName; the newstore argument is replaced before
+        /// it is read. The open store is kept in targetStore for the folder and message methods.
         /// </summary>
-        private  void CreateStore(string filename, string newstore)
+        private  void CreateNewPSTFile(string filename, string newstore)
         {
-            if (rAigWdgbH6.Checked)
+            if (splitCheckBox.Checked)
             {
-                newstore = nRMEL3vuDQ;
+                newstore = newStoreName;
             }
             else
             {
-                newstore = nRMEL3vuDQ;
+                newstore = newStoreName;
             }
             if (!File.Exists(filename))
             {
-                fJoExkoTB3 = PersonalStorage.Create(filename, FileFormatVersion.Unicode);
+                targetStore = PersonalStorage.Create(filename, FileFormatVersion.Unicode);
             }
             else
             {
                 try
                 {
-                    fJoExkoTB3 = PersonalStorage.FromFile(filename,true);
+                    targetStore = PersonalStorage.FromFile(filename,true);
                 }
                 catch
                 {
@@ -67,29 +67,29 @@ namespace QuameDor.projects.OSTConverter
                     // store, so whatever the old file held is lost.
                     File.Delete(filename);
 
-                    fJoExkoTB3 = PersonalStorage.Create(filename, FileFormatVersion.Unicode);
+                    targetStore = PersonalStorage.Create(filename, FileFormatVersion.Unicode);
                 }
             }
 
             if (newstore != "")
             {
-                fJoExkoTB3.Store.ChangeDisplayName(newstore);
+                targetStore.Store.ChangeDisplayName(newstore);
               
                 // A single try covers all seven calls, so the first one that throws stops the
                 // rest; earlier folders stay and later ones are never created.
                 try
                 {
-                    fJoExkoTB3.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointments);
-                    fJoExkoTB3.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
-                    fJoExkoTB3.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
-                    fJoExkoTB3.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
+                    targetStore.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointments);
+                    targetStore.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
+                    targetStore.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
+                    targetStore.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
                     // The path walks below match by display name, so a path segment such as
                     // "Drafts" finds the predefined folder of that name.
-                    fJoExkoTB3.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
+                    targetStore.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
 
 
-                    fJoExkoTB3.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
-                    fJoExkoTB3.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
+                    targetStore.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                    targetStore.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
                 }
                 catch
                 { }
@@ -100,11 +100,11 @@ namespace QuameDor.projects.OSTConverter
         /// Disposes the open store to release its file; any exception, including one from a null
         /// store, is ignored.
         /// </summary>
-        private void DeletePSTFILE()
+        private void DisposePst()
         {
             try
             {
-                fJoExkoTB3.Dispose();
+                targetStore.Dispose();
             }
             catch
             {
@@ -139,7 +139,7 @@ namespace QuameDor.projects.OSTConverter
         }
         /// <summary>
         /// Walks the path from the store root, adding any missing segment as a subfolder with no
-        /// container class. The folder reached is stored in clfEjc9ZQn, and its full path is
+        /// container class. The folder reached is stored in currentFolder, and its full path is
         /// returned.
         /// </summary>
         private String GetString(String path)
@@ -151,11 +151,11 @@ namespace QuameDor.projects.OSTConverter
                     path = path.Replace("\r\n", "");
                 }
                 string[] strarray = path.Split(System.IO.Path.DirectorySeparatorChar);
-                FolderInfo rootfolder = fJoExkoTB3.RootFolder;
+                FolderInfo rootfolder = targetStore.RootFolder;
 
                 foreach (string strln in strarray)
                 {
-                    if (fJoExkoTB3 != null)
+                    if (targetStore != null)
                     {
                         try
                         {
@@ -183,21 +183,21 @@ namespace QuameDor.projects.OSTConverter
                         }
                     }
                 }
-                clfEjc9ZQn = rootfolder;
+                currentFolder = rootfolder;
             }
             catch
             {
             }
             // If the walk threw before reaching the assignment above, this returns the path of the
             // folder chosen by an earlier call, and it throws if none was ever set.
-            return clfEjc9ZQn.RetrieveFullPath();
+            return currentFolder.RetrieveFullPath();
         }
 
         /// <summary>
         /// Same walk as GetString, but new folders get a container class and the final folder is
         /// returned rather than stored. Returns null when path is empty after the steps below.
         /// </summary>
-        private FolderInfo GetStoreFolders(String path, string containerClass)
+        private FolderInfo CreateTargetFolder(String path, string containerClass)
         {
             FolderInfo rootfolder = null;
 
@@ -267,11 +267,11 @@ namespace QuameDor.projects.OSTConverter
                     containerClass = "IPF.Contact";
                 }
 
-                rootfolder = fJoExkoTB3.RootFolder;
+                rootfolder = targetStore.RootFolder;
                 string pathClass = containerClass;
                 foreach (string strln in strarray)
                 {
-                    if (fJoExkoTB3 != null)
+                    if (targetStore != null)
                     {
                         try
                         {
@@ -341,43 +341,43 @@ namespace QuameDor.projects.OSTConverter
             return rootfolder;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void browseButton_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                gl1EUuQvUo = dialog.SelectedPath.ToString();
-                if (gl1EUuQvUo != "")
+                SavingPath = dialog.SelectedPath.ToString();
+                if (SavingPath != "")
                 {
-                    TGCgZTP5fs.Text = gl1EUuQvUo;
+                    destinationTextBox.Text = SavingPath;
                }
             }
             dialog.Dispose();
         }
 
-        private void ExportPstButton_Click(object sender, EventArgs e)
+        private void exportButton_Click(object sender, EventArgs e)
         {
-            ifmEz3m7Zi = false;
-            if (Vb7gTmWBvG.Checked)
+            isSkipEmptyFolder = false;
+            if (skipEmptyFoldersCheckBox.Checked)
             {
-                ifmEz3m7Zi = true;
+                isSkipEmptyFolder = true;
             }
-            if (gl1EUuQvUo == "")
+            if (SavingPath == "")
             {
                 MessageBox.Show("You need to select the path in which you need your PST file(s) to be converted into", "Error");
                 return;
             }
-            if (dQLgi3bnxC.Text == StringResources.Get(48214))
+            if (exportButton.Text == StringResources.Get(48214))
             {
                 // The message only informs; the export still starts.
                 if (SoftwareAs != "Server")
                 {
                     MessageBox.Show("MSG files are not supported with other versions of NORVATEC Convert.\nThe purchased version of NORVATEC Convert uses only Server(OST).", "Error");
                 }
-                jP9gCYT7pV.ClearObjects();
-                // bw_DoWork runs on a worker thread, and no completion handler is attached here.
+                reportListView.ClearObjects();
+                // bgWorker_DoWork runs on a worker thread, and no completion handler is attached here.
                 BackgroundWorker bw = new BackgroundWorker();
-                bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWork);
+                bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bgWorker_DoWork);
                 bw.RunWorkerAsync();
             }
         }
@@ -813,12 +813,12 @@ namespace QuameDor.projects.OSTConverter
             }
         }
         /// <summary>
-        /// Does nothing while clfEjc9ZQn is null. Errors from Mime.Parse are not caught here and
+        /// Does nothing while currentFolder is null. Errors from Mime.Parse are not caught here and
         /// reach the caller.
         /// </summary>
         private void CreateMessage(String filetmp)
         {
-            if (clfEjc9ZQn != null)
+            if (currentFolder != null)
             {
                 Mime mime = Mime.Parse(filetmp);
                 MimeEntity[] mimeentites = mime.MimeEntities;
@@ -899,7 +899,7 @@ namespace QuameDor.projects.OSTConverter
                 }
                 // This also runs when the parse gave no entities, which adds a message with no
                 // fields set.
-                clfEjc9ZQn.AddMessage(tempmessage);
+                currentFolder.AddMessage(tempmessage);
             }
         }
 
@@ -922,25 +922,25 @@ namespace QuameDor.projects.OSTConverter
         }
         public String getPSTPath(String SelectedFolder)
         {
-            if (rAigWdgbH6.Checked)
+            if (splitCheckBox.Checked)
             {
-                nRMEL3vuDQ = DestinationStoreName;
-                nRMEL3vuDQ = nRMEL3vuDQ.Replace(".ost", "");
-                nRMEL3vuDQ = nRMEL3vuDQ.Replace(".pst", "");
-                // For example, with DestinationStoreName "mail.ost" and OliERetjV4 = 2, nRMEL3vuDQ
+                newStoreName = DestinationStoreName;
+                newStoreName = newStoreName.Replace(".ost", "");
+                newStoreName = newStoreName.Replace(".pst", "");
+                // For example, with DestinationStoreName "mail.ost" and splitFileNumber = 2, newStoreName
                 // becomes "mail(2)" and the counter moves to 3. The counter only advances in
                 // this branch.
-                nRMEL3vuDQ = nRMEL3vuDQ + "(" + OliERetjV4.ToString() + ")";
-                OliERetjV4++;
+                newStoreName = newStoreName + "(" + splitFileNumber.ToString() + ")";
+                splitFileNumber++;
             }
             else
             {
-                nRMEL3vuDQ = DestinationStoreName;
+                newStoreName = DestinationStoreName;
 
             }
-            // Continuing the example, this yields "<folder>\mail(2).pst". CreateStore reads
-            // nRMEL3vuDQ, so the name set above is also the store display name.
-            String pstfullpath = gl1EUuQvUo + "\\" + nRMEL3vuDQ + ".pst";
+            // Continuing the example, this yields "<folder>\mail(2).pst". CreateNewPSTFile reads
+            // newStoreName, so the name set above is also the store display name.
+            String pstfullpath = SavingPath + "\\" + newStoreName + ".pst";
             // A taken name gets the time, whose digits follow the current culture's date format
             // with '/', '\', ':' and spaces removed, and a number after it if that is taken too.
             if (File.Exists(pstfullpath))
@@ -950,13 +950,13 @@ namespace QuameDor.projects.OSTConverter
                 Date = Date.Replace("\\","");
                 Date = Date.Replace(":", "");
                 Date = Date.Replace(" ", "");
-                pstfullpath = gl1EUuQvUo +"\\"+ nRMEL3vuDQ +Date+ ".pst";
+                pstfullpath = SavingPath +"\\"+ newStoreName +Date+ ".pst";
                 for (int n = 1; File.Exists(pstfullpath); n++)
                 {
-                    pstfullpath = gl1EUuQvUo + "\\" + nRMEL3vuDQ + Date + "(" + n + ").pst";
+                    pstfullpath = SavingPath + "\\" + newStoreName + Date + "(" + n + ").pst";
                 }
             }
-            YYDElQqcVo = pstfullpath;
+            destinationpath = pstfullpath;
             return pstfullpath;
         }
     }

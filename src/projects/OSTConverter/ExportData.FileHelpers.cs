@@ -295,7 +295,7 @@ namespace QuameDor.projects.OSTConverter
             {
                 // Keys are compared to the attachment extension exactly and case-sensitively. The
                 // loop does not stop at a match, so the last matching entry wins.
-                foreach (DictionaryEntry mapping in SPGEOYbURb)
+                foreach (DictionaryEntry mapping in mimeTypes)
                 {
                     if (mapping.Key.ToString() == strFilename)
                         getMimeForExtension = mapping.Value.ToString();
@@ -309,13 +309,13 @@ namespace QuameDor.projects.OSTConverter
             return getMimeForExtension;
         }
 
-        private int GetSubjectLength(string subject)
+        private int GetPathLength(string path)
         {
             int Length = 0;
             try
             {
-                // A null subject throws here, and the catch turns that into a length of 0.
-                Length = subject.Length;
+                // A null path throws here, and the catch turns that into a length of 0.
+                Length = path.Length;
             }
             catch { }
             return Length;
@@ -347,7 +347,7 @@ namespace QuameDor.projects.OSTConverter
             return false;
         }
 
-        private string FixPath(string path)
+        private string RemovePstChar(string path)
         {
             // Doubled backslashes are removed, not collapsed, and every "<" is dropped.
             path = path.Replace(@"\\", @"");
@@ -356,39 +356,39 @@ namespace QuameDor.projects.OSTConverter
 
         private void pstFile_Click(object sender, EventArgs e)
         {
-            // PST is the only choice that enables l1XgohewvM; every other format button disables
+            // PST is the only choice that enables optionPanel; every other format button disables
             // it.
-            uWEEV1EkK5 = "PST";
-            l1XgohewvM.Enabled = true;
+            exportType = "PST";
+            optionPanel.Enabled = true;
             
         }
 
         private void msgFile_Click(object sender, EventArgs e)
         {
-            uWEEV1EkK5 = "MSG";
-            l1XgohewvM.Enabled = false;
+            exportType = "MSG";
+            optionPanel.Enabled = false;
            
            
         }
 
         private void pdfFile_Click(object sender, EventArgs e)
         {
-            uWEEV1EkK5 = "PDF";
-            l1XgohewvM.Enabled = false;
+            exportType = "PDF";
+            optionPanel.Enabled = false;
           
            
         }
 
         private void htmFile_Click(object sender, EventArgs e)
         {
-            uWEEV1EkK5 = "HTML";
-            l1XgohewvM.Enabled = false;
+            exportType = "HTML";
+            optionPanel.Enabled = false;
         }
 
         private void mhtFile_Click(object sender, EventArgs e)
         {
-            uWEEV1EkK5 = "MHT";
-            l1XgohewvM.Enabled = false;
+            exportType = "MHT";
+            optionPanel.Enabled = false;
            
         }
     }

@@ -25,63 +25,62 @@ namespace QuameDor.projects.OSTConverter
 			// must include them.
 			eShortcutOption.ExportOption = "        PST File";
 			eShortcutOption.ExportDesc = "Export data to Microsoft Outlook PST format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        MSG File";
 			eShortcutOption.ExportDesc = "Export data to Microsoft office standard format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        EML File";
 			eShortcutOption.ExportDesc = "Export your eamils in Standard format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        EMLX File";
 			eShortcutOption.ExportDesc = "Export your eamils in Standard format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        EML Apple File";
 			eShortcutOption.ExportDesc = "Export mailbox to Apple Mail EML format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        MBOX File";
 			eShortcutOption.ExportDesc = "Save emails in MBOX format.";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        HTML File";
 			eShortcutOption.ExportDesc = "Export data to Standard format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        VCF File";
 			eShortcutOption.ExportDesc = "Export contacts data in VCF format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        ICS File";
 			eShortcutOption.ExportDesc = "Export calendar data to ICS format";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			eShortcutOption = new ExportDataOption();
 			eShortcutOption.ExportOption = "        Lotus Notes File";
 			eShortcutOption.ExportDesc = "Combined PST Converter supports IBM lotus notes";
-			this.oShortcutOption.Add(eShortcutOption);
+			this.ExportOptionsList.Add(eShortcutOption);
 			// The list is filled once with every entry, and the order added is the order shown.
-			this.lvBatchFormat.AddObjects(this.oShortcutOption);
-			this.tbUserExport.SelectedTab = this.tabExport;
+			this.formatListView.AddObjects(this.ExportOptionsList);
+			this.tabControl.SelectedTab = this.settingsTabPage;
 			this.bSelectAll = false;
 			this.cApplyFilter = "1==0";
-			this.btnConvert.Enabled = true;
+			this.exportButton.Enabled = true;
 			// The handler is called directly with null sender and arguments, so it must not use
 			// either.
-			this.SelectFTypeFData(null, null);
+			this.formatListView_SelectedIndexChanged(null, null);
 			// FindString matches by prefix and returns -1 when nothing matches, and a
 			// SelectedIndex of -1 clears the selection.
-			int i = this.cmbGFolder.FindString("All Folders");
-			this.cmbGFolder.SelectedIndex = i;
+			this.splitSizeComboBox.SelectedIndex = this.splitSizeComboBox.FindString("All Folders");
 			foreach (TreeNode oRootNode in this.treeView.Nodes)
 			{
-				BuildTreeNodeList(this.allNodes, oRootNode);
+				BuildTreeNodeList(this.nodeList, oRootNode);
 			}
 			// This later assignment replaces the "All Folders" pick above, so the item at index 3
 			// is what stays selected. The box must hold at least four items, or the setter throws.
-			this.cmbGFolder.SelectedIndex = 3;
+			this.splitSizeComboBox.SelectedIndex = 3;
 			mapControls.Add("ContactAddressPOBoxCheck", "POBoxCheck");
 			mapControls.Add("ContactAccount", "AccountText");
 			mapControls.Add("ContactBusinessAddress", "BusinessAddress");

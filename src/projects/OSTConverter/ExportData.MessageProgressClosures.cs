@@ -7,18 +7,18 @@ namespace QuameDor.projects.OSTConverter
 {
 	public partial class ExportData : Form
 	{
-		private sealed partial class ab
+		private sealed partial class FifthMessageScope
 		{
 			internal void ShowMessageProgress()
 			{
-				EMYpDpRtlB.m5kp37hPuB.Mc6pjsYlvi.K5ipw0kW2X.twIZm0lrSV.O50gpr7ME1.Value = EMYpDpRtlB.mKdpxPCIie;
-				if (zc6p4ICQ2c.Subject != null)
+				indexScope.countScope.folderScope.state.form.progressBar.Value = indexScope.index;
+				if (message.Subject != null)
 				{
-					EMYpDpRtlB.m5kp37hPuB.Mc6pjsYlvi.K5ipw0kW2X.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48774) + EMYpDpRtlB.mKdpxPCIie.ToString() + CJdkwRS9Nb(14880) + EMYpDpRtlB.m5kp37hPuB.mC2pUQPjjK.ToString() + CJdkwRS9Nb(48808) + zc6p4ICQ2c.Subject.ToString() + CJdkwRS9Nb(48766);
+					indexScope.countScope.folderScope.state.form.statusLabel.Text = CJdkwRS9Nb(48774) + indexScope.index.ToString() + CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + CJdkwRS9Nb(48808) + message.Subject.ToString() + CJdkwRS9Nb(48766);
 				}
-				if (EMYpDpRtlB.m5kp37hPuB.Mc6pjsYlvi.K5ipw0kW2X.twIZm0lrSV.oaIEyew5LV != null)
+				if (indexScope.countScope.folderScope.state.form.objLogProgress != null)
 				{
-					EMYpDpRtlB.m5kp37hPuB.Mc6pjsYlvi.K5ipw0kW2X.twIZm0lrSV.jP9gCYT7pV.RefreshObject(EMYpDpRtlB.m5kp37hPuB.Mc6pjsYlvi.K5ipw0kW2X.twIZm0lrSV.oaIEyew5LV);
+					indexScope.countScope.folderScope.state.form.reportListView.RefreshObject(indexScope.countScope.folderScope.state.form.objLogProgress);
 				}
 			}
 		}
@@ -27,17 +27,17 @@ namespace QuameDor.projects.OSTConverter
 		{
 			public FolderInfo folder;
 
-			public h owner;
+			public ExportState owner;
 
 			internal void ShowFolderStarted()
 			{
-				owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
-				owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
-				if (owner.twIZm0lrSV.oaIEyew5LV != null)
+				owner.form.mainMessageLabel.Text = CJdkwRS9Nb(48686);
+				owner.form.statusLabel.Text = CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
+				if (owner.form.objLogProgress != null)
 				{
-					owner.twIZm0lrSV.jP9gCYT7pV.AddObject(owner.twIZm0lrSV.oaIEyew5LV);
-					owner.twIZm0lrSV.jP9gCYT7pV.RefreshObject(owner.twIZm0lrSV.oaIEyew5LV);
-					owner.twIZm0lrSV.jP9gCYT7pV.EnsureVisible(owner.twIZm0lrSV.jP9gCYT7pV.GetItemCount() - 1);
+					owner.form.reportListView.AddObject(owner.form.objLogProgress);
+					owner.form.reportListView.RefreshObject(owner.form.objLogProgress);
+					owner.form.reportListView.EnsureVisible(owner.form.reportListView.GetItemCount() - 1);
 				}
 			}
 		}
@@ -50,9 +50,9 @@ namespace QuameDor.projects.OSTConverter
 
 			internal void ShowFolderCount()
 			{
-				folderState.owner.twIZm0lrSV.O50gpr7ME1.Maximum = messageCount + 1;
-				folderState.owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
-				folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folderState.folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
+				folderState.owner.form.progressBar.Maximum = messageCount + 1;
+				folderState.owner.form.mainMessageLabel.Text = CJdkwRS9Nb(48686);
+				folderState.owner.form.statusLabel.Text = CJdkwRS9Nb(48720) + folderState.folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
 			}
 		}
 
@@ -71,14 +71,14 @@ namespace QuameDor.projects.OSTConverter
 
 			internal void ShowMessageProgress()
 			{
-				indexState.countState.folderState.owner.twIZm0lrSV.O50gpr7ME1.Value = indexState.messageIndex;
+				indexState.countState.folderState.owner.form.progressBar.Value = indexState.messageIndex;
 				if (message.Subject != null)
 				{
-					indexState.countState.folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48774) + indexState.messageIndex.ToString() + CJdkwRS9Nb(14880) + indexState.countState.messageCount.ToString() + CJdkwRS9Nb(48808) + message.Subject.ToString() + CJdkwRS9Nb(48766);
+					indexState.countState.folderState.owner.form.statusLabel.Text = CJdkwRS9Nb(48774) + indexState.messageIndex.ToString() + CJdkwRS9Nb(14880) + indexState.countState.messageCount.ToString() + CJdkwRS9Nb(48808) + message.Subject.ToString() + CJdkwRS9Nb(48766);
 				}
-				if (indexState.countState.folderState.owner.twIZm0lrSV.oaIEyew5LV != null)
+				if (indexState.countState.folderState.owner.form.objLogProgress != null)
 				{
-					indexState.countState.folderState.owner.twIZm0lrSV.jP9gCYT7pV.RefreshObject(indexState.countState.folderState.owner.twIZm0lrSV.oaIEyew5LV);
+					indexState.countState.folderState.owner.form.reportListView.RefreshObject(indexState.countState.folderState.owner.form.objLogProgress);
 				}
 			}
 		}
@@ -87,17 +87,17 @@ namespace QuameDor.projects.OSTConverter
 		{
 			public FolderInfo folder;
 
-			public h owner;
+			public ExportState owner;
 
 			internal void ShowFolderStarted()
 			{
-				owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
-				owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
-				if (owner.twIZm0lrSV.oaIEyew5LV != null)
+				owner.form.mainMessageLabel.Text = CJdkwRS9Nb(48686);
+				owner.form.statusLabel.Text = CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
+				if (owner.form.objLogProgress != null)
 				{
-					owner.twIZm0lrSV.jP9gCYT7pV.AddObject(owner.twIZm0lrSV.oaIEyew5LV);
-					owner.twIZm0lrSV.jP9gCYT7pV.RefreshObject(owner.twIZm0lrSV.oaIEyew5LV);
-					owner.twIZm0lrSV.jP9gCYT7pV.EnsureVisible(owner.twIZm0lrSV.jP9gCYT7pV.GetItemCount() - 1);
+					owner.form.reportListView.AddObject(owner.form.objLogProgress);
+					owner.form.reportListView.RefreshObject(owner.form.objLogProgress);
+					owner.form.reportListView.EnsureVisible(owner.form.reportListView.GetItemCount() - 1);
 				}
 			}
 		}
@@ -110,9 +110,9 @@ namespace QuameDor.projects.OSTConverter
 
 			internal void ShowFolderCount()
 			{
-				folderState.owner.twIZm0lrSV.O50gpr7ME1.Maximum = messageCount + 1;
-				folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48720) + folderState.folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
-				folderState.owner.twIZm0lrSV.A1UgvAuQvE.Text = CJdkwRS9Nb(48686);
+				folderState.owner.form.progressBar.Maximum = messageCount + 1;
+				folderState.owner.form.statusLabel.Text = CJdkwRS9Nb(48720) + folderState.folder.RetrieveFullPath().ToString() + CJdkwRS9Nb(48766);
+				folderState.owner.form.mainMessageLabel.Text = CJdkwRS9Nb(48686);
 			}
 		}
 
@@ -131,14 +131,14 @@ namespace QuameDor.projects.OSTConverter
 
 			internal void ShowMessageProgress()
 			{
-				indexState.countState.folderState.owner.twIZm0lrSV.O50gpr7ME1.Value = indexState.messageIndex;
+				indexState.countState.folderState.owner.form.progressBar.Value = indexState.messageIndex;
 				if (message.Subject != null)
 				{
-					indexState.countState.folderState.owner.twIZm0lrSV.Jj1gEZ2UvA.Text = CJdkwRS9Nb(48774) + indexState.messageIndex.ToString() + CJdkwRS9Nb(14880) + indexState.countState.messageCount.ToString() + CJdkwRS9Nb(48808) + message.Subject.ToString() + CJdkwRS9Nb(48766);
+					indexState.countState.folderState.owner.form.statusLabel.Text = CJdkwRS9Nb(48774) + indexState.messageIndex.ToString() + CJdkwRS9Nb(14880) + indexState.countState.messageCount.ToString() + CJdkwRS9Nb(48808) + message.Subject.ToString() + CJdkwRS9Nb(48766);
 				}
-				if (indexState.countState.folderState.owner.twIZm0lrSV.oaIEyew5LV != null)
+				if (indexState.countState.folderState.owner.form.objLogProgress != null)
 				{
-					indexState.countState.folderState.owner.twIZm0lrSV.jP9gCYT7pV.RefreshObject(indexState.countState.folderState.owner.twIZm0lrSV.oaIEyew5LV);
+					indexState.countState.folderState.owner.form.reportListView.RefreshObject(indexState.countState.folderState.owner.form.objLogProgress);
 				}
 			}
 		}

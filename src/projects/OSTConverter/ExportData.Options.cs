@@ -14,58 +14,58 @@ namespace QuameDor.projects.OSTConverter
 	{
 		private void RadioButton1CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "settings";
-			this.l1XgohewvM.Enabled = false;
+			this.exportType = "settings";
+			this.optionPanel.Enabled = false;
 		}
 		
 		void RadioButton2CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "contacts";
-			this.l1XgohewvM.Enabled = false;
+			this.exportType = "contacts";
+			this.optionPanel.Enabled = false;
 		}
 		
 		void RadioButton5CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "journals";
-			this.l1XgohewvM.Enabled = false;
+			this.exportType = "journals";
+			this.optionPanel.Enabled = false;
 		}
 		
 		void RadioButton6CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "notes";
-			this.l1XgohewvM.Enabled = false;
+			this.exportType = "notes";
+			this.optionPanel.Enabled = false;
 		}
 		
-		void CheckBoxDateAgeCheckedChanged(object sender, EventArgs e)
+		void splitCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			// The three controls follow rAigWdgbH6, so they are usable only while it is checked.
-			if(this.rAigWdgbH6.Checked == true)
+			// The three controls follow splitCheckBox, so they are usable only while it is checked.
+			if(this.splitCheckBox.Checked == true)
 			{
-				this.KRBghbbpMZ.Enabled = true;
-				this.sV4gBLDqOZ.Enabled = true;
-				this.yueg9njX3D.Enabled = true;
+				this.splitSizeLabel.Enabled = true;
+				this.splitSizeComboBox.Enabled = true;
+				this.hintLabel.Enabled = true;
 			}
 			else
 			{
-				this.KRBghbbpMZ.Enabled = false;
-				this.sV4gBLDqOZ.Enabled = false;
-				this.yueg9njX3D.Enabled = false;
+				this.splitSizeLabel.Enabled = false;
+				this.splitSizeComboBox.Enabled = false;
+				this.hintLabel.Enabled = false;
 			}
 		}
 		
 		void RadioButton9CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "appointments";
-			this.l1XgohewvM.Enabled = false;
+			this.exportType = "appointments";
+			this.optionPanel.Enabled = false;
 		}
 		
 		void RadioButton10CheckedChanged(object sender, EventArgs e)
 		{
-			this.uWEEV1EkK5 = "mail";
-			this.l1XgohewvM.Enabled = true;
+			this.exportType = "mail";
+			this.optionPanel.Enabled = true;
 		}
 		
-		void NavigationBar1Paint(object sender, PaintEventArgs e)
+		void buttonPanel_Paint(object sender, PaintEventArgs e)
 		{
 		}
 		
@@ -73,35 +73,35 @@ namespace QuameDor.projects.OSTConverter
 		/// Checking a row makes it the selection and unchecks every other row, so at most one
 		/// export kind stays checked.
 		/// </summary>
-		void FastObjectListView1ItemChecked(object sender, ItemCheckedEventArgs e)
+		void formatListView_ItemChecked(object sender, ItemCheckedEventArgs e)
 		{
 			OLVListItem item = e.Item as OLVListItem;
             if (item != null && e.Item.Checked)
             {
-                this.jjlg5yPYDC.SelectedItem = item;
-                ArrayList others = ObjectListView.EnumerableToArray(this.jjlg5yPYDC.Objects, true);
+                this.formatListView.SelectedItem = item;
+                ArrayList others = ObjectListView.EnumerableToArray(this.formatListView.Objects, true);
                 // Objects holds model objects, so the row's RowObject is removed rather than the
                 // list item itself.
                 others.Remove(item.RowObject);
-                this.jjlg5yPYDC.UncheckObjects(others);
+                this.formatListView.UncheckObjects(others);
             }
 		}
 		
-		void FastObjectListView1SelectionChanged(object sender, EventArgs e)
+		void formatListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Selecting a row checks it and clears the others, keeping checks and selection in
 			// step.
-			OLVListItem item = this.jjlg5yPYDC.SelectedItem;
+			OLVListItem item = this.formatListView.SelectedItem;
             if (item != null)
             {
                 item.Checked = true;
-	            ArrayList others = ObjectListView.EnumerableToArray(this.jjlg5yPYDC.Objects, true);
+	            ArrayList others = ObjectListView.EnumerableToArray(this.formatListView.Objects, true);
 	            others.Remove(item.RowObject);
-	            this.jjlg5yPYDC.UncheckObjects(others);
+	            this.formatListView.UncheckObjects(others);
             }
 
-            Object ob = this.jjlg5yPYDC.SelectedObject;
-            // With no selection, uWEEV1EkK5 and the enabled state of l1XgohewvM keep their
+            Object ob = this.formatListView.SelectedObject;
+            // With no selection, exportType and the enabled state of optionPanel keep their
             // previous values.
             if (ob == null)
             {
@@ -109,15 +109,15 @@ namespace QuameDor.projects.OSTConverter
             }
             // Every object in the list must be an ExportDataOption, or this cast throws.
             ExportDataOption opb = (ExportDataOption) ob;
-            // The row's position picks the table id of the branch that writes its format; the PST row enables l1XgohewvM.
-            uWEEV1EkK5 = FormatBranch(opb);
-            if (uWEEV1EkK5 == Strings.Table.Get(21000))
+            // The row's position picks the table id of the branch that writes its format; the PST row enables optionPanel.
+            exportType = FormatBranch(opb);
+            if (exportType == Strings.Table.Get(21000))
             {
-                this.l1XgohewvM.Enabled = true;
+                this.optionPanel.Enabled = true;
             }
             else
             {
-                this.l1XgohewvM.Enabled = false;
+                this.optionPanel.Enabled = false;
             }	
 		}
 		
@@ -136,8 +136,8 @@ namespace QuameDor.projects.OSTConverter
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing) {
-				if (rEDgFMKHqP != null) {
-					rEDgFMKHqP.Dispose();
+				if (components != null) {
+					components.Dispose();
 				}
 			}
 			base.Dispose(disposing);

@@ -28,7 +28,7 @@ namespace QuameDor.projects.OSTConverter
             bool status = false;
             // Only the first node whose FullPath matches decides the result; no match returns
             // false.
-            foreach (TreeNode TN in kXwEXYOsX9) {
+            foreach (TreeNode TN in nodeList) {
                 if (TN.FullPath == path) {
                     if (TN.Checked) {
                         status = true;

@@ -22,18 +22,18 @@ namespace QuameDor.projects.OSTConverter
 		/// </summary>
 		private void bgWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			if (this.progressBar1.InvokeRequired)
+			if (this.progressBar.InvokeRequired)
 			{
-				this.progressBar1.Invoke(new MethodInvoker(delegate
+				this.progressBar.Invoke(new MethodInvoker(delegate
 				{
-					this.tabControl1.SelectedTab = this.TabProgress;
-					this.btnCancel.Enabled = false;
+					this.tabControl.SelectedTab = this.reportTabPage;
+					this.browseButton.Enabled = false;
 				}));
 			}
 			else
 			{
-				this.tabControl1.SelectedTab = this.TabProgress;
-				this.btnCancel.Enabled = false;
+				this.tabControl.SelectedTab = this.reportTabPage;
+				this.browseButton.Enabled = false;
 			}
 			string exportoption = Strings.Table.Get(48502);
 			if (this.sourceFileListData.Count > 0)
@@ -41,7 +41,7 @@ namespace QuameDor.projects.OSTConverter
 				foreach (sourceFileList sourceFileList in this.sourceFileListData)
 				{
 					// The old progress list is reset for each source file.
-					this.savingLogProgressList_Old = new List<savingLogProgress>();
+					this.LogProgressList = new List<savingLogProgress>();
 					this.SourceOSTPath = sourceFileList.FilePath;
 					this.FolderList = sourceFileList.FolderList;
 					// The source file's base name names the output: the subfolder under SavingPath
@@ -52,28 +52,28 @@ namespace QuameDor.projects.OSTConverter
 					{
 						if (this.FolderList != null)
 						{
-							if (this.progressBar1.InvokeRequired)
+							if (this.progressBar.InvokeRequired)
 							{
-								this.progressBar1.Invoke(new MethodInvoker(delegate
+								this.progressBar.Invoke(new MethodInvoker(delegate
 								{
-									this.progressBar1.Value = 0;
-									this.lblMsg.Text = Strings.Table.Get(3272);
-									this.btn_StartExport.Enabled = false;
+									this.progressBar.Value = 0;
+									this.closeButton.Text = Strings.Table.Get(3272);
+									this.exportButton.Enabled = false;
 									// Invoke waits until the delegate has run on the UI thread, so
 									// exportoption already holds the combo box text when the size
 									// ladder below reads it. Both branches assign it, so the value
 									// set at the top of the method never reaches the ladder.
-									exportoption = this.cmbox_splitPST.Text;
-									this.btnSet.Enabled = false;
+									exportoption = this.splitSizeComboBox.Text;
+									this.formatListView.Enabled = false;
 								}));
 							}
 							else
 							{
-								this.progressBar1.Value = 0;
-								this.lblMsg.Text = Strings.Table.Get(3272);
-								this.btn_StartExport.Enabled = false;
-								exportoption = this.cmbox_splitPST.Text;
-								this.btnSet.Enabled = false;
+								this.progressBar.Value = 0;
+								this.closeButton.Text = Strings.Table.Get(3272);
+								this.exportButton.Enabled = false;
+								exportoption = this.splitSizeComboBox.Text;
+								this.formatListView.Enabled = false;
 							}
 							// Byte limit for one split store file, in binary units. 104857600 =
 							// 100 × 1024 × 1024 (100 MiB), 209715200 = 200 MiB and 524288000 = 500
@@ -138,10 +138,10 @@ namespace QuameDor.projects.OSTConverter
 							{
 								SplitPSTOption = 16106127360L;
 							}
-							// The source store is also kept in PstAspose so helper methods can
+							// The source store is also kept in sourceStore so helper methods can
 							// reach it. The using block disposes it at the end of each source
 							// file, and the field then refers to a closed store.
-							using (PersonalStorage pstAspose = this.PstAspose = PersonalStorage.FromFile(this.SourceOSTPath))
+							using (PersonalStorage pstAspose = this.sourceStore = PersonalStorage.FromFile(this.SourceOSTPath))
 							{
 								if (this.exportType == Strings.Table.Get(21000))
 								{
@@ -158,11 +158,11 @@ namespace QuameDor.projects.OSTConverter
 										}
 										// Only folders whose tree node is checked are exported.
 										// FolderList can hold more folders than that.
-										if (this.IsChecked(folderinfo.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder = this.PstAspose.GetFolderById(folderinfo.folderInfo.EntryId);
+												Aspose.Email.Storage.Pst.FolderInfo folder = this.sourceStore.GetFolderById(folderinfo.folderInfo.EntryId);
 												// ContentCount drives the empty-folder rule, the
 												// progress bar range and the "n of total" text.
 												int PSTImportCount = folder.ContentCount;
@@ -175,72 +175,72 @@ namespace QuameDor.projects.OSTConverter
 												}
 												if (isProce)
 												{
-													// A null or empty path from CreateFolderInOutlook
+													// A null or empty path from RemoveRootFromPath
 													// skips the folder with no log row.
-													string folderPath = this.CreateFolderInOutlook(folder.RetrieveFullPath().ToString());
+													string folderPath = this.RemoveRootFromPath(folder.RetrieveFullPath().ToString());
 													if (!string.IsNullOrEmpty(folderPath))
 													{
 														// The same call is repeated with the same arguments
 														// when the output rolls over to a new file.
-														this.TargetFolder = this.CreateTargetFolder(folderPath, folder.ContainerClass);
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.currentFolder = this.CreateTargetFolder(folderPath, folder.ContainerClass);
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
 																// Controls must not be touched from the worker
 																// thread, so list and label updates go through
 																// Invoke. Invoke waits for the UI thread, so the
-																// NewItem read inside the delegate is the one just
+																// objLogProgress read inside the delegate is the one just
 																// built. The else branch covers calls made on the UI
 																// thread itself.
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	if (this.NewItem != null)
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
 																		// Scrolls to the last row, so the folder being
 																		// processed stays in view.
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																if (this.NewItem != null)
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															IEnumerable<MessageInfo> infos = folder.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
 																	// Maximum is the content count plus one, so an empty
 																	// folder still gets a range of 1. For example, 0
 																	// items gives 1 and 40 items gives 41.
-																	this.progressBar1.Maximum = PSTImportCount + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.progressBar.Maximum = PSTImportCount + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount + 1;
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.progressBar.Maximum = PSTImportCount + 1;
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															// The message loop runs only for folders that report
 															// items. An empty folder that is not skipped still
@@ -265,11 +265,11 @@ namespace QuameDor.projects.OSTConverter
 																	// the messages added since the last check before a
 																	// new file starts. Any error while measuring or
 																	// reopening is swallowed, and count is still reset.
-																	if (this.checkBox_autoSplitPST.Checked && SplitPSTOption != 0L && (long)SplitPSTOption > 0L && count > 30)
+																	if (this.splitCheckBox.Checked && SplitPSTOption != 0L && (long)SplitPSTOption > 0L && count > 30)
 																	{
 																		try
 																		{
-																			if (this.FileSize(this.destinationpath) >= SplitPSTOption)
+																			if (this.GetFileSize(this.destinationpath) >= SplitPSTOption)
 																			{
 																				// Order matters here. The current target store is
 																				// closed before a new one is created. The target
@@ -278,7 +278,7 @@ namespace QuameDor.projects.OSTConverter
 																				// folder lands under the same path in the new file.
 																				this.DisposePst();
 																				this.CreateNewPSTFile(this.getPSTPath(this.SavingPath), this.DestinationStoreName);
-																				this.TargetFolder = this.CreateTargetFolder(folderPath, folder.ContainerClass);
+																				this.currentFolder = this.CreateTargetFolder(folderPath, folder.ContainerClass);
 																			}
 																		}
 																		catch
@@ -298,37 +298,37 @@ namespace QuameDor.projects.OSTConverter
 																	// saved_message_count follows the messages reached,
 																	// not the messages written. A message whose extract
 																	// or add fails below still advances it.
-																	this.NewItem.saved_message_count = (long)noswitchpst;
+																	this.objLogProgress.saved_message_count = (long)noswitchpst;
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item = this.PstAspose.ExtractMessage(info);
-																		// Messages go into TargetFolder, which the rollover
+																		Aspose.Email.Mapi.MapiMessage item = this.sourceStore.ExtractMessage(info);
+																		// Messages go into currentFolder, which the rollover
 																		// above may have replaced. A message that fails to
 																		// extract or add is skipped and is still counted.
-																		this.TargetFolder.AddMessage(item);
-																		if (this.lblMainMsg.InvokeRequired)
+																		this.currentFolder.AddMessage(item);
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				// The progress text changes only for messages with a
 																				// subject. Here the row refresh sits inside the same
 																				// check, unlike in the other modes.
 																				if (item.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst.ToString() + Strings.Table.Get(14880) + PSTImportCount.ToString() + Strings.Table.Get(48808) + item.Subject.ToString() + Strings.Table.Get(48766);
-																					if (this.NewItem != null)
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst.ToString() + Strings.Table.Get(14880) + PSTImportCount.ToString() + Strings.Table.Get(48808) + item.Subject.ToString() + Strings.Table.Get(48766);
+																					if (this.objLogProgress != null)
 																					{
-																						this.ObListView.RefreshObject(this.NewItem);
+																						this.reportListView.RefreshObject(this.objLogProgress);
 																					}
 																				}
 																			}));
 																		}
 																		else if (item.Subject != null)
 																		{
-																			this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst.ToString() + Strings.Table.Get(14880) + PSTImportCount.ToString() + Strings.Table.Get(48808) + item.Subject.ToString() + Strings.Table.Get(48766);
-																			if (this.NewItem != null)
+																			this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst.ToString() + Strings.Table.Get(14880) + PSTImportCount.ToString() + Strings.Table.Get(48808) + item.Subject.ToString() + Strings.Table.Get(48766);
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -360,20 +360,20 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo2.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo2.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder2 = this.PstAspose.GetFolderById(folderinfo2.folderInfo.EntryId);
+												Aspose.Email.Storage.Pst.FolderInfo folder2 = this.sourceStore.GetFolderById(folderinfo2.folderInfo.EntryId);
 												// Output tree: SavingPath, then the store name, then
 												// the cleaned folder path. Each folder gets one
 												// directory and each message one file.
 												string currentPath = this.SavingPath;
-												string folderPath2 = this.CreateFolderInOutlook(folder2.RetrieveFullPath().ToString());
+												string folderPath2 = this.RemoveRootFromPath(folder2.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath2))
 												{
-													currentPath = this.CombinePath(currentPath, this.DestinationStoreName);
-													currentPath = this.CombinePath(currentPath, this.RemovePstChar(folderPath2));
+													currentPath = this.CombineFolderPath(currentPath, this.DestinationStoreName);
+													currentPath = this.CombineFolderPath(currentPath, this.RemovePstChar(folderPath2));
 													// Removal repeats until no occurrence is left,
 													// because one Replace can join the surrounding text
 													// into a new occurrence. With a token "ab", the text
@@ -393,52 +393,52 @@ namespace QuameDor.projects.OSTConverter
 														// pass the empty-folder rule, so skipped folders
 														// leave nothing behind.
 														Directory.CreateDirectory(currentPath);
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder2.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder2.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder2.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder2.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.lblMainMsg.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.lblMainMsg.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															IEnumerable<MessageInfo> infos2 = folder2.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.progressBar1.Maximum = PSTImportCount2 + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.progressBar.Maximum = PSTImportCount2 + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount2 + 1;
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																if (this.NewItem != null)
+																this.progressBar.Maximum = PSTImportCount2 + 1;
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder2.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
 															}
 															if (PSTImportCount2 > 0)
@@ -457,7 +457,7 @@ namespace QuameDor.projects.OSTConverter
 																	}
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item2 = this.PstAspose.ExtractMessage(info2);
+																		Aspose.Email.Mapi.MapiMessage item2 = this.sourceStore.ExtractMessage(info2);
 																		string subjectFileName = item2.Subject;
 																		if (string.IsNullOrEmpty(subjectFileName))
 																		{
@@ -496,7 +496,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.NewItem.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
 																				// The cast works only for contact items. For any
 																				// other item it throws, the catch skips the file,
 																				// and saved_message_count has already counted the
@@ -512,7 +512,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.NewItem.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
 																				// The cast works only for calendar items. For any
 																				// other item it throws, the catch skips the file,
 																				// and the item is still counted.
@@ -527,7 +527,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.NewItem.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
 																				// The PDF is written through the shared PDFCreator,
 																				// which uses the temp path given to it before the
 																				// folder loop.
@@ -541,7 +541,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.NewItem.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
 																				// Any other type in this group saves the message
 																				// itself, with table entry 48872 as the extension.
 																				item2.Save(currentPath + Strings.Table.Get(47628) + subjectFileName + Strings.Table.Get(48872));
@@ -550,17 +550,17 @@ namespace QuameDor.projects.OSTConverter
 																			{
 																			}
 																		}
-																		if (this.lblMainMsg.InvokeRequired)
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				if (item2.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst3.ToString() + Strings.Table.Get(14880) + PSTImportCount2.ToString() + Strings.Table.Get(48808) + item2.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst3.ToString() + Strings.Table.Get(14880) + PSTImportCount2.ToString() + Strings.Table.Get(48808) + item2.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}));
 																		}
@@ -568,11 +568,11 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			if (item2.Subject != null)
 																			{
-																				this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst3.ToString() + Strings.Table.Get(14880) + PSTImportCount2.ToString() + Strings.Table.Get(48808) + item2.Subject.ToString() + Strings.Table.Get(48766);
+																				this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst3.ToString() + Strings.Table.Get(14880) + PSTImportCount2.ToString() + Strings.Table.Get(48808) + item2.Subject.ToString() + Strings.Table.Get(48766);
 																			}
-																			if (this.NewItem != null)
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -600,7 +600,7 @@ namespace QuameDor.projects.OSTConverter
 									// store under the system temp path. Whatever is already there
 									// is removed first, so the helper sees only this export's
 									// files. Errors while clearing or creating it are swallowed.
-									string ExportTempPath = this.CombinePath(Path.GetTempPath(), this.DestinationStoreName);
+									string ExportTempPath = this.CombineFolderPath(Path.GetTempPath(), this.DestinationStoreName);
 									try
 									{
 										RecursiveDelete(new DirectoryInfo(ExportTempPath));
@@ -615,18 +615,18 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo3.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo3.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder3 = this.PstAspose.GetFolderById(folderinfo3.folderInfo.EntryId);
-												string folderPath3 = this.CreateFolderInOutlook(folder3.RetrieveFullPath().ToString());
+												Aspose.Email.Storage.Pst.FolderInfo folder3 = this.sourceStore.GetFolderById(folderinfo3.folderInfo.EntryId);
+												string folderPath3 = this.RemoveRootFromPath(folder3.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath3))
 												{
 													string currentPath2 = ExportTempPath;
 													// There is no store-name level here, because
 													// ExportTempPath already ends in the store name.
-													currentPath2 = this.CombinePath(currentPath2, this.RemovePstChar(folderPath3));
+													currentPath2 = this.CombineFolderPath(currentPath2, this.RemovePstChar(folderPath3));
 													for (; currentPath2.Contains(Strings.Table.Get(47594)); currentPath2 = currentPath2.Replace(Strings.Table.Get(47594), ""))
 													{
 													}
@@ -638,53 +638,53 @@ namespace QuameDor.projects.OSTConverter
 													}
 													if (isProce3)
 													{
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder3.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder3.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder3.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder3.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														Directory.CreateDirectory(currentPath2);
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															IEnumerable<MessageInfo> infos3 = folder3.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.progressBar1.Maximum = PSTImportCount3 + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.progressBar.Maximum = PSTImportCount3 + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount3 + 1;
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																if (this.NewItem != null)
+																this.progressBar.Maximum = PSTImportCount3 + 1;
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder3.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
 															}
 															if (PSTImportCount3 > 0)
@@ -702,10 +702,10 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.NewItem.saved_message_count = (long)noswitchpst4;
+																	this.objLogProgress.saved_message_count = (long)noswitchpst4;
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item3 = this.PstAspose.ExtractMessage(info3);
+																		Aspose.Email.Mapi.MapiMessage item3 = this.sourceStore.ExtractMessage(info3);
 																		// Items whose lowercased message class contains any
 																		// of these five table entries are not written. They
 																		// are still counted in the log and shown in the
@@ -736,17 +736,17 @@ namespace QuameDor.projects.OSTConverter
 																			// that the helper reads after the folder loop.
 																			item3.Save(currentPath2 + Strings.Table.Get(47628) + subjectFileName2 + Strings.Table.Get(29202), Aspose.Email.SaveOptions.DefaultEml);
 																		}
-																		if (this.lblMainMsg.InvokeRequired)
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				if (item3.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst4.ToString() + Strings.Table.Get(14880) + PSTImportCount3.ToString() + Strings.Table.Get(48808) + item3.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst4.ToString() + Strings.Table.Get(14880) + PSTImportCount3.ToString() + Strings.Table.Get(48808) + item3.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}));
 																		}
@@ -754,11 +754,11 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			if (item3.Subject != null)
 																			{
-																				this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst4.ToString() + Strings.Table.Get(14880) + PSTImportCount3.ToString() + Strings.Table.Get(48808) + item3.Subject.ToString() + Strings.Table.Get(48766);
+																				this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst4.ToString() + Strings.Table.Get(14880) + PSTImportCount3.ToString() + Strings.Table.Get(48808) + item3.Subject.ToString() + Strings.Table.Get(48766);
 																			}
-																			if (this.NewItem != null)
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -783,16 +783,16 @@ namespace QuameDor.projects.OSTConverter
 									// Everything from here on runs even after a cancel has stopped
 									// the folder loop, so the helper still processes whatever was
 									// staged.
-									if (this.lblMainMsg.InvokeRequired)
+									if (this.mainMessageLabel.InvokeRequired)
 									{
-										this.lblMainMsg.Invoke(new MethodInvoker(delegate
+										this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 										{
-											this.lbcurrentprocess.Text = Strings.Table.Get(48884);
+											this.statusLabel.Text = Strings.Table.Get(48884);
 										}));
 									}
 									else
 									{
-										this.lbcurrentprocess.Text = Strings.Table.Get(48884);
+										this.statusLabel.Text = Strings.Table.Get(48884);
 									}
 									{
 										string ExportTempPath2 = ExportTempPath;
@@ -802,7 +802,7 @@ namespace QuameDor.projects.OSTConverter
 										// keeps the passes in order, since the second pass reads
 										// this pass's output. The window is hidden, and a failed
 										// start is swallowed.
-										string PSTPath = this.CombinePath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(42402));
+										string PSTPath = this.CombineFolderPath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(42402));
 										string executableFile = Application.StartupPath + Strings.Table.Get(48978);
 										try
 										{
@@ -818,16 +818,16 @@ namespace QuameDor.projects.OSTConverter
 										catch
 										{
 										}
-										if (this.lblMainMsg.InvokeRequired)
+										if (this.mainMessageLabel.InvokeRequired)
 										{
-											this.lblMainMsg.Invoke(new MethodInvoker(delegate
+											this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 											{
-												this.lbcurrentprocess.Text = Strings.Table.Get(49038);
+												this.statusLabel.Text = Strings.Table.Get(49038);
 											}));
 										}
 										else
 										{
-											this.lbcurrentprocess.Text = Strings.Table.Get(49038);
+											this.statusLabel.Text = Strings.Table.Get(49038);
 										}
 										try
 										{
@@ -840,7 +840,7 @@ namespace QuameDor.projects.OSTConverter
 											ExportTempPath2 = PSTPath;
 											if (File.Exists(ExportTempPath2))
 											{
-												PSTPath = this.CombinePath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(22726));
+												PSTPath = this.CombineFolderPath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(22726));
 												ProcessStartInfo processStartInfo2 = new ProcessStartInfo();
 												processStartInfo2.FileName = executableFile;
 												processStartInfo2.Arguments = Strings.Table.Get(48998) + PSTPath + Strings.Table.Get(5716) + ExportTempPath2 + Strings.Table.Get(49020);
@@ -855,16 +855,16 @@ namespace QuameDor.projects.OSTConverter
 										catch
 										{
 										}
-										if (this.lblMainMsg.InvokeRequired)
+										if (this.mainMessageLabel.InvokeRequired)
 										{
-											this.lblMainMsg.Invoke(new MethodInvoker(delegate
+											this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 											{
-												this.lbcurrentprocess.Text = Strings.Table.Get(49132);
+												this.statusLabel.Text = Strings.Table.Get(49132);
 											}));
 										}
 										else
 										{
-											this.lbcurrentprocess.Text = Strings.Table.Get(49132);
+											this.statusLabel.Text = Strings.Table.Get(49132);
 										}
 										try
 										{
@@ -885,20 +885,20 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo4.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo4.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder4 = this.PstAspose.GetFolderById(folderinfo4.folderInfo.EntryId);
-												string folderPath4 = this.CreateFolderInOutlook(folder4.RetrieveFullPath().ToString());
+												Aspose.Email.Storage.Pst.FolderInfo folder4 = this.sourceStore.GetFolderById(folderinfo4.folderInfo.EntryId);
+												string folderPath4 = this.RemoveRootFromPath(folder4.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath4))
 												{
 													string currentPath3 = this.SavingPath;
 													// Here the store name and the folder path are joined
-													// with table entry 47628 before CombinePath. The
+													// with table entry 47628 before CombineFolderPath. The
 													// repeated-removal pass used in the other modes is
 													// not applied to this path.
-													string currentPath4 = this.CombinePath(currentPath3, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath4));
+													string currentPath4 = this.CombineFolderPath(currentPath3, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath4));
 													int PSTImportCount4 = folder4.ContentCount;
 													bool isProce4 = true;
 													if (this.isSkipEmptyFolder && PSTImportCount4 == 0)
@@ -907,53 +907,53 @@ namespace QuameDor.projects.OSTConverter
 													}
 													if (isProce4)
 													{
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder4.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder4.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder4.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder4.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														Directory.CreateDirectory(currentPath4);
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															IEnumerable<MessageInfo> infos4 = folder4.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.progressBar1.Maximum = PSTImportCount4 + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.progressBar.Maximum = PSTImportCount4 + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount4 + 1;
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																if (this.NewItem != null)
+																this.progressBar.Maximum = PSTImportCount4 + 1;
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder4.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
 															}
 															if (PSTImportCount4 > 0)
@@ -967,10 +967,10 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.NewItem.saved_message_count = (long)noswitchpst5;
+																	this.objLogProgress.saved_message_count = (long)noswitchpst5;
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item4 = this.PstAspose.ExtractMessage(info4);
+																		Aspose.Email.Mapi.MapiMessage item4 = this.sourceStore.ExtractMessage(info4);
 																		if (!item4.MessageClass.ToLower().Contains(Strings.Table.Get(47970)) && !item4.MessageClass.ToLower().Contains(Strings.Table.Get(47838)) && !item4.MessageClass.ToLower().Contains(Strings.Table.Get(47896)) && !item4.MessageClass.ToLower().Contains(Strings.Table.Get(47680)) && !item4.MessageClass.ToLower().Contains(Strings.Table.Get(47778)))
 																		{
 																			string subjectFileName3 = item4.Subject;
@@ -998,17 +998,17 @@ namespace QuameDor.projects.OSTConverter
 																			// afterwards.
 																			item4.Save(currentPath4 + Strings.Table.Get(47628) + subjectFileName3 + Strings.Table.Get(29202), Aspose.Email.SaveOptions.DefaultEml);
 																		}
-																		if (this.lblMainMsg.InvokeRequired)
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				if (item4.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst5.ToString() + Strings.Table.Get(14880) + PSTImportCount4.ToString() + Strings.Table.Get(48808) + item4.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst5.ToString() + Strings.Table.Get(14880) + PSTImportCount4.ToString() + Strings.Table.Get(48808) + item4.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}));
 																		}
@@ -1016,11 +1016,11 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			if (item4.Subject != null)
 																			{
-																				this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst5.ToString() + Strings.Table.Get(14880) + PSTImportCount4.ToString() + Strings.Table.Get(48808) + item4.Subject.ToString() + Strings.Table.Get(48766);
+																				this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst5.ToString() + Strings.Table.Get(14880) + PSTImportCount4.ToString() + Strings.Table.Get(48808) + item4.Subject.ToString() + Strings.Table.Get(48766);
 																			}
-																			if (this.NewItem != null)
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -1050,18 +1050,18 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo8.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo8.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder9 = this.PstAspose.GetFolderById(folderinfo8.folderInfo.EntryId);
-												string folderPath7 = this.CreateFolderInOutlook(folder9.RetrieveFullPath().ToString());
+												Aspose.Email.Storage.Pst.FolderInfo folder9 = this.sourceStore.GetFolderById(folderinfo8.folderInfo.EntryId);
+												string folderPath7 = this.RemoveRootFromPath(folder9.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath7))
 												{
 													// Unlike the other modes, this one also replaces
 													// table entry 14880 in the path with table entry
 													// 1998 instead of just removing it.
-													string currentPath9 = this.CombinePath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath7));
+													string currentPath9 = this.CombineFolderPath(this.SavingPath, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath7));
 													for (; currentPath9.Contains(Strings.Table.Get(47594)); currentPath9 = currentPath9.Replace(Strings.Table.Get(47594), ""))
 													{
 													}
@@ -1074,11 +1074,11 @@ namespace QuameDor.projects.OSTConverter
 													}
 													if (isProce8)
 													{
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder9.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder9.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder9.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder9.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														Directory.CreateDirectory(currentPath9);
 														// The whole folder is skipped when its lowercased
 														// container class contains any of these five table
@@ -1096,47 +1096,47 @@ namespace QuameDor.projects.OSTConverter
 																// The writer stays open for the whole folder and is
 																// disposed after the message loop, also when the loop
 																// stops on cancel, on the trial limit or on an error.
-																this.mbox = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(mboxFilePath, true);
-																if (this.progressBar1.InvokeRequired)
+																this.mboxStorageWriter = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(mboxFilePath, true);
+																if (this.progressBar.InvokeRequired)
 																{
-																	this.progressBar1.Invoke(new MethodInvoker(delegate
+																	this.progressBar.Invoke(new MethodInvoker(delegate
 																	{
-																		this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																		this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																		if (this.NewItem != null)
+																		this.statusLabel.Text = Strings.Table.Get(48686);
+																		this.statusLabel.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																		if (this.objLogProgress != null)
 																		{
-																			this.ObListView.AddObject(this.NewItem);
-																			this.ObListView.RefreshObject(this.NewItem);
-																			this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																			this.reportListView.AddObject(this.objLogProgress);
+																			this.reportListView.RefreshObject(this.objLogProgress);
+																			this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																		}
 																	}));
 																}
 																else
 																{
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}
 																IEnumerable<MessageInfo> infos8 = folder9.EnumerateMessages();
-																if (this.progressBar1.InvokeRequired)
+																if (this.progressBar.InvokeRequired)
 																{
-																	this.progressBar1.Invoke(new MethodInvoker(delegate
+																	this.progressBar.Invoke(new MethodInvoker(delegate
 																	{
-																		this.progressBar1.Maximum = PSTImportCount8 + 1;
-																		this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																		this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																		this.progressBar.Maximum = PSTImportCount8 + 1;
+																		this.statusLabel.Text = Strings.Table.Get(48686);
+																		this.statusLabel.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																	}));
 																}
 																else
 																{
-																	this.progressBar1.Maximum = PSTImportCount8 + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.progressBar.Maximum = PSTImportCount8 + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder9.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}
 																if (PSTImportCount8 > 0)
 																{
@@ -1149,10 +1149,10 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			break;
 																		}
-																		this.NewItem.saved_message_count = (long)noswitchpst9;
+																		this.objLogProgress.saved_message_count = (long)noswitchpst9;
 																		try
 																		{
-																			Aspose.Email.Mapi.MapiMessage item11 = this.PstAspose.ExtractMessage(info8);
+																			Aspose.Email.Mapi.MapiMessage item11 = this.sourceStore.ExtractMessage(info8);
 																			if (!item11.MessageClass.ToLower().Contains(Strings.Table.Get(47970)) && !item11.MessageClass.ToLower().Contains(Strings.Table.Get(47838)) && !item11.MessageClass.ToLower().Contains(Strings.Table.Get(47896)) && !item11.MessageClass.ToLower().Contains(Strings.Table.Get(47680)) && !item11.MessageClass.ToLower().Contains(Strings.Table.Get(47778)))
 																			{
 																				try
@@ -1160,23 +1160,23 @@ namespace QuameDor.projects.OSTConverter
 																					// Each message is converted to a MailMessage for the
 																					// writer. A failed conversion or write skips only
 																					// that message.
-																					this.mbox.WriteMessage(item11.ToMailMessage(new Aspose.Email.Mapi.MailConversionOptions()));
+																					this.mboxStorageWriter.WriteMessage(item11.ToMailMessage(new Aspose.Email.Mapi.MailConversionOptions()));
 																				}
 																				catch
 																				{
 																				}
 																			}
-																			if (this.lblMainMsg.InvokeRequired)
+																			if (this.mainMessageLabel.InvokeRequired)
 																			{
-																				this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																				this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																				{
 																					if (item11.Subject != null)
 																					{
-																						this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst9.ToString() + Strings.Table.Get(14880) + PSTImportCount8.ToString() + Strings.Table.Get(48808) + item11.Subject.ToString() + Strings.Table.Get(48766);
+																						this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst9.ToString() + Strings.Table.Get(14880) + PSTImportCount8.ToString() + Strings.Table.Get(48808) + item11.Subject.ToString() + Strings.Table.Get(48766);
 																					}
-																					if (this.NewItem != null)
+																					if (this.objLogProgress != null)
 																					{
-																						this.ObListView.RefreshObject(this.NewItem);
+																						this.reportListView.RefreshObject(this.objLogProgress);
 																					}
 																				}));
 																			}
@@ -1184,11 +1184,11 @@ namespace QuameDor.projects.OSTConverter
 																			{
 																				if (item11.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst9.ToString() + Strings.Table.Get(14880) + PSTImportCount8.ToString() + Strings.Table.Get(48808) + item11.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst9.ToString() + Strings.Table.Get(14880) + PSTImportCount8.ToString() + Strings.Table.Get(48808) + item11.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}
 																		}
@@ -1205,7 +1205,7 @@ namespace QuameDor.projects.OSTConverter
 															{
 																// Closes this folder's archive, even after an error,
 																// before the next folder creates a new writer in the same field.
-																this.mbox?.Dispose();
+																this.mboxStorageWriter?.Dispose();
 															}
 														}
 													}
@@ -1225,16 +1225,16 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo5.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo5.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder5 = this.PstAspose.GetFolderById(folderinfo5.folderInfo.EntryId);
-												string folderPath5 = this.CreateFolderInOutlook(folder5.RetrieveFullPath().ToString());
+												Aspose.Email.Storage.Pst.FolderInfo folder5 = this.sourceStore.GetFolderById(folderinfo5.folderInfo.EntryId);
+												string folderPath5 = this.RemoveRootFromPath(folder5.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath5))
 												{
 													string currentPath5 = this.SavingPath;
-													string currentPath6 = this.CombinePath(currentPath5, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath5));
+													string currentPath6 = this.CombineFolderPath(currentPath5, this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath5));
 													for (; currentPath6.Contains(Strings.Table.Get(47594)); currentPath6 = currentPath6.Replace(Strings.Table.Get(47594), ""))
 													{
 													}
@@ -1247,53 +1247,53 @@ namespace QuameDor.projects.OSTConverter
 													if (isProce5)
 													{
 														Directory.CreateDirectory(currentPath6);
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder5.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder5.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder5.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder5.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}));
 															}
 															else
 															{
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																if (this.NewItem != null)
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
 															}
 															IEnumerable<MessageInfo> infos5 = folder5.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.progressBar1.Maximum = PSTImportCount5 + 1;
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.progressBar.Maximum = PSTImportCount5 + 1;
+																	this.statusLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount5 + 1;
-																this.lbcurrentprocess.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.progressBar.Maximum = PSTImportCount5 + 1;
+																this.statusLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder5.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															if (PSTImportCount5 > 0)
 															{
@@ -1310,10 +1310,10 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.NewItem.saved_message_count = (long)noswitchpst6;
+																	this.objLogProgress.saved_message_count = (long)noswitchpst6;
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item5 = this.PstAspose.ExtractMessage(info5);
+																		Aspose.Email.Mapi.MapiMessage item5 = this.sourceStore.ExtractMessage(info5);
 																		if (!item5.MessageClass.ToLower().Contains(Strings.Table.Get(47970)) && !item5.MessageClass.ToLower().Contains(Strings.Table.Get(47838)) && !item5.MessageClass.ToLower().Contains(Strings.Table.Get(47896)) && !item5.MessageClass.ToLower().Contains(Strings.Table.Get(47680)) && !item5.MessageClass.ToLower().Contains(Strings.Table.Get(47778)))
 																		{
 																			string subjectFileName4 = item5.Subject;
@@ -1340,17 +1340,17 @@ namespace QuameDor.projects.OSTConverter
 																			// in EMLX format with table extension 49236.
 																			item5.Save(currentPath6 + Strings.Table.Get(47628) + subjectFileName4 + Strings.Table.Get(49236), Aspose.Email.SaveOptions.CreateSaveOptions(Aspose.Email.MailMessageSaveType.EmlxFormat));
 																		}
-																		if (this.lblMainMsg.InvokeRequired)
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				if (item5.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst6.ToString() + Strings.Table.Get(14880) + PSTImportCount5.ToString() + Strings.Table.Get(48808) + item5.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst6.ToString() + Strings.Table.Get(14880) + PSTImportCount5.ToString() + Strings.Table.Get(48808) + item5.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}));
 																		}
@@ -1358,11 +1358,11 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			if (item5.Subject != null)
 																			{
-																				this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst6.ToString() + Strings.Table.Get(14880) + PSTImportCount5.ToString() + Strings.Table.Get(48808) + item5.Subject.ToString() + Strings.Table.Get(48766);
+																				this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst6.ToString() + Strings.Table.Get(14880) + PSTImportCount5.ToString() + Strings.Table.Get(48808) + item5.Subject.ToString() + Strings.Table.Get(48766);
 																			}
-																			if (this.NewItem != null)
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -1392,16 +1392,16 @@ namespace QuameDor.projects.OSTConverter
 										{
 											break;
 										}
-										if (this.IsChecked(folderinfo6.TreeNode.FullPath))
+										if (this.IsNodeChecked(folderinfo6.TreeNode.FullPath))
 										{
 											try
 											{
-												Aspose.Email.Storage.Pst.FolderInfo folder6 = this.PstAspose.GetFolderById(folderinfo6.folderInfo.EntryId);
-												string folderPath6 = this.CreateFolderInOutlook(folder6.RetrieveFullPath().ToString());
+												Aspose.Email.Storage.Pst.FolderInfo folder6 = this.sourceStore.GetFolderById(folderinfo6.folderInfo.EntryId);
+												string folderPath6 = this.RemoveRootFromPath(folder6.RetrieveFullPath().ToString());
 												if (!string.IsNullOrEmpty(folderPath6))
 												{
 													string currentPath7 = this.SavingPath;
-													string currentPath8 = this.CombinePath(currentPath7,this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath6));
+													string currentPath8 = this.CombineFolderPath(currentPath7,this.DestinationStoreName + Strings.Table.Get(47628) + this.RemovePstChar(folderPath6));
 													for (; currentPath8.Contains(Strings.Table.Get(47594)); currentPath8 = currentPath8.Replace(Strings.Table.Get(47594), ""))
 													{
 													}
@@ -1414,53 +1414,53 @@ namespace QuameDor.projects.OSTConverter
 													if (isProce6)
 													{
 														Directory.CreateDirectory(currentPath8);
-														this.NewItem = new savingLogProgress();
-														this.NewItem.mailbox_name = this.DestinationStoreName;
-														this.NewItem.folder_path = folder6.RetrieveFullPath().ToString();
-														this.NewItem.loaded_message_count = folder6.ContentCount;
-														this.NewItem.saved_message_count = 0L;
+														this.objLogProgress = new savingLogProgress();
+														this.objLogProgress.mailbox_name = this.DestinationStoreName;
+														this.objLogProgress.folder_path = folder6.RetrieveFullPath().ToString();
+														this.objLogProgress.loaded_message_count = folder6.ContentCount;
+														this.objLogProgress.saved_message_count = 0L;
 														try
 														{
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.lblMainMsg.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																	if (this.NewItem != null)
+																	this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	if (this.objLogProgress != null)
 																	{
-																		this.ObListView.AddObject(this.NewItem);
-																		this.ObListView.RefreshObject(this.NewItem);
-																		this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																		this.reportListView.AddObject(this.objLogProgress);
+																		this.reportListView.RefreshObject(this.objLogProgress);
+																		this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																	}
 																}));
 															}
 															else
 															{
-																this.lblMainMsg.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
-																if (this.NewItem != null)
+																this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																if (this.objLogProgress != null)
 																{
-																	this.ObListView.AddObject(this.NewItem);
-																	this.ObListView.RefreshObject(this.NewItem);
-																	this.ObListView.EnsureVisible(this.ObListView.GetItemCount() - 1);
+																	this.reportListView.AddObject(this.objLogProgress);
+																	this.reportListView.RefreshObject(this.objLogProgress);
+																	this.reportListView.EnsureVisible(this.reportListView.GetItemCount() - 1);
 																}
 															}
 															IEnumerable<MessageInfo> infos6 = folder6.EnumerateMessages();
-															if (this.progressBar1.InvokeRequired)
+															if (this.progressBar.InvokeRequired)
 															{
-																this.progressBar1.Invoke(new MethodInvoker(delegate
+																this.progressBar.Invoke(new MethodInvoker(delegate
 																{
-																	this.progressBar1.Maximum = PSTImportCount6 + 1;
-																	this.lblMainMsg.Text = Strings.Table.Get(48686);
-																	this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																	this.progressBar.Maximum = PSTImportCount6 + 1;
+																	this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																	this.statusLabel.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 																}));
 															}
 															else
 															{
-																this.progressBar1.Maximum = PSTImportCount6 + 1;
-																this.lblMainMsg.Text = Strings.Table.Get(48686);
-																this.lbcurrentprocess.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
+																this.progressBar.Maximum = PSTImportCount6 + 1;
+																this.mainMessageLabel.Text = Strings.Table.Get(48686);
+																this.statusLabel.Text = Strings.Table.Get(48720) + folder6.RetrieveFullPath().ToString() + Strings.Table.Get(48766);
 															}
 															if (PSTImportCount6 > 0)
 															{
@@ -1477,10 +1477,10 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.NewItem.saved_message_count = (long)noswitchpst7;
+																	this.objLogProgress.saved_message_count = (long)noswitchpst7;
 																	try
 																	{
-																		Aspose.Email.Mapi.MapiMessage item6 = this.PstAspose.ExtractMessage(info6);
+																		Aspose.Email.Mapi.MapiMessage item6 = this.sourceStore.ExtractMessage(info6);
 																		if (!item6.MessageClass.ToLower().Contains(Strings.Table.Get(47970)) && !item6.MessageClass.ToLower().Contains(Strings.Table.Get(47838)) && !item6.MessageClass.ToLower().Contains(Strings.Table.Get(47896)) && !item6.MessageClass.ToLower().Contains(Strings.Table.Get(47680)) && !item6.MessageClass.ToLower().Contains(Strings.Table.Get(47778)))
 																		{
 																			string subjectFileName5 = item6.Subject;
@@ -1507,17 +1507,17 @@ namespace QuameDor.projects.OSTConverter
 																			// as HTML with table extension 5076.
 																			item6.Save(currentPath8 + Strings.Table.Get(47628) + subjectFileName5 + Strings.Table.Get(5076), Aspose.Email.SaveOptions.DefaultHtml);
 																		}
-																		if (this.lblMainMsg.InvokeRequired)
+																		if (this.mainMessageLabel.InvokeRequired)
 																		{
-																			this.lblMainMsg.Invoke(new MethodInvoker(delegate
+																			this.mainMessageLabel.Invoke(new MethodInvoker(delegate
 																			{
 																				if (item6.Subject != null)
 																				{
-																					this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst7.ToString() + Strings.Table.Get(14880) + PSTImportCount6.ToString() + Strings.Table.Get(48808) + item6.Subject.ToString() + Strings.Table.Get(48766);
+																					this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst7.ToString() + Strings.Table.Get(14880) + PSTImportCount6.ToString() + Strings.Table.Get(48808) + item6.Subject.ToString() + Strings.Table.Get(48766);
 																				}
-																				if (this.NewItem != null)
+																				if (this.objLogProgress != null)
 																				{
-																					this.ObListView.RefreshObject(this.NewItem);
+																					this.reportListView.RefreshObject(this.objLogProgress);
 																				}
 																			}));
 																		}
@@ -1525,11 +1525,11 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			if (item6.Subject != null)
 																			{
-																				this.lbcurrentprocess.Text = Strings.Table.Get(48774) + noswitchpst7.ToString() + Strings.Table.Get(14880) + PSTImportCount6.ToString() + Strings.Table.Get(48808) + item6.Subject.ToString() + Strings.Table.Get(48766);
+																				this.statusLabel.Text = Strings.Table.Get(48774) + noswitchpst7.ToString() + Strings.Table.Get(14880) + PSTImportCount6.ToString() + Strings.Table.Get(48808) + item6.Subject.ToString() + Strings.Table.Get(48766);
 																			}
-																			if (this.NewItem != null)
+																			if (this.objLogProgress != null)
 																			{
-																				this.ObListView.RefreshObject(this.NewItem);
+																				this.reportListView.RefreshObject(this.objLogProgress);
 																			}
 																		}
 																	}
@@ -1567,50 +1567,50 @@ namespace QuameDor.projects.OSTConverter
 				// Runs once after all source files are done, whether or not the run was cancelled.
 				// Process.Start on a folder path opens that folder in the shell. That is Windows only:
 				// where the shell refuses a folder (Mono), it is skipped and the ending runs on.
-				if (this.progressBar1.InvokeRequired)
+				if (this.progressBar.InvokeRequired)
 				{
-					this.progressBar1.Invoke(new MethodInvoker(delegate
+					this.progressBar.Invoke(new MethodInvoker(delegate
 					{
-						this.progressBar1.Value = 0;
-						this.lblMsg.Text = Strings.Table.Get(11904);
-						this.btn_StartExport.Enabled = true;
-						this.btnSet.Enabled = true;
+						this.progressBar.Value = 0;
+						this.closeButton.Text = Strings.Table.Get(11904);
+						this.exportButton.Enabled = true;
+						this.formatListView.Enabled = true;
 						try { Process.Start(this.SavingPath); } catch { }
-						this.lbcurrentprocess.Text = Strings.Table.Get(49250);
+						this.statusLabel.Text = Strings.Table.Get(49250);
 					}));
 				}
 				else
 				{
-					this.progressBar1.Value = 0;
-					this.lblMsg.Text = Strings.Table.Get(11904);
-					this.btn_StartExport.Enabled = true;
-					this.btnSet.Enabled = true;
+					this.progressBar.Value = 0;
+					this.closeButton.Text = Strings.Table.Get(11904);
+					this.exportButton.Enabled = true;
+					this.formatListView.Enabled = true;
 					try { Process.Start(this.SavingPath); } catch { }
-					this.lbcurrentprocess.Text = Strings.Table.Get(49250);
+					this.statusLabel.Text = Strings.Table.Get(49250);
 				}
 			}
 			// Reached even when there were no source files, so the form always returns to the
 			// information tab and re-enables Cancel.
-			if (this.progressBar1.InvokeRequired)
+			if (this.progressBar.InvokeRequired)
 			{
-				this.progressBar1.Invoke(new MethodInvoker(delegate
+				this.progressBar.Invoke(new MethodInvoker(delegate
 				{
-					this.tabControl1.SelectedTab = this.TabInformation;
-					this.btnCancel.Enabled = true;
+					this.tabControl.SelectedTab = this.settingsTabPage;
+					this.browseButton.Enabled = true;
 				}));
 			}
 			else
 			{
-				this.tabControl1.SelectedTab = this.TabInformation;
-				this.btnCancel.Enabled = true;
+				this.tabControl.SelectedTab = this.settingsTabPage;
+				this.browseButton.Enabled = true;
 			}
 			// On cancel the form closes. From the worker thread, Close goes through Invoke and the
 			// method returns, so Close is not also called from that thread.
 			if (this.isCancel)
 			{
-				if (this.progressBar1.InvokeRequired)
+				if (this.progressBar.InvokeRequired)
 				{
-					this.progressBar1.Invoke(new MethodInvoker(delegate
+					this.progressBar.Invoke(new MethodInvoker(delegate
 					{
 						base.Close();
 					}));

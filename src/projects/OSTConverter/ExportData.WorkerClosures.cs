@@ -33,41 +33,41 @@ namespace QuameDor.projects.OSTConverter
             }
 
             /// <summary>
-            /// This selects the tab held in Tyxgulnlo7 and disables eyegdbpZNa; ShowSettingsTab
+            /// This selects the tab held in reportTabPage and disables browseButton; ShowSettingsTab
             /// reverses both.
             /// </summary>
             internal void ShowProgressTab()
             {
-                ((TabControl)form.lg0gaEUX3N).SelectedTab = (TabPage)form.Tyxgulnlo7;
-                form.eyegdbpZNa.Enabled = false;
+                form.tabControl.SelectedTab = form.reportTabPage;
+                form.browseButton.Enabled = false;
             }
 
             internal void PrepareExport()
             {
-                form.O50gpr7ME1.Value = 0;
-                form.zY5gSefaBe.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(3272);
+                form.progressBar.Value = 0;
+                form.closeButton.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(3272);
                 // These two controls stay disabled for the whole export and are re-enabled only in
                 // FinishExport.
-                form.dQLgi3bnxC.Enabled = false;
+                form.exportButton.Enabled = false;
                 // The output path is read once, before the export runs, so later edits to that
                 // text box do not change where this run writes.
-                outputPath = form.sV4gBLDqOZ.Text;
-                ((Control)form.jjlg5yPYDC).Enabled = false;
+                outputPath = form.splitSizeComboBox.Text;
+                form.formatListView.Enabled = false;
             }
 
             internal void ShowFirstStatus()
             {
-                form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48884);
+                form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48884);
             }
 
             internal void ShowSecondStatus()
             {
-                form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49038);
+                form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49038);
             }
 
             internal void ShowThirdStatus()
             {
-                form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49132);
+                form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49132);
             }
 
             /// <summary>
@@ -76,20 +76,20 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void FinishExport()
             {
-                form.O50gpr7ME1.Value = 0;
-                form.zY5gSefaBe.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(11904);
-                form.dQLgi3bnxC.Enabled = true;
-                ((Control)form.jjlg5yPYDC).Enabled = true;
-                // Process.Start hands gl1EUuQvUo to the shell. If that throws, the final status
+                form.progressBar.Value = 0;
+                form.closeButton.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(11904);
+                form.exportButton.Enabled = true;
+                form.formatListView.Enabled = true;
+                // Process.Start hands SavingPath to the shell. If that throws, the final status
                 // text below is never set.
-                Process.Start(form.gl1EUuQvUo);
-                form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49250);
+                Process.Start(form.SavingPath);
+                form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(49250);
             }
 
             internal void ShowSettingsTab()
             {
-                ((TabControl)form.lg0gaEUX3N).SelectedTab = (TabPage)form.WOGgqcMTg6;
-                form.eyegdbpZNa.Enabled = true;
+                form.tabControl.SelectedTab = form.settingsTabPage;
+                form.browseButton.Enabled = true;
             }
 
             internal void CloseForm()
@@ -118,17 +118,17 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
-                // Nothing is added to the list while oaIEyew5LV is null. Otherwise it is added,
+                // Nothing is added to the list while objLogProgress is null. Otherwise it is added,
                 // redrawn, and the list scrolls to its last row. GetItemCount() - 1 is at least 0
                 // here because AddObject has just added an item.
-                if (state.form.oaIEyew5LV != null)
+                if (state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)state.form.jP9gCYT7pV).AddObject((object)state.form.oaIEyew5LV);
-                    ((ObjectListView)state.form.jP9gCYT7pV).RefreshObject((object)state.form.oaIEyew5LV);
-                    ((ListView)state.form.jP9gCYT7pV).EnsureVisible(((ObjectListView)state.form.jP9gCYT7pV).GetItemCount() - 1);
+                    state.form.reportListView.AddObject(state.form.objLogProgress);
+                    state.form.reportListView.RefreshObject(state.form.objLogProgress);
+                    state.form.reportListView.EnsureVisible(state.form.reportListView.GetItemCount() - 1);
                 }
             }
 
@@ -140,9 +140,9 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void StartFolder()
             {
-                ((ProgressBar)state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.progressBar.Maximum = messageCount + 1;
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
 
@@ -173,26 +173,26 @@ namespace QuameDor.projects.OSTConverter
             {
                 // Value takes the message index unchecked, so the index must not exceed the
                 // Maximum set in StartFolder for the same folder.
-                indexScope.folderScope.state.form.O50gpr7ME1.Value = indexScope.index;
+                indexScope.folderScope.state.form.progressBar.Value = indexScope.index;
 
                 // Subject is checked because Subject.ToString() in the status text would throw
                 // NullReferenceException on null. A message without a subject keeps the previous
                 // status text, and in this pass it also skips the list refresh.
                 if (message.Subject != null)
                 {
-                    indexScope.folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.folderScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                    indexScope.folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.folderScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
-                    if (indexScope.folderScope.state.form.oaIEyew5LV != null)
+                    if (indexScope.folderScope.state.form.objLogProgress != null)
                     {
-                        ((ObjectListView)indexScope.folderScope.state.form.jP9gCYT7pV).RefreshObject((object)indexScope.folderScope.state.form.oaIEyew5LV);
+                        indexScope.folderScope.state.form.reportListView.RefreshObject(indexScope.folderScope.state.form.objLogProgress);
                     }
                 }
             }
         }
 
         /// <summary>
-        /// As in the first pass, ShowFolder and StartFolder write the first text to A1UgvAuQvE, while the
-        /// folder path goes to Jj1gEZ2UvA.
+        /// As in the first pass, ShowFolder and StartFolder write the first text to mainMessageLabel, while the
+        /// folder path goes to statusLabel.
         /// </summary>
         private sealed class SecondFolderScope
         {
@@ -207,14 +207,14 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
 
         /// <summary>
         /// This pairs a folder's message count with SecondFolderScope. StartFolder also adds
-        /// oaIEyew5LV to the list, which SecondFolderScope.ShowFolder does not.
+        /// objLogProgress to the list, which SecondFolderScope.ShowFolder does not.
         /// </summary>
         private sealed class SecondCountScope
         {
@@ -233,18 +233,18 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void StartFolder()
             {
-                ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                folderScope.state.form.progressBar.Maximum = messageCount + 1;
+                folderScope.state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
 
-                // The same null guard applies: the add and the scroll run only when oaIEyew5LV is
+                // The same null guard applies: the add and the scroll run only when objLogProgress is
                 // set, so the item count is at least 1 when EnsureVisible is called.
-                if (folderScope.state.form.oaIEyew5LV != null)
+                if (folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).AddObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).RefreshObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ListView)folderScope.state.form.jP9gCYT7pV).EnsureVisible(((ObjectListView)folderScope.state.form.jP9gCYT7pV).GetItemCount() - 1);
+                    folderScope.state.form.reportListView.AddObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.RefreshObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.EnsureVisible(folderScope.state.form.reportListView.GetItemCount() - 1);
                 }
             }
         }
@@ -278,19 +278,19 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowMessage()
             {
-                indexScope.countScope.folderScope.state.form.O50gpr7ME1.Value = indexScope.index;
+                indexScope.countScope.folderScope.state.form.progressBar.Value = indexScope.index;
 
                 // Unlike the first pass, the list refresh below runs whether or not the message
                 // has a subject.
                 if (message.Subject != null)
                 {
-                    indexScope.countScope.folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                    indexScope.countScope.folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
                 }
 
 
-                if (indexScope.countScope.folderScope.state.form.oaIEyew5LV != null)
+                if (indexScope.countScope.folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)indexScope.countScope.folderScope.state.form.jP9gCYT7pV).RefreshObject((object)indexScope.countScope.folderScope.state.form.oaIEyew5LV);
+                    indexScope.countScope.folderScope.state.form.reportListView.RefreshObject(indexScope.countScope.folderScope.state.form.objLogProgress);
                 }
             }
         }
@@ -308,8 +308,8 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
 
@@ -330,16 +330,16 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void StartFolder()
             {
-                ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                folderScope.state.form.progressBar.Maximum = messageCount + 1;
+                folderScope.state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
 
-                if (folderScope.state.form.oaIEyew5LV != null)
+                if (folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).AddObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).RefreshObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ListView)folderScope.state.form.jP9gCYT7pV).EnsureVisible(((ObjectListView)folderScope.state.form.jP9gCYT7pV).GetItemCount() - 1);
+                    folderScope.state.form.reportListView.AddObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.RefreshObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.EnsureVisible(folderScope.state.form.reportListView.GetItemCount() - 1);
                 }
             }
         }
@@ -369,17 +369,17 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowMessage()
             {
-                indexScope.countScope.folderScope.state.form.O50gpr7ME1.Value = indexScope.index;
+                indexScope.countScope.folderScope.state.form.progressBar.Value = indexScope.index;
 
                 if (message.Subject != null)
                 {
-                    indexScope.countScope.folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                    indexScope.countScope.folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
                 }
 
 
-                if (indexScope.countScope.folderScope.state.form.oaIEyew5LV != null)
+                if (indexScope.countScope.folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)indexScope.countScope.folderScope.state.form.jP9gCYT7pV).RefreshObject((object)indexScope.countScope.folderScope.state.form.oaIEyew5LV);
+                    indexScope.countScope.folderScope.state.form.reportListView.RefreshObject(indexScope.countScope.folderScope.state.form.objLogProgress);
                 }
             }
         }
@@ -397,8 +397,8 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
 
@@ -419,16 +419,16 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void StartFolder()
             {
-                ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                folderScope.state.form.progressBar.Maximum = messageCount + 1;
+                folderScope.state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
 
-                if (folderScope.state.form.oaIEyew5LV != null)
+                if (folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).AddObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ObjectListView)folderScope.state.form.jP9gCYT7pV).RefreshObject((object)folderScope.state.form.oaIEyew5LV);
-                    ((ListView)folderScope.state.form.jP9gCYT7pV).EnsureVisible(((ObjectListView)folderScope.state.form.jP9gCYT7pV).GetItemCount() - 1);
+                    folderScope.state.form.reportListView.AddObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.RefreshObject(folderScope.state.form.objLogProgress);
+                    folderScope.state.form.reportListView.EnsureVisible(folderScope.state.form.reportListView.GetItemCount() - 1);
                 }
             }
         }
@@ -458,23 +458,23 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowMessage()
             {
-                indexScope.countScope.folderScope.state.form.O50gpr7ME1.Value = indexScope.index;
+                indexScope.countScope.folderScope.state.form.progressBar.Value = indexScope.index;
 
                 if (message.Subject != null)
                 {
-                    indexScope.countScope.folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                    indexScope.countScope.folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48774) + indexScope.index.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(14880) + indexScope.countScope.messageCount.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48808) + message.Subject.ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
                 }
 
 
-                if (indexScope.countScope.folderScope.state.form.oaIEyew5LV != null)
+                if (indexScope.countScope.folderScope.state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)indexScope.countScope.folderScope.state.form.jP9gCYT7pV).RefreshObject((object)indexScope.countScope.folderScope.state.form.oaIEyew5LV);
+                    indexScope.countScope.folderScope.state.form.reportListView.RefreshObject(indexScope.countScope.folderScope.state.form.objLogProgress);
                 }
             }
         }
 
         /// <summary>
-        /// In this pass it is ShowFolder, not StartFolder, that adds oaIEyew5LV to the list.
+        /// In this pass it is ShowFolder, not StartFolder, that adds objLogProgress to the list.
         /// </summary>
         private sealed class FifthFolderScope
         {
@@ -489,14 +489,14 @@ namespace QuameDor.projects.OSTConverter
 
             internal void ShowFolder()
             {
-                state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
 
-                if (state.form.oaIEyew5LV != null)
+                if (state.form.objLogProgress != null)
                 {
-                    ((ObjectListView)state.form.jP9gCYT7pV).AddObject((object)state.form.oaIEyew5LV);
-                    ((ObjectListView)state.form.jP9gCYT7pV).RefreshObject((object)state.form.oaIEyew5LV);
-                    ((ListView)state.form.jP9gCYT7pV).EnsureVisible(((ObjectListView)state.form.jP9gCYT7pV).GetItemCount() - 1);
+                    state.form.reportListView.AddObject(state.form.objLogProgress);
+                    state.form.reportListView.RefreshObject(state.form.objLogProgress);
+                    state.form.reportListView.EnsureVisible(state.form.reportListView.GetItemCount() - 1);
                 }
             }
         }
@@ -517,9 +517,9 @@ namespace QuameDor.projects.OSTConverter
             /// </summary>
             internal void StartFolder()
             {
-                ((ProgressBar)folderScope.state.form.O50gpr7ME1).Maximum = messageCount + 1;
-                folderScope.state.form.A1UgvAuQvE.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
-                folderScope.state.form.Jj1gEZ2UvA.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
+                folderScope.state.form.progressBar.Maximum = messageCount + 1;
+                folderScope.state.form.mainMessageLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48686);
+                folderScope.state.form.statusLabel.Text = yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48720) + folderScope.folder.RetrieveFullPath().ToString() + yKQyQdEVjhVRvIFcnd.XWoH56IQXoxI0yxD5Q.CJdkwRS9Nb(48766);
             }
         }
 
@@ -535,7 +535,7 @@ namespace QuameDor.projects.OSTConverter
             }
         }
 
-        private sealed class FifthMessageScope
+        private sealed partial class FifthMessageScope
         {
             public MapiMessage message;
 

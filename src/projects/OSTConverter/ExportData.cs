@@ -181,7 +181,7 @@ namespace QuameDor.projects.OSTConverter
 
 		private string UnzipExtractPath;
 
-		private PersonalStorage pstTry;
+		private PersonalStorage targetStore;
 
 		private List<clsMessageHeader> MessageHeaderList;
 
