@@ -103,13 +103,13 @@ namespace QuameDor.projects.OSTConverter
 
 
         private List<TreeNode> tvNodeList;
-        private ImapFolderInfoCollection fics;
+        private ImapFolderInfoCollection imapFolders;
         /// <summary>
         /// Set to true by the Stop button on the UI thread. The worker polls it before each file,
         /// each folder and each message, so the current message always finishes. Each new run
         /// sets it back to false.
         /// </summary>
-        private bool cancel_thred;
+        private bool cancelRequested;
 
         private PersonalStorage pstStorage;
         private PersonalStorage secondaryStorage;
@@ -117,7 +117,7 @@ namespace QuameDor.projects.OSTConverter
         private FolderInfo currentFolderInfo;
 
         private List<savingLogProgress> savingLogDataList;
-        private savingLogProgress SLP;
+        private savingLogProgress currentProgress;
 
         private System.ComponentModel.IContainer components;
         private BrightIdeasSoftware.FastObjectListView fastObjectListView1;
@@ -161,7 +161,7 @@ namespace QuameDor.projects.OSTConverter
         {
             if (btn_close.Text == "Stop")
             {
-                cancel_thred = true;
+                cancelRequested = true;
             }
             else
             {
@@ -187,7 +187,7 @@ namespace QuameDor.projects.OSTConverter
         /// Pairs each source file that has no mailbox with a Gmail mailbox before the list is
         /// shown. It then flattens the checked-folder tree for isCheckedToMove.
         /// </summary>
-        private void ImportOutlookTestForm_Load(System.Object e, System.EventArgs o)
+        private void MigrateToGmail_Load(System.Object e, System.EventArgs o)
         {
             try
             {
@@ -351,7 +351,7 @@ namespace QuameDor.projects.OSTConverter
         /// <returns>Folder for given path</returns>
         private ImapFolderInfo TryGetMappedFolder(string treenodepath, string folderContainerClass)
         {
-            // Falls back to the INBOX entry of fics when the folder cannot be created. If fics is
+            // Falls back to the INBOX entry of imapFolders when the folder cannot be created. If imapFolders is
             // null or holds no INBOX, null is returned, and StartMigration skips the folder.
             ImapFolderInfo temp = null;
             try
@@ -360,9 +360,9 @@ namespace QuameDor.projects.OSTConverter
 
                 if (temp == null)
                 {
-                    if (fics != null)
+                    if (imapFolders != null)
                     {
-                        foreach (ImapFolderInfo imapFolderInfo in fics)
+                        foreach (ImapFolderInfo imapFolderInfo in imapFolders)
                         {
                             if (imapFolderInfo.Name == "INBOX")
                             {
@@ -376,9 +376,9 @@ namespace QuameDor.projects.OSTConverter
             catch (System.Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                if (fics != null)
+                if (imapFolders != null)
                 {
-                    foreach (ImapFolderInfo imapFolderInfo in fics)
+                    foreach (ImapFolderInfo imapFolderInfo in imapFolders)
                     {
                         if (imapFolderInfo.Name == "INBOX")
                         {
@@ -393,7 +393,7 @@ namespace QuameDor.projects.OSTConverter
 
         private void StartMigration(System.Object sender, DoWorkEventArgs e)
         {
-            cancel_thred = false;
+            cancelRequested = false;
             // The close button's text doubles as run state. While it reads "Stop", a click cancels
             // instead of closing the form, so it is switched before any work starts.
             if (btn_close.InvokeRequired)
@@ -425,7 +425,7 @@ namespace QuameDor.projects.OSTConverter
                             #region Migration
                             // Once cancelled, every remaining file skips migration but is still
                             // given a status below.
-                            if (FolderList != null && cancel_thred == false)
+                            if (FolderList != null && cancelRequested == false)
                             {
                                 if (btn_StartMigrate.InvokeRequired)
                                 {
@@ -457,7 +457,7 @@ namespace QuameDor.projects.OSTConverter
                                                 // Only folders whose tree node is checked are
                                                 // copied. Cancelling stops before the next folder is
                                                 // opened.
-                                                if (isCheckedToMove(_item.TreeNode.FullPath) && cancel_thred == false)
+                                                if (isCheckedToMove(_item.TreeNode.FullPath) && cancelRequested == false)
                                                 {
                                                     FolderInfo _ReportFolder = pstStorage.GetFolderById(_item.folderInfo.EntryId);
                                                     // The source file name is prefixed so every file
@@ -473,7 +473,7 @@ namespace QuameDor.projects.OSTConverter
 
                                                     currentImapFolder = TryGetMappedFolder(folderPath, _ReportFolder.ContainerClass);
 
-                                                    if (currentImapFolder != null && cancel_thred == false)
+                                                    if (currentImapFolder != null && cancelRequested == false)
                                                     {
                                                         try
                                                         {
@@ -498,27 +498,27 @@ namespace QuameDor.projects.OSTConverter
                                                                 // A new progress row is made for each copied folder.
                                                                 // mailbox_name holds the source file name, not the
                                                                 // Gmail mailbox.
-                                                                SLP = new savingLogProgress() { mailbox_name = selectedfileName, folder_path = _ReportFolder.RetrieveFullPath().ToString(), loaded_message_count = loaded_message_count, saved_message_count = 0 };
+                                                                currentProgress = new savingLogProgress() { mailbox_name = selectedfileName, folder_path = _ReportFolder.RetrieveFullPath().ToString(), loaded_message_count = loaded_message_count, saved_message_count = 0 };
                                                                 if (btn_StartMigrate.InvokeRequired)
                                                                 {
                                                                     btn_StartMigrate.Invoke(new MethodInvoker(delegate
                                                                     {
                                                                         label1.Text = "Total loaded messages : ";
                                                                         label1.Text = "Total loaded messages : " + loaded_message_count.ToString() + " messages";
-                                                                        if (SLP != null)
+                                                                        if (currentProgress != null)
                                                                         {
-                                                                            fastObjectListView2.AddObject(SLP);
-                                                                            fastObjectListView2.RefreshObject(SLP);
+                                                                            fastObjectListView2.AddObject(currentProgress);
+                                                                            fastObjectListView2.RefreshObject(currentProgress);
                                                                             fastObjectListView2.EnsureVisible(fastObjectListView2.GetItemCount() - 1);   // Ensure that the newly added item is visible.
                                                                         }
                                                                     }));
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (SLP != null)
+                                                                    if (currentProgress != null)
                                                                     {
-                                                                        fastObjectListView2.AddObject(SLP);
-                                                                        fastObjectListView2.RefreshObject(SLP);
+                                                                        fastObjectListView2.AddObject(currentProgress);
+                                                                        fastObjectListView2.RefreshObject(currentProgress);
                                                                         fastObjectListView2.EnsureVisible(fastObjectListView2.GetItemCount() - 1);   // Ensure that the newly added item is visible.
                                                                     }
                                                                     label1.Text = "Total loaded messages : ";
@@ -560,7 +560,7 @@ namespace QuameDor.projects.OSTConverter
                                                                     }
 
 
-                                                                    if (cancel_thred == false)
+                                                                    if (cancelRequested == false)
                                                                     {
                                                                         try
                                                                         {
@@ -583,7 +583,7 @@ namespace QuameDor.projects.OSTConverter
                                                                                 // stored in Gmail.
                                                                                 savedcount = savedcount + 1;
 
-                                                                                SLP.saved_message_count = savedcount;
+                                                                                currentProgress.saved_message_count = savedcount;
                                                                                 if (btn_StartMigrate.InvokeRequired)
                                                                                 {
                                                                                     btn_StartMigrate.Invoke(new MethodInvoker(delegate
@@ -593,9 +593,9 @@ namespace QuameDor.projects.OSTConverter
                                                                         {
                                                                             label1.Text = "Saved message : " + savedcount.ToString() + "/" + loaded_message_count.ToString() + " : " + _message.Subject.ToString() + " messages";
                                                                         }
-                                                                        if (SLP != null)
+                                                                        if (currentProgress != null)
                                                                         {
-                                                                            fastObjectListView2.RefreshObject(SLP);
+                                                                            fastObjectListView2.RefreshObject(currentProgress);
                                                                         }
                                                                     }));
 
@@ -606,9 +606,9 @@ namespace QuameDor.projects.OSTConverter
                                                                                     {
                                                                                         label1.Text = "Saved message : " + savedcount.ToString() + "/" + loaded_message_count.ToString() + " : " + _message.Subject.ToString() + " messages";
                                                                                     }
-                                                                                    if (SLP != null)
+                                                                                    if (currentProgress != null)
                                                                                     {
-                                                                                        fastObjectListView2.RefreshObject(SLP);
+                                                                                        fastObjectListView2.RefreshObject(currentProgress);
                                                                                     }
                                                                                 }
                                                                             }
@@ -647,7 +647,7 @@ namespace QuameDor.projects.OSTConverter
                                 {
                                     // The status reflects the flag after this file. A cancel
                                     // during one file marks it and all later files as "Stop".
-                                    if (cancel_thred == true)
+                                    if (cancelRequested == true)
                                     {
                                         item.Status = "Stop";
                                     }
@@ -660,7 +660,7 @@ namespace QuameDor.projects.OSTConverter
                             }
                             else
                             {
-                                if (cancel_thred == true)
+                                if (cancelRequested == true)
                                 {
                                     item.Status = "Stop";
                                 }
@@ -1083,7 +1083,7 @@ namespace QuameDor.projects.OSTConverter
             Icon = (Icon)resources.GetObject("$this.Icon");
             Name = "MigrateToGmail";
             Text = "DORLEBEX Migrator for Gmail";
-            Load += new EventHandler(this.ImportOutlookTestForm_Load);
+            Load += new EventHandler(this.MigrateToGmail_Load);
             ((System.ComponentModel.ISupportInitialize)(fastObjectListView1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(fastObjectListView2)).EndInit();
             panel1.ResumeLayout(false);

@@ -230,34 +230,33 @@ namespace QuameDor.projects.OSTConverter
 						try
 						{
 							sourceFileList.Status = LanguageTxt.GetText(52404);
-							bool flag = false;
-							string text = sourceFileList.FileName;
-							string[] array = text.Split(new char[]
+							bool mailboxFound = false;
+							string fileUser = sourceFileList.FileName;
+							string[] fileParts = fileUser.Split(new char[]
 							{
 								'@'
 							});
-							if (array.Count<string>() > 1)
+							if (fileParts.Count<string>() > 1)
 							{
-								text = array[0];
+								fileUser = fileParts[0];
 							}
-							foreach (string text2 in MailBoxList)
+							foreach (string mailbox in MailBoxList)
 							{
 								try
 								{
-									string text3 = "";
-									string[] array2 = text2.Split(new char[]
+									string mailboxUser = "";
+									string[] mailboxParts = mailbox.Split(new char[]
 									{
 										'@'
 									});
-									if (array2.Count<string>() > 1)
+									if (mailboxParts.Count<string>() > 1)
 									{
-										text3 = array2[0];
+										mailboxUser = mailboxParts[0];
 									}
-									bool flag2 = text.ToLower() == text3.ToLower();
-									if (flag2)
+									if (fileUser.ToLower() == mailboxUser.ToLower())
 									{
-										flag = true;
-										sourceFileList.Mailbox = text2;
+										mailboxFound = true;
+										sourceFileList.Mailbox = mailbox;
 										break;
 									}
 								}
@@ -265,8 +264,7 @@ namespace QuameDor.projects.OSTConverter
 								{
 								}
 							}
-							bool flag3 = !flag;
-							if (flag3)
+							if (!mailboxFound)
 							{
 								sourceFileList.Mailbox = defaultusername;
 							}
@@ -299,8 +297,7 @@ namespace QuameDor.projects.OSTConverter
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			bool flag = btnCancel.Text == LanguageTxt.GetText(3272);
-			if (flag)
+			if (btnCancel.Text == LanguageTxt.GetText(3272))
 			{
 				cancelRequested = true;
 			}
@@ -317,8 +314,7 @@ namespace QuameDor.projects.OSTConverter
 			{
 				try
 				{
-					bool flag = sourceFileList.FilePath == filepath;
-					if (flag)
+					if (sourceFileList.FilePath == filepath)
 					{
 						result = sourceFileList;
 						break;
@@ -333,13 +329,11 @@ namespace QuameDor.projects.OSTConverter
 
 		public void ChangeMappingField(string source, string destination)
 		{
-			bool flag = MailBoxList.Count > 0;
-			if (flag)
+			if (MailBoxList.Count > 0)
 			{
 				foreach (sourceFileList sourceFileList in sourceFileListData)
 				{
-					bool flag2 = sourceFileList.FilePath == source;
-					if (flag2)
+					if (sourceFileList.FilePath == source)
 					{
 						sourceFileList.Mailbox = destination;
 						fastObjectListView.RefreshObject(sourceFileList);
@@ -350,28 +344,24 @@ namespace QuameDor.projects.OSTConverter
 
 		public void ColumnMapping()
 		{
-			bool flag = fastObjectListView.Items.Count > 0;
-			if (flag)
+			if (fastObjectListView.Items.Count > 0)
 			{
-				bool flag2 = fastObjectListView.SelectedItem == null;
-				if (flag2)
+				if (fastObjectListView.SelectedItem == null)
 				{
 					fastObjectListView.Items[0].Selected = true;
 					fastObjectListView.Select();
 				}
-				bool flag3 = fastObjectListView.SelectedItem != null;
-				if (flag3)
+				if (fastObjectListView.SelectedItem != null)
 				{
-					string text = ((sourceFileList)fastObjectListView.SelectedObject).FilePath;
-					string text2 = ((sourceFileList)fastObjectListView.SelectedObject).Mailbox;
-					bool flag4 = text != "" && MailBoxList.Count > 0 && mappingForm == null;
-					if (flag4)
+					string filePath = ((sourceFileList)fastObjectListView.SelectedObject).FilePath;
+					string mailbox = ((sourceFileList)fastObjectListView.SelectedObject).Mailbox;
+					if (filePath != "" && MailBoxList.Count > 0 && mappingForm == null)
 					{
-						getSourceFileNode(text);
+						getSourceFileNode(filePath);
 						mappingForm = new EWS_Mapping();
 						mappingForm.Owner = this;
-						mappingForm.CurrentPSTFile = text;
-						mappingForm.OutlookMappingText = text2;
+						mappingForm.CurrentPSTFile = filePath;
+						mappingForm.OutlookMappingText = mailbox;
 						mappingForm.MailBoxList = MailBoxList;
 						mappingForm.destination_exchange_client_ews = destination_exchange_client_ews;
 						mappingForm.destination_exchange_client = destination_exchange_client;
@@ -388,8 +378,7 @@ namespace QuameDor.projects.OSTConverter
 
 		private void fastObjectListView_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			bool flag = e.KeyChar == Convert.ToChar(Keys.Return);
-			if (flag)
+			if (e.KeyChar == Convert.ToChar(Keys.Return))
 			{
 				ColumnMapping();
 			}
@@ -410,8 +399,7 @@ namespace QuameDor.projects.OSTConverter
 			bool result = false;
 			foreach (TreeNode treeNode in allTreeNode1)
 			{
-				bool flag = treeNode.FullPath == fullPath;
-				if (flag)
+				if (treeNode.FullPath == fullPath)
 				{
 					bool @checked = treeNode.Checked;
 					if (@checked)
@@ -439,8 +427,7 @@ namespace QuameDor.projects.OSTConverter
 				btnCancel.Text = LanguageTxt.GetText(3272);
 			}
 			cancelRequested = false;
-			bool flag = sourceFileListData.Count > 0;
-			if (flag)
+			if (sourceFileListData.Count > 0)
 			{
 				try
 				{
@@ -449,15 +436,13 @@ namespace QuameDor.projects.OSTConverter
 						while (enumerator.MoveNext())
 						{
 							sourceFileList sourceFileList = enumerator.Current;
-							bool flag2 = !cancelRequested;
-							if (flag2)
+							if (!cancelRequested)
 							{
 								targetMailbox = sourceFileList.Mailbox;
 								currentFilePath = sourceFileList.FilePath;
 								FolderList = sourceFileList.FolderList;
 								folderName1 = Path.GetFileNameWithoutExtension(currentFilePath);
-								bool flag3 = FolderList != null;
-								if (flag3)
+								if (FolderList != null)
 								{
 									bool invokeRequired2 = btnImport.InvokeRequired;
 									if (invokeRequired2)
@@ -482,8 +467,7 @@ namespace QuameDor.projects.OSTConverter
 										{
 											foreach (clsFolderList clsFolderList in FolderList)
 											{
-												bool flag4 = IsFolderChecked(clsFolderList.TreeNode.FullPath) && !cancelRequested;
-												if (flag4)
+												if (IsFolderChecked(clsFolderList.TreeNode.FullPath) && !cancelRequested)
 												{
 													Aspose.Email.Storage.Pst.FolderInfo folderInfo = pstFile.GetFolderById(clsFolderList.folderInfo.EntryId);
 													string targetPath = folderName1 + LanguageTxt.GetText(47628) + folderInfo.RetrieveFullPath().ToString();
@@ -522,8 +506,7 @@ namespace QuameDor.projects.OSTConverter
 															btnImport.Invoke(new MethodInvoker(delegate
 															{
 																prgOperation.Maximum = contentCount + 1;
-																bool flag13 = currentProgress != null;
-																if (flag13)
+																if (currentProgress != null)
 																{
 																	fastObjectListView1.AddObject(currentProgress);
 																	fastObjectListView1.RefreshObject(currentProgress);
@@ -534,16 +517,14 @@ namespace QuameDor.projects.OSTConverter
 														else
 														{
 															prgOperation.Maximum = contentCount + 1;
-															bool flag12 = currentProgress != null;
-															if (flag12)
+															if (currentProgress != null)
 															{
 																fastObjectListView1.AddObject(currentProgress);
 																fastObjectListView1.RefreshObject(currentProgress);
 																fastObjectListView1.EnsureVisible(fastObjectListView1.GetItemCount() - 1);
 															}
 														}
-														bool flag6 = contentCount > 0;
-														if (flag6)
+														if (contentCount > 0)
 														{
 															int i = 0;
 															using (IEnumerator<Aspose.Email.Storage.Pst.MessageInfo> enumerator2 = messages.GetEnumerator())
@@ -552,8 +533,7 @@ namespace QuameDor.projects.OSTConverter
 																{
 																	Aspose.Email.Storage.Pst.MessageInfo message2 = enumerator2.Current;
 
-																	bool flag7 = SoftwareAs == LanguageTxt.GetText(8514) && i > 30 || cancelRequested;
-																	if (flag7)
+																	if (SoftwareAs == LanguageTxt.GetText(8514) && i > 30 || cancelRequested)
 																	{
 																		break;
 																	}
@@ -561,8 +541,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		MapiMessage mapiMessage = pstFile.ExtractMessage(message2);
 
-																		bool flag8 = !mapiMessage.MessageClass.ToLower().Contains(LanguageTxt.GetText(47778));
-																		if (flag8)
+																		if (!mapiMessage.MessageClass.ToLower().Contains(LanguageTxt.GetText(47778)))
 																		{
 																			SaveItem(mapiMessage.MessageClass, mapiMessage);
 																		}
@@ -575,13 +554,11 @@ namespace QuameDor.projects.OSTConverter
 																			btnImport.Invoke(new MethodInvoker(delegate
 																			{
 																				prgOperation.Value = i;
-																				bool flag14 = mapiMessage.Subject != null;
-																				if (flag14)
+																				if (mapiMessage.Subject != null)
 																				{
 																					lblStatus.Text = LanguageTxt.GetText(48774) + i.ToString() + LanguageTxt.GetText(14880) + contentCount.ToString() + LanguageTxt.GetText(48808) + mapiMessage.Subject.ToString() + LanguageTxt.GetText(48766);
 																				}
-																				bool flag15 = currentProgress != null;
-																				if (flag15)
+																				if (currentProgress != null)
 																				{
 																					fastObjectListView1.RefreshObject(currentProgress);
 																				}
@@ -589,13 +566,11 @@ namespace QuameDor.projects.OSTConverter
 																		}
 																		else
 																		{
-																			bool flag16 = mapiMessage.Subject != null;
-																			if (flag16)
+																			if (mapiMessage.Subject != null)
 																			{
 																				lblStatus.Text = LanguageTxt.GetText(48774) + i.ToString() + LanguageTxt.GetText(14880) + contentCount.ToString() + LanguageTxt.GetText(48808) + mapiMessage.Subject.ToString() + LanguageTxt.GetText(48766);
 																			}
-																			bool flag17 = currentProgress != null;
-																			if (flag17)
+																			if (currentProgress != null)
 																			{
 																				fastObjectListView1.RefreshObject(currentProgress);
 																			}
@@ -616,8 +591,7 @@ namespace QuameDor.projects.OSTConverter
 										}
 										finally
 										{
-											bool flag18 = personalStorage2 != null;
-											if (flag18)
+											if (personalStorage2 != null)
 											{
 												personalStorage2.Dispose();
 											}
@@ -693,42 +667,37 @@ namespace QuameDor.projects.OSTConverter
 		{
 			try
 			{
-				bool flag = false;
-				bool flag2 = false;
-				string[] array = path.Split(new string[]
+				bool isContactsPath = false;
+				bool isCalendarPath = false;
+				string[] segments = path.Split(new string[]
 				{
 					LanguageTxt.GetText(47628), Path.DirectorySeparatorChar.ToString(), "\\"
 				}, StringSplitOptions.None);
-				bool flag3 = folderClass == LanguageTxt.GetText(47634) || folderClass == LanguageTxt.GetText(47660);
-				if (flag3)
+				if (folderClass == LanguageTxt.GetText(47634) || folderClass == LanguageTxt.GetText(47660))
 				{
 					folderClass = LanguageTxt.GetText(47706);
 				}
 				else
 				{
-					bool flag4 = folderClass == LanguageTxt.GetText(47740) || folderClass == LanguageTxt.GetText(47760);
-					if (flag4)
+					if (folderClass == LanguageTxt.GetText(47740) || folderClass == LanguageTxt.GetText(47760))
 					{
 						folderClass = LanguageTxt.GetText(47798);
 					}
 					else
 					{
-						bool flag5 = folderClass == LanguageTxt.GetText(47826) || folderClass == LanguageTxt.GetText(47838);
-						if (flag5)
+						if (folderClass == LanguageTxt.GetText(47826) || folderClass == LanguageTxt.GetText(47838))
 						{
 							folderClass = LanguageTxt.GetText(47850);
 						}
 						else
 						{
-							bool flag6 = folderClass == LanguageTxt.GetText(47870) || folderClass == LanguageTxt.GetText(47884);
-							if (flag6)
+							if (folderClass == LanguageTxt.GetText(47870) || folderClass == LanguageTxt.GetText(47884))
 							{
 								folderClass = LanguageTxt.GetText(47920);
 							}
 							else
 							{
-								bool flag7 = folderClass == LanguageTxt.GetText(47952) || folderClass == LanguageTxt.GetText(47970);
-								if (flag7)
+								if (folderClass == LanguageTxt.GetText(47952) || folderClass == LanguageTxt.GetText(47970))
 								{
 									folderClass = LanguageTxt.GetText(47988);
 								}
@@ -736,113 +705,96 @@ namespace QuameDor.projects.OSTConverter
 						}
 					}
 				}
-				bool flag8 = path.ToLower().Contains(LanguageTxt.GetText(47970));
-				if (flag8)
+				if (path.ToLower().Contains(LanguageTxt.GetText(47970)))
 				{
-					flag = true;
+					isContactsPath = true;
 				}
 				else
 				{
-					bool flag9 = path.ToLower().Contains(LanguageTxt.GetText(47660));
-					if (flag9)
+					if (path.ToLower().Contains(LanguageTxt.GetText(47660)))
 					{
-						flag2 = true;
+						isCalendarPath = true;
 					}
 				}
-				Folder folder2 = null;
+				Folder targetFolder = null;
 				FolderId folderId;
-				bool flag10 = !string.IsNullOrEmpty(targetMailbox);
-				if (flag10)
+				if (!string.IsNullOrEmpty(targetMailbox))
 				{
 					folderId = new FolderId(WellKnownFolderName.MsgFolderRoot, targetMailbox);
 				}
 				else
 				{
-					folder2 = Microsoft.Exchange.WebServices.Data.Folder.Bind(destination_exchange_client_ews, WellKnownFolderName.MsgFolderRoot);
-					folderId = folder2.Id;
+					targetFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(destination_exchange_client_ews, WellKnownFolderName.MsgFolderRoot);
+					folderId = targetFolder.Id;
 				}
-				string[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < segments.Length; i++)
 				{
-					string text = array2[i];
-					bool flag11 = !string.IsNullOrEmpty(text) && destination_exchange_client_ews != null;
-					if (flag11)
+					string segment = segments[i];
+					if (!string.IsNullOrEmpty(segment) && destination_exchange_client_ews != null)
 					{
 						try
 						{
 							FindFoldersResults findFoldersResults = destination_exchange_client_ews.FindFolders(folderId, new FolderView(int.MaxValue));
-							bool flag12 = false;
+							bool found = false;
 							foreach (Folder folder in findFoldersResults)
 							{
-								bool flag13 = flag;
-								if (flag13)
+								if (isContactsPath)
 								{
-									bool flag14 = folder.FolderClass == LanguageTxt.GetText(47988);
-									if (flag14)
+									if (folder.FolderClass == LanguageTxt.GetText(47988))
 									{
 										contactsFolder = folder;
 									}
 								}
 								else
 								{
-									bool flag15 = flag2 && folder.FolderClass == LanguageTxt.GetText(47706);
-									if (flag15)
+									if (isCalendarPath && folder.FolderClass == LanguageTxt.GetText(47706))
 									{
 										calendarFolder = folder;
 									}
 								}
-								bool flag16 = folder.DisplayName == text;
-								if (flag16)
+								if (folder.DisplayName == segment)
 								{
-									flag12 = true;
-									folder2 = folder;
+									found = true;
+									targetFolder = folder;
 									folderId = folder.Id;
 								}
 							}
-							bool flag17 = !flag12;
-							if (flag17)
+							if (!found)
 							{
 								string leafClass = folderClass;
-								bool flag18 = folderClass == "" || i < array2.Length - 1;
-								if (flag18)
+								if (folderClass == "" || i < segments.Length - 1)
 								{
-									bool flag19 = text == LanguageTxt.GetText(3420);
-									if (flag19)
+									if (segment == LanguageTxt.GetText(3420))
 									{
 										folderClass = LanguageTxt.GetText(48054);
 									}
 									else
 									{
-										bool flag20 = text == LanguageTxt.GetText(47500);
-										if (flag20)
+										if (segment == LanguageTxt.GetText(47500))
 										{
 											folderClass = LanguageTxt.GetText(47988);
 										}
 										else
 										{
-											bool flag21 = text == LanguageTxt.GetText(47480);
-											if (flag21)
+											if (segment == LanguageTxt.GetText(47480))
 											{
 												folderClass = LanguageTxt.GetText(47706);
 											}
 											else
 											{
-												bool flag22 = text == LanguageTxt.GetText(47520);
-												if (flag22)
+												if (segment == LanguageTxt.GetText(47520))
 												{
 													folderClass = LanguageTxt.GetText(47798);
 												}
 												else
 												{
-													bool flag23 = text == LanguageTxt.GetText(47870);
-													if (flag23)
+													if (segment == LanguageTxt.GetText(47870))
 													{
 														folderClass = LanguageTxt.GetText(47920);
 													}
 													else
 													{
-														bool flag24 = text == LanguageTxt.GetText(48074);
-														if (flag24)
+														if (segment == LanguageTxt.GetText(48074))
 														{
 															folderClass = LanguageTxt.GetText(47850);
 														}
@@ -856,15 +808,15 @@ namespace QuameDor.projects.OSTConverter
 										}
 									}
 								}
-								Folder folder3 = new Folder(destination_exchange_client_ews)
+								Folder newFolder = new Folder(destination_exchange_client_ews)
 								{
-									DisplayName = text,
+									DisplayName = segment,
 									FolderClass = folderClass
 								};
 								folderClass = leafClass;
-								folder3.Save(folderId);
-								folder2 = folder3;
-								folderId = folder3.Id;
+								newFolder.Save(folderId);
+								targetFolder = newFolder;
+								folderId = newFolder.Id;
 							}
 						}
 						catch (Exception ex)
@@ -873,7 +825,7 @@ namespace QuameDor.projects.OSTConverter
 						}
 					}
 				}
-				return folder2;
+				return targetFolder;
 			}
 			catch (Exception ex2)
 			{
@@ -901,41 +853,35 @@ namespace QuameDor.projects.OSTConverter
 		{
 			try
 			{
-				bool flag = folder != null;
-				if (flag)
+				if (folder != null)
 				{
 					try
 					{
-						bool flag2 = messageClass == LanguageTxt.GetText(48054) || messageClass == LanguageTxt.GetText(52674);
-						if (flag2)
+						if (messageClass == LanguageTxt.GetText(48054) || messageClass == LanguageTxt.GetText(52674))
 						{
 							SaveEmail(folder.Id, message);
 						}
 						else
 						{
-							bool flag3 = messageClass == LanguageTxt.GetText(47988) || messageClass == LanguageTxt.GetText(53346);
-							if (flag3)
+							if (messageClass == LanguageTxt.GetText(47988) || messageClass == LanguageTxt.GetText(53346))
 							{
 								SaveContact(folder.Id, message);
 							}
 							else
 							{
-								bool flag4 = messageClass == LanguageTxt.GetText(47706) || messageClass == LanguageTxt.GetText(53372);
-								if (flag4)
+								if (messageClass == LanguageTxt.GetText(47706) || messageClass == LanguageTxt.GetText(53372))
 								{
 									SaveAppointment(folder.Id, message);
 								}
 								else
 								{
-									bool flag5 = messageClass == LanguageTxt.GetText(47850) || messageClass == LanguageTxt.GetText(53406);
-									if (flag5)
+									if (messageClass == LanguageTxt.GetText(47850) || messageClass == LanguageTxt.GetText(53406))
 									{
 										SaveTask(folder.Id, message);
 									}
 									else
 									{
-										bool flag6 = messageClass == LanguageTxt.GetText(47920) || messageClass == LanguageTxt.GetText(53426);
-										if (flag6)
+										if (messageClass == LanguageTxt.GetText(47920) || messageClass == LanguageTxt.GetText(53426))
 										{
 											SaveNote(folder.Id, message);
 										}
@@ -962,26 +908,25 @@ namespace QuameDor.projects.OSTConverter
 		{
 			try
 			{
-				string text = tempPath + LanguageTxt.GetText(52694) + GetFormNumber() + LanguageTxt.GetText(29202);
-				message.Save(text, Aspose.Email.SaveOptions.DefaultEml);
+				string emlPath = tempPath + LanguageTxt.GetText(52694) + GetFormNumber() + LanguageTxt.GetText(29202);
+				message.Save(emlPath, Aspose.Email.SaveOptions.DefaultEml);
 				EmailMessage emailMessage = new EmailMessage(this.destination_exchange_client_ews);
-				using (FileStream fileStream = new FileStream(text, FileMode.Open, FileAccess.Read))
+				using (FileStream fileStream = new FileStream(emlPath, FileMode.Open, FileAccess.Read))
 				{
-					byte[] array = new byte[fileStream.Length];
-					int num = (int)fileStream.Length;
-					int num2 = 0;
-					while (num > 0)
+					byte[] mimeContent = new byte[fileStream.Length];
+					int remaining = (int)fileStream.Length;
+					int offset = 0;
+					while (remaining > 0)
 					{
-						int num3 = fileStream.Read(array, num2, num);
-						bool flag = num3 == 0;
-						if (flag)
+						int read = fileStream.Read(mimeContent, offset, remaining);
+						if (read == 0)
 						{
 							break;
 						}
-						num2 += num3;
-						num -= num3;
+						offset += read;
+						remaining -= read;
 					}
-					emailMessage.MimeContent = new MimeContent(LanguageTxt.GetText(53458), array);
+					emailMessage.MimeContent = new MimeContent(LanguageTxt.GetText(53458), mimeContent);
 					fileStream.Close();
 				}
 				ExtendedPropertyDefinition extendedPropertyDefinition = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.Integer);
@@ -993,7 +938,7 @@ namespace QuameDor.projects.OSTConverter
 				}
 				finally
 				{
-					File.Delete(text);
+					File.Delete(emlPath);
 				}
 				emailMessage = null;
 			}
@@ -1005,9 +950,9 @@ namespace QuameDor.projects.OSTConverter
 
 		public string GetFormNumber()
 		{
-			byte[] array = Guid.NewGuid().ToByteArray();
-			uint num = BitConverter.ToUInt32(array, 0) ^ BitConverter.ToUInt32(array, 4) ^ BitConverter.ToUInt32(array, 8) ^ BitConverter.ToUInt32(array, 12);
-			return num.ToString(LanguageTxt.GetText(5050));
+			byte[] guidBytes = Guid.NewGuid().ToByteArray();
+			uint number = BitConverter.ToUInt32(guidBytes, 0) ^ BitConverter.ToUInt32(guidBytes, 4) ^ BitConverter.ToUInt32(guidBytes, 8) ^ BitConverter.ToUInt32(guidBytes, 12);
+			return number.ToString(LanguageTxt.GetText(5050));
 		}
 
 		private void SaveContact(FolderId folderId, MapiMessage message)
@@ -1024,8 +969,7 @@ namespace QuameDor.projects.OSTConverter
 				EmailAddress emailAddress3 = new EmailAddress();
 				mapiContact = (Aspose.Email.Mapi.MapiContact)message.ToMapiMessageItem();
 				string displayName = mapiContact.NameInfo.DisplayName;
-				bool flag = !string.IsNullOrEmpty(displayName);
-				if (flag)
+				if (!string.IsNullOrEmpty(displayName))
 				{
 					try
 					{
@@ -1048,170 +992,143 @@ namespace QuameDor.projects.OSTConverter
 				try
 				{
 					string companyName = mapiContact.ProfessionalInfo.CompanyName;
-					bool flag2 = !string.IsNullOrEmpty(companyName);
-					if (flag2)
+					if (!string.IsNullOrEmpty(companyName))
 					{
 						contact.CompanyName = companyName;
 					}
 					string departmentName = mapiContact.ProfessionalInfo.DepartmentName;
-					bool flag3 = !string.IsNullOrEmpty(departmentName);
-					if (flag3)
+					if (!string.IsNullOrEmpty(departmentName))
 					{
 						contact.Department = departmentName;
 					}
 					string managerName = mapiContact.ProfessionalInfo.ManagerName;
-					bool flag4 = !string.IsNullOrEmpty(managerName);
-					if (flag4)
+					if (!string.IsNullOrEmpty(managerName))
 					{
 						contact.Manager = managerName;
 					}
 					string officeLocation = mapiContact.ProfessionalInfo.OfficeLocation;
-					bool flag5 = !string.IsNullOrEmpty(officeLocation);
-					if (flag5)
+					if (!string.IsNullOrEmpty(officeLocation))
 					{
 						contact.OfficeLocation = officeLocation;
 					}
 					string profession = mapiContact.ProfessionalInfo.Profession;
-					bool flag6 = !string.IsNullOrEmpty(profession);
-					if (flag6)
+					if (!string.IsNullOrEmpty(profession))
 					{
 						contact.Profession = profession;
 					}
 					string title = mapiContact.ProfessionalInfo.Title;
-					bool flag7 = !string.IsNullOrEmpty(title);
-					if (flag7)
+					if (!string.IsNullOrEmpty(title))
 					{
 						contact.JobTitle = title;
 					}
 					string assistant = mapiContact.ProfessionalInfo.Assistant;
-					bool flag8 = !string.IsNullOrEmpty(assistant);
-					if (flag8)
+					if (!string.IsNullOrEmpty(assistant))
 					{
 						contact.AssistantName = assistant;
 					}
 					string businessHomePage = mapiContact.PersonalInfo.BusinessHomePage;
-					bool flag10 = !string.IsNullOrEmpty(businessHomePage);
-					if (flag10)
+					if (!string.IsNullOrEmpty(businessHomePage))
 					{
 						contact.BusinessHomePage = businessHomePage;
 					}
 					string spouseName = mapiContact.PersonalInfo.SpouseName;
-					bool flag11 = !string.IsNullOrEmpty(spouseName);
-					if (flag11)
+					if (!string.IsNullOrEmpty(spouseName))
 					{
 						contact.SpouseName = spouseName;
 					}
 					string home2Address = mapiContact.PhysicalAddresses.HomeAddress.Address;
-					bool flag12 = !string.IsNullOrEmpty(home2Address);
-					if (flag12)
+					if (!string.IsNullOrEmpty(home2Address))
 					{
 						physicalAddressEntry2.Street = home2Address;
 					}
 					string city = mapiContact.PhysicalAddresses.HomeAddress.City;
-					bool flag13 = !string.IsNullOrEmpty(city);
-					if (flag13)
+					if (!string.IsNullOrEmpty(city))
 					{
 						physicalAddressEntry2.City = city;
 					}
 					string country = mapiContact.PhysicalAddresses.HomeAddress.Country;
-					bool flag14 = !string.IsNullOrEmpty(country);
-					if (flag14)
+					bool hasCountry = !string.IsNullOrEmpty(country);
+					if (hasCountry)
 					{
 						physicalAddressEntry2.CountryOrRegion = country;
 					}
 					string countryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
-					bool flag15 = !string.IsNullOrEmpty(countryCode) && !flag14;
-					if (flag15)
+					if (!string.IsNullOrEmpty(countryCode) && !hasCountry)
 					{
 						physicalAddressEntry2.CountryOrRegion = countryCode;
 					}
 					string postalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
-					bool flag16 = !string.IsNullOrEmpty(postalCode);
-					if (flag16)
+					if (!string.IsNullOrEmpty(postalCode))
 					{
 						physicalAddressEntry2.PostalCode = postalCode;
 					}
 					string stateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
-					bool flag18 = !string.IsNullOrEmpty(stateOrProvince);
-					if (flag18)
+					if (!string.IsNullOrEmpty(stateOrProvince))
 					{
 						physicalAddressEntry2.State = stateOrProvince;
 					}
 					string street = mapiContact.PhysicalAddresses.HomeAddress.Street;
-					bool flag19 = !string.IsNullOrEmpty(street);
-					if (flag19)
+					if (!string.IsNullOrEmpty(street))
 					{
 						physicalAddressEntry2.Street = street;
 					}
 					string address = mapiContact.PhysicalAddresses.WorkAddress.Address;
-					bool flag20 = !string.IsNullOrEmpty(address);
-					if (flag20)
+					if (!string.IsNullOrEmpty(address))
 					{
 						physicalAddressEntry.Street = address;
 					}
 					string city2 = mapiContact.PhysicalAddresses.WorkAddress.City;
-					bool flag21 = !string.IsNullOrEmpty(city2);
-					if (flag21)
+					if (!string.IsNullOrEmpty(city2))
 					{
 						physicalAddressEntry.City = city2;
 					}
 					string country2 = mapiContact.PhysicalAddresses.WorkAddress.Country;
-					bool flag22 = !string.IsNullOrEmpty(country2);
-					if (flag22)
+					if (!string.IsNullOrEmpty(country2))
 					{
 						physicalAddressEntry.CountryOrRegion = country2;
 					}
 					string postalCode2 = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
-					bool flag24 = !string.IsNullOrEmpty(postalCode2);
-					if (flag24)
+					if (!string.IsNullOrEmpty(postalCode2))
 					{
 						physicalAddressEntry.PostalCode = postalCode2;
 					}
 					string stateOrProvince2 = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
-					bool flag26 = !string.IsNullOrEmpty(stateOrProvince2);
-					if (flag26)
+					if (!string.IsNullOrEmpty(stateOrProvince2))
 					{
 						physicalAddressEntry.State = stateOrProvince2;
 					}
 					string street2 = mapiContact.PhysicalAddresses.WorkAddress.Street;
-					bool flag27 = !string.IsNullOrEmpty(street2);
-					if (flag27)
+					if (!string.IsNullOrEmpty(street2))
 					{
 						physicalAddressEntry.Street = street2;
 					}
 					string address2 = mapiContact.PhysicalAddresses.OtherAddress.Address;
-					bool flag28 = !string.IsNullOrEmpty(address2);
-					if (flag28)
+					if (!string.IsNullOrEmpty(address2))
 					{
 						physicalAddressEntry3.Street = address2;
 					}
 					string city3 = mapiContact.PhysicalAddresses.OtherAddress.City;
-					bool flag29 = !string.IsNullOrEmpty(city3);
-					if (flag29)
+					if (!string.IsNullOrEmpty(city3))
 					{
 						physicalAddressEntry3.City = city3;
 					}
 					string country3 = mapiContact.PhysicalAddresses.OtherAddress.Country;
-					bool flag30 = !string.IsNullOrEmpty(country3);
-					if (flag30)
+					if (!string.IsNullOrEmpty(country3))
 					{
 						physicalAddressEntry3.CountryOrRegion = country3;
 					}
 					string postalCode3 = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
-					bool flag32 = !string.IsNullOrEmpty(postalCode3);
-					if (flag32)
+					if (!string.IsNullOrEmpty(postalCode3))
 					{
 						physicalAddressEntry3.PostalCode = postalCode3;
 					}
 					string stateOrProvince3 = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
-					bool flag34 = !string.IsNullOrEmpty(stateOrProvince3);
-					if (flag34)
+					if (!string.IsNullOrEmpty(stateOrProvince3))
 					{
 						physicalAddressEntry3.State = stateOrProvince3;
 					}
 					string street3 = mapiContact.PhysicalAddresses.OtherAddress.Street;
-					bool flag35 = !string.IsNullOrEmpty(street3);
-					if (flag35)
+					if (!string.IsNullOrEmpty(street3))
 					{
 						physicalAddressEntry3.Street = street3;
 					}
@@ -1224,63 +1141,54 @@ namespace QuameDor.projects.OSTConverter
 				}
 				try
 				{
-					bool flag36 = false;
+					bool hasEmail1 = false;
 					string displayName2 = mapiContact.ElectronicAddresses.Email1.DisplayName;
-					bool flag37 = !string.IsNullOrEmpty(displayName2);
-					if (flag37)
+					if (!string.IsNullOrEmpty(displayName2))
 					{
 						emailAddress.Name = displayName2;
-						flag36 = true;
+						hasEmail1 = true;
 					}
 					string emailAddress4 = mapiContact.ElectronicAddresses.Email1.EmailAddress;
-					bool flag38 = !string.IsNullOrEmpty(emailAddress4);
-					if (flag38)
+					if (!string.IsNullOrEmpty(emailAddress4))
 					{
 						emailAddress.Address = emailAddress4;
-						flag36 = true;
+						hasEmail1 = true;
 					}
-					bool flag39 = false;
+					bool hasEmail2 = false;
 					string displayName3 = mapiContact.ElectronicAddresses.Email2.DisplayName;
-					bool flag40 = !string.IsNullOrEmpty(displayName3);
-					if (flag40)
+					if (!string.IsNullOrEmpty(displayName3))
 					{
 						emailAddress2.Name = displayName3;
-						flag39 = true;
+						hasEmail2 = true;
 					}
 					string emailAddress5 = mapiContact.ElectronicAddresses.Email2.EmailAddress;
-					bool flag41 = !string.IsNullOrEmpty(emailAddress5);
-					if (flag41)
+					if (!string.IsNullOrEmpty(emailAddress5))
 					{
 						emailAddress2.Address = emailAddress5;
-						flag39 = true;
+						hasEmail2 = true;
 					}
-					bool flag42 = false;
+					bool hasEmail3 = false;
 					string displayName4 = mapiContact.ElectronicAddresses.Email3.DisplayName;
-					bool flag43 = !string.IsNullOrEmpty(displayName4);
-					if (flag43)
+					if (!string.IsNullOrEmpty(displayName4))
 					{
 						emailAddress3.Name = displayName4;
-						flag42 = true;
+						hasEmail3 = true;
 					}
 					string emailAddress6 = mapiContact.ElectronicAddresses.Email3.EmailAddress;
-					bool flag44 = !string.IsNullOrEmpty(emailAddress6);
-					if (flag44)
+					if (!string.IsNullOrEmpty(emailAddress6))
 					{
 						emailAddress3.Address = emailAddress6;
-						flag42 = true;
+						hasEmail3 = true;
 					}
-					bool flag45 = flag36 && emailAddress.Address != null;
-					if (flag45)
+					if (hasEmail1 && emailAddress.Address != null)
 					{
 						contact.EmailAddresses[EmailAddressKey.EmailAddress1] = emailAddress;
 					}
-					bool flag46 = flag39 && emailAddress2.Address != null;
-					if (flag46)
+					if (hasEmail2 && emailAddress2.Address != null)
 					{
 						contact.EmailAddresses[EmailAddressKey.EmailAddress2] = emailAddress2;
 					}
-					bool flag47 = flag42 && emailAddress3.Address != null;
-					if (flag47)
+					if (hasEmail3 && emailAddress3.Address != null)
 					{
 						contact.EmailAddresses[EmailAddressKey.EmailAddress3] = emailAddress3;
 					}
@@ -1291,128 +1199,107 @@ namespace QuameDor.projects.OSTConverter
 				try
 				{
 					string assistantTelephoneNumber = mapiContact.Telephones.AssistantTelephoneNumber;
-					bool flag48 = !string.IsNullOrEmpty(assistantTelephoneNumber);
-					if (flag48)
+					if (!string.IsNullOrEmpty(assistantTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.AssistantPhone] = assistantTelephoneNumber;
 					}
 					string business2TelephoneNumber = mapiContact.Telephones.Business2TelephoneNumber;
-					bool flag49 = !string.IsNullOrEmpty(business2TelephoneNumber);
-					if (flag49)
+					if (!string.IsNullOrEmpty(business2TelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.BusinessPhone2] = business2TelephoneNumber;
 					}
 					string businessTelephoneNumber = mapiContact.Telephones.BusinessTelephoneNumber;
-					bool flag50 = !string.IsNullOrEmpty(businessTelephoneNumber);
-					if (flag50)
+					if (!string.IsNullOrEmpty(businessTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.BusinessPhone] = businessTelephoneNumber;
 					}
 					string callbackTelephoneNumber = mapiContact.Telephones.CallbackTelephoneNumber;
-					bool flag51 = !string.IsNullOrEmpty(callbackTelephoneNumber);
-					if (flag51)
+					if (!string.IsNullOrEmpty(callbackTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.Callback] = callbackTelephoneNumber;
 					}
 					string faxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
-					bool flag52 = !string.IsNullOrEmpty(faxNumber);
-					if (flag52)
+					if (!string.IsNullOrEmpty(faxNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.HomeFax] = faxNumber;
 					}
 					string faxNumber2 = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
-					bool flag53 = !string.IsNullOrEmpty(faxNumber2);
-					if (flag53)
+					if (!string.IsNullOrEmpty(faxNumber2))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.BusinessFax] = faxNumber2;
 					}
 					string carTelephoneNumber = mapiContact.Telephones.CarTelephoneNumber;
-					bool flag54 = !string.IsNullOrEmpty(carTelephoneNumber);
-					if (flag54)
+					if (!string.IsNullOrEmpty(carTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.CarPhone] = carTelephoneNumber;
 					}
 					string companyMainTelephoneNumber = mapiContact.Telephones.CompanyMainTelephoneNumber;
-					bool flag55 = !string.IsNullOrEmpty(companyMainTelephoneNumber);
-					if (flag55)
+					if (!string.IsNullOrEmpty(companyMainTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.CompanyMainPhone] = companyMainTelephoneNumber;
 					}
 					string home2TelephoneNumber = mapiContact.Telephones.Home2TelephoneNumber;
-					bool flag56 = !string.IsNullOrEmpty(home2TelephoneNumber);
-					if (flag56)
+					if (!string.IsNullOrEmpty(home2TelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.HomePhone2] = home2TelephoneNumber;
 					}
 					string homeTelephoneNumber = mapiContact.Telephones.HomeTelephoneNumber;
-					bool flag57 = !string.IsNullOrEmpty(homeTelephoneNumber);
-					if (flag57)
+					if (!string.IsNullOrEmpty(homeTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.HomePhone] = homeTelephoneNumber;
 					}
 					string isdnNumber = mapiContact.Telephones.IsdnNumber;
-					bool flag58 = !string.IsNullOrEmpty(isdnNumber);
-					if (flag58)
+					if (!string.IsNullOrEmpty(isdnNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.Isdn] = isdnNumber;
 					}
 					string mobileTelephoneNumber = mapiContact.Telephones.MobileTelephoneNumber;
-					bool flag59 = !string.IsNullOrEmpty(mobileTelephoneNumber);
-					if (flag59)
+					if (!string.IsNullOrEmpty(mobileTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.MobilePhone] = mobileTelephoneNumber;
 					}
 					string otherTelephoneNumber = mapiContact.Telephones.OtherTelephoneNumber;
-					bool flag60 = !string.IsNullOrEmpty(otherTelephoneNumber);
-					if (flag60)
+					if (!string.IsNullOrEmpty(otherTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.OtherTelephone] = otherTelephoneNumber;
 					}
 					string pagerTelephoneNumber = mapiContact.Telephones.PagerTelephoneNumber;
-					bool flag61 = !string.IsNullOrEmpty(pagerTelephoneNumber);
-					if (flag61)
+					if (!string.IsNullOrEmpty(pagerTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.Pager] = pagerTelephoneNumber;
 					}
 					string primaryTelephoneNumber = mapiContact.Telephones.PrimaryTelephoneNumber;
-					bool flag62 = !string.IsNullOrEmpty(primaryTelephoneNumber);
-					if (flag62)
+					if (!string.IsNullOrEmpty(primaryTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.PrimaryPhone] = primaryTelephoneNumber;
 					}
 					string radioTelephoneNumber = mapiContact.Telephones.RadioTelephoneNumber;
-					bool flag63 = !string.IsNullOrEmpty(radioTelephoneNumber);
-					if (flag63)
+					if (!string.IsNullOrEmpty(radioTelephoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.RadioPhone] = radioTelephoneNumber;
 					}
 					string telexNumber = mapiContact.Telephones.TelexNumber;
-					bool flag64 = !string.IsNullOrEmpty(telexNumber);
-					if (flag64)
+					if (!string.IsNullOrEmpty(telexNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.Telex] = telexNumber;
 					}
 					string ttyTddPhoneNumber = mapiContact.Telephones.TtyTddPhoneNumber;
-					bool flag65 = !string.IsNullOrEmpty(ttyTddPhoneNumber);
-					if (flag65)
+					if (!string.IsNullOrEmpty(ttyTddPhoneNumber))
 					{
 						contact.PhoneNumbers[PhoneNumberKey.TtyTddPhone] = ttyTddPhoneNumber;
 					}
 					string initials = mapiContact.NameInfo.Initials;
-					bool flag66 = !string.IsNullOrEmpty(initials);
-					if (flag66)
+					if (!string.IsNullOrEmpty(initials))
 					{
 						contact.Initials = initials;
 					}
 					string nickname = mapiContact.NameInfo.Nickname;
-					bool flag67 = !string.IsNullOrEmpty(nickname);
-					if (flag67)
+					if (!string.IsNullOrEmpty(nickname))
 					{
 						contact.NickName = nickname;
 					}
 					string body = mapiContact.Body;
-					bool flag68 = !string.IsNullOrEmpty(body);
-					if (flag68)
+					if (!string.IsNullOrEmpty(body))
 					{
 						contact.Body = body;
 					}
@@ -1602,8 +1489,7 @@ namespace QuameDor.projects.OSTConverter
 		{
 			try
 			{
-				bool flag = btnImport.Text == LanguageTxt.GetText(52856);
-				if (flag)
+				if (btnImport.Text == LanguageTxt.GetText(52856))
 				{
 					BackgroundWorker backgroundWorker = new BackgroundWorker();
 					backgroundWorker.DoWork += new DoWorkEventHandler(bwrkCopyData_DoWork);
@@ -1634,8 +1520,7 @@ namespace QuameDor.projects.OSTConverter
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && components != null;
-			if (flag)
+			if (disposing && components != null)
 			{
 				components.Dispose();
 			}
@@ -1861,7 +1746,7 @@ namespace QuameDor.projects.OSTConverter
 			this.pnlBottom.Paint += new System.Windows.Forms.PaintEventHandler(this.pnlBottom_Paint);
 			this.pictureBox1.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
 			this.pictureBox1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.pictureBox1.Image = (System.Drawing.Image)componentResourceManager.GetObject("z5qC8j0nMW.Image");
+			this.pictureBox1.Image = (System.Drawing.Image)componentResourceManager.GetObject("pictureBox1.Image");
 			this.pictureBox1.Location = new System.Drawing.Point(0, 0);
 			this.pictureBox1.Name = "pictureBox1";
 			this.pictureBox1.Size = new System.Drawing.Size(636, 63);
