@@ -60,12 +60,12 @@ namespace QuameDor.projects.OSTConverter
         {
             try
             {
-                // Char 92 is a backslash; paths without a double backslash come back unchanged.
-                if (path.Contains(("" + ((char)92) + ((char)92)).ToString()))
+                // Paths without a double backslash come back unchanged.
+                if (path.Contains(@"\\"))
                 {
                     // Drops the first part and rejoins the rest with single backslashes, so
                     // "Root\\Inbox\\Sent" becomes "Inbox\Sent\", with a trailing backslash.
-                    string[] pathparts = path.Split(new string[] { ("" + ((char)92) + ((char)92)).ToString() }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] pathparts = path.Split(new string[] { @"\\" }, StringSplitOptions.RemoveEmptyEntries);
                     if (pathparts.Count() > 0)
                     {
                         string NewPath = "";
@@ -74,7 +74,7 @@ namespace QuameDor.projects.OSTConverter
                         {
                             if (intI > 0)
                             {
-                                NewPath = NewPath + Part + ("" + ((char)92)).ToString();
+                                NewPath = NewPath + Part + @"\";
                             }
                             intI = intI + 1;
                         }
@@ -91,7 +91,7 @@ namespace QuameDor.projects.OSTConverter
         {
             if (!string.IsNullOrEmpty(folderpath))
             {
-                string[] folders = folderpath.Split((char)92);
+                string[] folders = folderpath.Split('\\');
                 foreach (string folder in folders)
                 {
                     // Empty segments from doubled or trailing backslashes add no folder level.

@@ -265,7 +265,7 @@ namespace QuameDor.projects.OSTConverter
 																	// the messages added since the last check before a
 																	// new file starts. Any error while measuring or
 																	// reopening is swallowed, and count is still reset.
-																	if (this.splitCheckBox.Checked && SplitPSTOption != 0L && (long)SplitPSTOption > 0L && count > 30)
+																	if (this.splitCheckBox.Checked && SplitPSTOption != 0L && SplitPSTOption > 0L && count > 30)
 																	{
 																		try
 																		{
@@ -298,7 +298,7 @@ namespace QuameDor.projects.OSTConverter
 																	// saved_message_count follows the messages reached,
 																	// not the messages written. A message whose extract
 																	// or add fails below still advances it.
-																	this.objLogProgress.saved_message_count = (long)noswitchpst;
+																	this.objLogProgress.saved_message_count = noswitchpst;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item = this.sourceStore.ExtractMessage(info);
@@ -496,7 +496,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = noswitchpst3;
 																				// The cast works only for contact items. For any
 																				// other item it throws, the catch skips the file,
 																				// and saved_message_count has already counted the
@@ -512,7 +512,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = noswitchpst3;
 																				// The cast works only for calendar items. For any
 																				// other item it throws, the catch skips the file,
 																				// and the item is still counted.
@@ -527,7 +527,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = noswitchpst3;
 																				// The PDF is written through the shared PDFCreator,
 																				// which uses the temp path given to it before the
 																				// folder loop.
@@ -541,7 +541,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			try
 																			{
-																				this.objLogProgress.saved_message_count = (long)noswitchpst3;
+																				this.objLogProgress.saved_message_count = noswitchpst3;
 																				// Any other type in this group saves the message
 																				// itself, with table entry 48872 as the extension.
 																				item2.Save(currentPath + Strings.Table.Get(47628) + subjectFileName + Strings.Table.Get(48872));
@@ -702,7 +702,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.objLogProgress.saved_message_count = (long)noswitchpst4;
+																	this.objLogProgress.saved_message_count = noswitchpst4;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item3 = this.sourceStore.ExtractMessage(info3);
@@ -967,7 +967,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.objLogProgress.saved_message_count = (long)noswitchpst5;
+																	this.objLogProgress.saved_message_count = noswitchpst5;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item4 = this.sourceStore.ExtractMessage(info4);
@@ -1149,7 +1149,7 @@ namespace QuameDor.projects.OSTConverter
 																		{
 																			break;
 																		}
-																		this.objLogProgress.saved_message_count = (long)noswitchpst9;
+																		this.objLogProgress.saved_message_count = noswitchpst9;
 																		try
 																		{
 																			Aspose.Email.Mapi.MapiMessage item11 = this.sourceStore.ExtractMessage(info8);
@@ -1310,7 +1310,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.objLogProgress.saved_message_count = (long)noswitchpst6;
+																	this.objLogProgress.saved_message_count = noswitchpst6;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item5 = this.sourceStore.ExtractMessage(info5);
@@ -1477,7 +1477,7 @@ namespace QuameDor.projects.OSTConverter
 																	{
 																		break;
 																	}
-																	this.objLogProgress.saved_message_count = (long)noswitchpst7;
+																	this.objLogProgress.saved_message_count = noswitchpst7;
 																	try
 																	{
 																		Aspose.Email.Mapi.MapiMessage item6 = this.sourceStore.ExtractMessage(info6);

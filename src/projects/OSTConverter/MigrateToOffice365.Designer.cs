@@ -547,7 +547,7 @@ namespace QuameDor.projects.OSTConverter
 																		}
 																		int num = i;
 																		i = num + 1;
-																		currentProgress.saved_message_count = (long)i;
+																		currentProgress.saved_message_count = i;
 																		bool invokeRequired6 = btnImport.InvokeRequired;
 																		if (invokeRequired6)
 																		{
