@@ -1373,8 +1373,7 @@ namespace QuameDor.projects.OSTConverter
 			try
 			{
 				Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(destination_exchange_client_ews);
-				MapiTask mapiTask = new MapiTask();
-				mapiTask = (MapiTask)message.ToMapiMessageItem();
+				MapiTask mapiTask = (MapiTask)message.ToMapiMessageItem();
 				try
 				{
 					task.Body = mapiTask.Body;
@@ -1447,8 +1446,7 @@ namespace QuameDor.projects.OSTConverter
 			try
 			{
 				Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(service);
-				MapiTask mapiTask = new MapiTask();
-				mapiTask = (MapiTask)message.ToMapiMessageItem();
+				MapiTask mapiTask = (MapiTask)message.ToMapiMessageItem();
 				try
 				{
 					task.Body = mapiTask.Body;
